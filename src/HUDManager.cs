@@ -1,0 +1,773 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class HUDManager : MonoBehaviour
+{
+    /// <summary>
+    /// The HUD class is partial, so these fields and constants are shared with other files of the
+    /// same class. Strings starting with "Graphics/" are full asset paths. The shorter
+    /// slash-separated strings are child paths below a loaded prefab. Both kinds must match the
+    /// asset and hierarchy names exactly, including their spelling and letter case.
+    /// </summary>
+    private const string HUD_PATH = "Graphics/Menu/InGame/HUD";
+    /// <summary>
+    /// Ad heights are kept per platform and per device size class. Android has three classes and
+    /// iOS has two, so there is no iOS big-tablet value.
+    /// </summary>
+    private const float ANDROID_MOBILE_AD_HEIGHT = 35.0f;
+    private const float ANDROID_TABLET_AD_HEIGHT = 50.0f;
+    private const float ANDROID_BIGTABLET_AD_HEIGHT = 92.0f;
+    private const float IOS_MOBILE_AD_HEIGHT = 32.0f;
+    private const float IOS_TABLET_AD_HEIGHT = 66.0f;
+
+    /// <summary>
+    /// The title and label paths below sit under this indicator path. Renaming or moving
+    /// "turnholder/indicator" changes all three constants together.
+    /// </summary>
+    private const string TURN_COLOUR_PATH = "turnholder/indicator";
+    private const string TURN_TITLE_PATH = "turnholder/indicator/title";
+    private const string TURN_TEXT_PATH = "turnholder/indicator/label";
+
+    /// <summary>
+    /// Faction assets come in parallel groups of four (bacteria, white blood cell, parasite,
+    /// virus). A new faction needs an entry in every such group in this class.
+    /// </summary>
+    private const string BAC_HUD_LOGO_SPRITE = "Graphics/Menu/InGame/ver2/icon_bacteria";
+    private const string WBC_HUD_LOGO_SPRITE = "Graphics/Menu/InGame/ver2/icon_wbc";
+    private const string PAR_HUD_LOGO_SPRITE = "Graphics/Menu/InGame/ver2/icon_pathogen";
+    private const string VIR_HUD_LOGO_SPRITE = "Graphics/Menu/InGame/ver2/icon_virus";
+    private const string PLAYER_1_TITLE_PATH = "playerholder/player/indicator/title";
+    private const string PLAYER_2_TITLE_PATH = "enemyholder/enemy/indicator/title";
+
+    /// <summary>
+    /// This is a prefab asset path. The four unitholder paths that follow are child paths on each
+    /// side of the HUD, where its copies are placed.
+    /// </summary>
+    private const string HEX_COUNT_PATH = "Graphics/Menu/InGame/hexCounter";
+    private const string HEX_LEFT_PATH = "playerholder/player/unitholder";
+    private const string HEX_RIGHT_PATH = "enemyholder/enemy/unitholder";
+    private const string HEX_LEFT_PATH_2 = "playerholder/player/unitholder2";
+    private const string HEX_RIGHT_PATH_2 = "enemyholder/enemy/unitholder2";
+
+    /// <summary>
+    /// This path is relative to the attack panel. The four attack sprites are the per-faction
+    /// backgrounds for that panel.
+    /// </summary>
+    private const string ACTIONS_CURRENT_PATH = "attack/current";
+    private const string BAC_ATTACK_SPRITE = "Graphics/Menu/InGame/ver4/AtackLeft_red";
+    private const string WBC_ATTACK_SPRITE = "Graphics/Menu/InGame/ver4/AttackLeft_green";
+    private const string PAR_ATTACK_SPRITE = "Graphics/Menu/InGame/ver4/AttackLeft_orange";
+    private const string VIR_ATTACK_SPRITE = "Graphics/Menu/InGame/ver4/AtackLeft_violet";
+    /// <summary>
+    /// This is the attack panel's travel distance, half of the TRAVEL_DIST used by the unit panel
+    /// below.
+    /// </summary>
+    private const float ATTACK_TRAVEL_DIST = 4.0f;
+    
+    /// <summary>
+    /// The current value and the "x" marker are both children of "specialbutton". They must stay in
+    /// step with SPECIAL_PATH.
+    /// </summary>
+    private const string SPECIAL_CURRENT_PATH = "specialbutton/current";
+    private const string SPECIAL_X_PATH = "specialbutton/x";
+    private const string BAC_SPECIAL_TEXT_SPRITE = "Graphics/Menu/InGame/ver4/text_infection_bacteria";
+    private const string WBC_SPECIAL_TEXT_SPRITE = "Graphics/Menu/InGame/ver4/text_reveal_wbc";
+    private const string PAR_SPECIAL_TEXT_SPRITE = "Graphics/Menu/InGame/ver4/text_instadeath_parasite";
+    private const string VIR_SPECIAL_TEXT_SPRITE = "Graphics/Menu/InGame/ver4/text_duodamage_virus";
+
+    /// <summary>
+    /// SPECIAL_COLOUR_PATH and SPECIAL_PATH hold the same string, so both resolve to one object.
+    /// Changing only one of them splits them.
+    /// </summary>
+    private const string SPECIAL_COLOUR_PATH = "specialbutton";
+    private const string SPECIAL_PATH = "specialbutton";
+    private const string SPECIAL_INFO_BUTTON_PATH = "specialInfo";
+    private const string PAUSE_BUTTON_PATH = "pausebutton";
+    /// <summary>
+    /// Each button has an active and an inactive sprite pair. The same pattern repeats for the
+    /// resume, surrender, restart, results and final buttons.
+    /// </summary>
+    private const string PAUSE_BUTTON_ACTIVE_PATH = "Graphics/Menu/InGame/ver2/pause";
+    private const string PAUSE_BUTTON_INACTIVE_PATH = "Graphics/Menu/InGame/ver2/pause2";
+    private const string END_TURN_NORMAL_SPRITE = "Graphics/Menu/InGame/ver4/EndTurn";
+    private const string END_TURN_SELECT_SPRITE = "Graphics/Menu/InGame/ver4/EndTurn2";
+
+
+    /// <summary>
+    /// This is the unit panel's travel distance, used alongside the open and close positions kept
+    /// in the fields.
+    /// </summary>
+    private const float TRAVEL_DIST = 8.85f;
+
+    // UNIT INFO
+    private const string WBC_BASIC_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/WBC/Tcell";
+    private const string WBC_TANK_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/WBC/macrophage";
+    private const string WBC_SPECIAL_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil";
+    private const string WBC_SCOUT_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/WBC/Bcell";
+
+    private const string BAC_BASIC_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria";
+    private const string BAC_TANK_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella";
+    private const string BAC_SPECIAL_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus";
+    private const string BAC_SCOUT_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes";
+
+    private const string VIR_BASIC_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus";
+    private const string VIR_TANK_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus";
+    private const string VIR_SPECIAL_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus";
+    private const string VIR_SCOUT_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus";
+
+    private const string PAR_BASIC_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium";
+    private const string PAR_TANK_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Pathogen/African";
+    private const string PAR_SPECIAL_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba";
+    private const string PAR_SCOUT_IMAGE_SPRITE = "Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht";
+
+    private const string UNIT_INFO_BLACK_SPRITE = "Graphics/Menu/InGame/ver3/unit_info_black";
+    private const string UNIT_INFO_GREY_SPRITE = "Graphics/Menu/InGame/ver3/unit_info_grey";
+    private const string UNIT_FRAME_PARENT_PATH = "unitholder";
+    private const string UNIT_FRAME_PREFAB_PATH = "Graphics/Menu/InGame/unitbox";
+    private const string GLOW_PATH = "Graphics/Menu/InGame/GlowLines";
+    private const string WBC_GLOW_SPRITE = "Graphics/Menu/InGame/ver4/glow_green";
+    private const string BAC_GLOW_SPRITE = "Graphics/Menu/InGame/ver4/glow_red";
+    private const string VIR_GLOW_SPRITE = "Graphics/Menu/InGame/ver4/glow_purple";
+    private const string PAR_GLOW_SPRITE = "Graphics/Menu/InGame/ver4/glow_orange";
+    /// <summary>
+    /// This glow has no faction counterpart and sits beside the four faction glows.
+    /// </summary>
+    private const string SD_GLOW_SPRITE = "Graphics/Menu/InGame/ver4/glow_black";
+
+    // PAUSE
+    private const string MAIN_PAUSE_PATH = "Graphics/Menu/Pause/Pause";
+    /// <summary>
+    /// Pause child paths are relative to the pause prefab loaded from MAIN_PAUSE_PATH.
+    /// </summary>
+    private const string RESUME_BUTTON_PATH = "resume/button";
+    private const string RESUME_BUTTON_ACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_resume_icon_onclick";
+    private const string RESUME_BUTTON_INACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_resume_icon";
+
+    /// <summary>
+    /// Highlight, icon, label, yes and no names are reused under both the surrender and restart
+    /// entries. The two entries must therefore share the same child layout.
+    /// </summary>
+    private const string RED_HIGLIGHT_PATH = "highlightred";
+    private const string BLACK_HIGLIGHT_PATH = "highlightblack";
+    private const string BUTTON_PAUSE_ICON_PATH = "icon";
+    private const string BUTTON_PAUSE_LABEL_PATH = "label";
+    private const string YES_PATH = "yes";
+    private const string NO_PATH = "no";
+
+    private const string SURRENDER_PATH = "surrender";
+    private const string SURRENDER_ACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_surrender_2";
+    private const string SURRENDER_INACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_surrender";
+
+    private const string RESTART_PATH = "restart";
+    private const string RESTART_ACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_restart_2";
+    private const string RESTART_INACTIVE_PATH = "Graphics/Menu/Pause/Images/Pause_restart";
+
+    private const string BGM_ON_SPRITE = "Graphics/Menu/Pause/Images/Pause_bgm_on";
+    private const string BGM_OFF_SPRITE = "Graphics/Menu/Pause/Images/Pause_bgm_off";
+    /// <summary>
+    /// BGM and sound toggles each target a "circle" child. They swap between an on and an off
+    /// sprite.
+    /// </summary>
+    private const string BGM_PATH = "bgm/circle";
+
+    private const string SFX_ON_SPRITE = "Graphics/Menu/Pause/Images/Pause_sound_on";
+    private const string SFX_OFF_SPRITE = "Graphics/Menu/Pause/Images/Pause_sound_off";
+    private const string PAUSE_SFX_PATH = "sound/circle";
+
+    // RESULTS
+    private const string MAIN_RESULT_PATH = "Graphics/Menu/Results/Prefabs/Results";
+    private const string TOP_ANCHOR_RESULT_PATH = "anchor/top";
+    private const string BOTTOM_ANCHOR_RESULT_PATH = "anchor/bottom";
+    private const string RIGHT_ANCHOR_RESULT_PATH = "anchor/right";
+    private const string LEFT_ANCHOR_RESULT_PATH = "anchor/left";
+
+    private const string FB_BUTTON_PATH = "buttons/fb";
+    private const string FB_BUTTON_ACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_fbshare2";
+    private const string FB_BUTTON_INACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_fbshare";
+
+    private const string NEXT_BUTTON_PATH = "buttons/next";
+    private const string NEXT_BUTTON_ACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_nextBtn2";
+    private const string NEXT_BUTTON_INACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_nextBtn";
+
+    private const string MAIN_BUTTONS_PATH = "buttons";
+    private const string MAIN_INFO_PATH = "info";
+    private const string MAIN_OVERLAY_PATH = "overlay";
+    private const string OVERLAY_BG_PATH = "overlay/bg";
+
+    /// <summary>
+    /// The black and white backgrounds are siblings of "overlay/bg" under the same overlay object.
+    /// </summary>
+    private const string OVERLAY_BLACK_PATH = "overlay/bg_black";
+    private const string OVERLAY_WHITE_PATH = "overlay/bg_white";
+
+    private const string REMATCH_BUTTON_PATH = "buttons/rematch";
+    private const string REMATCH_BUTTON_ACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_rematch2";
+    private const string REMATCH_BUTTON_INACTIVE_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_rematch";
+
+    /// <summary>
+    /// Label, hex and hex-logo paths are nested under "final/labelHolder/currentplayer". Moving
+    /// that node changes all three.
+    /// </summary>
+    private const string FINAL_MAP_EXIT_PATH = "final/exitHolder/exit";
+    private const string FINAL_MAP_LABEL_PATH = "final/labelHolder/currentplayer";
+    private const string FINAL_MAP_HEX_PATH = "final/labelHolder/currentplayer/playerHex";
+    private const string FINAL_MAP_HEXLOGO_PATH = "final/labelHolder/currentplayer/playerHexLogo";
+    private const string FINAL_MAP_REMATCH_PATH = "final/rematchHolder/rematch";
+
+    private const string FINAL_REMATCH_BUTTON_ACTIVE_PATH = "Graphics/Menu/Results/Images/rematch_v2";
+    private const string FINAL_REMATCH_BUTTON_INACTIVE_PATH = "Graphics/Menu/Results/Images/Rematch_v1";
+
+    private const string FINAL_EXIT_BUTTON_ACTIVE_PATH = "Graphics/Menu/Results/Images/EXIT_V2";
+    private const string FINAL_EXIT_BUTTON_INACTIVE_PATH = "Graphics/Menu/Results/Images/EXIT_V1";
+
+    private const string FINAL_LABEL_WINNER_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_winner";
+    private const string FINAL_LABEL_LOSER_PATH = "Graphics/Menu/Results/Images/Immunition2_Results_loser";
+
+
+    /// <summary>
+    /// Each player's final-map button is a child of its own holder. The button path repeats the
+    /// holder path as its prefix.
+    /// </summary>
+    private const string FINAL_MAP_P1_HOLDER_PATH = "map/HolderP1";
+    private const string FINAL_MAP_P1_BUTTON_PATH = "map/HolderP1/P1FinalMapButton";
+
+    private const string FINAL_MAP_P2_HOLDER_PATH = "map/HolderP2";
+    private const string FINAL_MAP_P2_BUTTON_PATH = "map/HolderP2/P2FinalMapButton";
+
+    /// <summary>
+    /// The left and right remain values sit under "info/status/remain", next to a shared line
+    /// object.
+    /// </summary>
+    private const string STATUS_LABEL_PATH = "info/status/label";
+    private const string COMPLETION_LABEL_PATH = "info/status/time/label";
+    private const string COMPLETION_VALUE_PATH = "info/status/time/value";
+    private const string REMAIN_LABEL_PATH = "info/status/remain/label";
+    private const string REMAIN_LABEL_PATH_L = "info/status/remain/playerLeft/label";
+    private const string REMAIN_VALUE_PATH_L = "info/status/remain/playerLeft/value";
+    private const string REMAIN_LABEL_PATH_R = "info/status/remain/playerRight/label";
+    private const string REMAIN_VALUE_PATH_R = "info/status/remain/playerRight/value";
+	private const string REMAIN_LINE_PATH = "info/status/remain/line";
+    private const string TURNS_LABEL_PATH = "info/status/turns/label";
+    private const string TURNS_VALUE_PATH = "info/status/turns/value";
+    private const string TITLE_PATH = "info/title/label";
+    private const string PLAYER_LABEL_PATH = "info/title/player";
+
+    /// <summary>
+    /// Results use two sprite sets per faction: a hex with the logo and a plain hex.
+    /// LOSE_R_HEX_SPRITE is a grey plain hex with no logo variant.
+    /// </summary>
+    private const string BAC_R_LOGO_SPRITE = "Graphics/Menu/Results/Images/Results_hex_red_bacteria";
+    private const string WBC_R_LOGO_SPRITE = "Graphics/Menu/Results/Images/Results_hex_green_wbc";
+    private const string PAR_R_LOGO_SPRITE = "Graphics/Menu/Results/Images/Results_hex_orange_pathogen";
+    private const string VIR_R_LOGO_SPRITE = "Graphics/Menu/Results/Images/Results_hex_violet_virus";
+
+    private const string BAC_R_HEX_SPRITE = "Graphics/Menu/Results/Images/Results_hex_red";
+    private const string WBC_R_HEX_SPRITE = "Graphics/Menu/Results/Images/Results_hex_green";
+    private const string PAR_R_HEX_SPRITE = "Graphics/Menu/Results/Images/Results_hex_orange";
+    private const string VIR_R_HEX_SPRITE = "Graphics/Menu/Results/Images/Results_hex_violet";
+    private const string LOSE_R_HEX_SPRITE = "Graphics/Menu/Results/Images/Results_hex_gray";
+
+    /// <summary>
+    /// These are the large per-faction logos for the next-turn transition. The naming here says
+    /// "pathogen" or "protozoa" where other groups say "parasite".
+    /// </summary>
+    private const string BACTERIA_TRANS_PATH = "Graphics/Menu/Transition/NextTurn/transition_bacteria_big";
+    private const string WBC_TRANS_PATH = "Graphics/Menu/Transition/NextTurn/transition_wbc_big";
+    private const string VIRUS_TRANS_PATH = "Graphics/Menu/Transition/NextTurn/transition_virus_big";
+    private const string PROTOZOA_TRANS_PATH = "Graphics/Menu/Transition/NextTurn/transition_pathogen_big";
+    private const string START_TRANSITION_PATH = "Graphics/Menu/Transition/startTransition";
+    private const string NEXT_TRANSITION_PATH = "Graphics/Menu/Transition/NextTurnTransition";
+    private const string END_TRANSITION_PATH = "Graphics/Menu/Transition/EndTurnTransition";
+    /// <summary>
+    /// BLINK_TIME is in the same units as the m_Textblink timer used by the end-turn transition.
+    /// </summary>
+    private const float BLINK_TIME = .5f;
+
+    private const string SPECIAL_TRANSITION_PATH = "Graphics/Menu/Transition/SpecialMoveTransition";
+    private const string WBC_SPECIAL_SPRITE = "Graphics/Menu/Transition/Special/_HUD_Transition_SPECIAL_WBC";
+    private const string BAC_SPECIAL_SPRITE = "Graphics/Menu/Transition/Special/_HUD_Transition_SPECIAL_BAC";
+    private const string VIR_SPECIAL_SPRITE = "Graphics/Menu/Transition/Special/_HUD_Transition_SPECIAL_VIR";
+    private const string PAR_SPECIAL_SPRITE = "Graphics/Menu/Transition/Special/_HUD_Transition_SPECIAL_PAR";
+
+    private const string SD_TRANSITION_PATH = "Graphics/Menu/Transition/SuddenDeathTransition";
+	
+    /// <summary>
+    /// m_state's type is declared outside these fields.
+    /// </summary>
+    private State m_state;
+
+    private Camera m_uiCamera;
+
+    private GameSoundManager m_soundManager;
+    private DataManager m_dataManager;
+
+    private UIManager m_uiManager;
+    private GameObject m_HUDObj;
+    private float m_currentResolutionHeight;
+    private float m_heightToUse;
+
+    private Transform m_topBarObj;
+
+    private SpriteRenderer m_turnRenderer;
+    private TextMesh m_turnText;
+
+    private Sprite m_bacHUDLogoSprite;
+    private Sprite m_wbcHUDLogoSprite;
+    private Sprite m_parHUDLogoSprite;
+    private Sprite m_virHUDLogoSprite;
+    private SpriteRenderer m_raceP1HUDLogoRenderer;
+    private SpriteRenderer m_raceP2HUDLogoRenderer;
+    private SpriteRenderer m_raceP1HUDHexRenderer;
+    private SpriteRenderer m_raceP2HUDHexRenderer;
+
+    private Transform m_player1TitleObj;
+    private TextMesh m_player1TitleText;
+    private Transform m_player2TitleObj;
+    private TextMesh m_player2TitleText;
+
+    private GameObject m_hexCountPrefab;
+    /// <summary>
+    /// These lists hold the hex-counter copies made from m_hexCountPrefab, one list per side.
+    /// </summary>
+    List<GameObject> m_leftHexList;
+    List<GameObject> m_rightHexList;
+
+    private SpriteRenderer m_indicatorbarP1HUDRenderer;
+    private SpriteRenderer m_indicatorbarP2HUDRenderer;
+
+    private Transform m_leftBarObj;
+
+    private Transform m_actionsCurrentObj;
+    private TextMesh m_actionsCurrentText;
+    private int m_actionNum;
+
+    private Sprite m_bacAttackSprite;
+    private Sprite m_wbcAttackSprite;
+    private Sprite m_parAttackSprite;
+    private Sprite m_virAttackSprite;
+    private SpriteRenderer m_attackBgRenderer;
+    private Transform m_attackBG;
+
+    /// <summary>
+    /// The open and close positions are paired with m_isMovingAttack and m_isOpeningAttack, which
+    /// mark a slide in progress and its direction.
+    /// </summary>
+    private float m_openPosAttack;
+    private float m_closePosAttack;
+    private bool m_isMovingAttack;
+    private bool m_isOpeningAttack;
+
+    private Transform m_specialCurrentObj;
+    private TextMesh m_specialCurrentText;
+    private Transform m_specialXObj;
+    private TextMesh m_specialXText;
+
+    private Sprite m_bacSpecialTextSprite;
+    private Sprite m_wbcSpecialTextSprite;
+    private Sprite m_parSpecialTextSprite;
+    private Sprite m_virSpecialTextSprite;
+    private SpriteRenderer m_SpecialTextRenderer;
+    private SpriteRenderer m_SpecialImageRenderer;
+
+    private SpriteRenderer m_specialColourRenderer;
+
+    private Transform m_specialButtonObj;
+    private TapButton m_specialButton;
+    private bool m_isSpecialAnimating;
+    private bool m_isSpecialAppearing;
+
+    private Transform m_specialInfoButtonObj;
+    private TapButton m_specialInfoButton;
+
+    private Transform m_rightBarObj;
+
+    private Sprite m_pauseSelected;
+    private Sprite m_pauseDefault;
+    private Transform m_pauseButtonObj;
+    private TapButton m_pauseButton;
+    private SpriteRenderer m_pauseButtonRenderer;
+
+    private Transform m_p1MapButtonObj;
+    private TapButton m_p1MapButton;
+    private TextMesh m_p1MapButtonText;
+
+    private Transform m_p2MapButtonObj;
+    private TapButton m_p2MapButton;
+    private TextMesh m_p2MapButtonText;
+
+    private Transform m_rightBottomBarObj;
+
+    private Transform m_endTurnButtonObj;
+    private SpriteRenderer m_endTurnButtonRenderer;
+    private Sprite m_endTurnNormalSprite;
+    private Sprite m_endTurnSelectSprite;
+    private TapButton m_endTurnButton;
+
+    private Transform m_BottomBarObj;
+
+    private Transform m_unitToggleButtonObj;
+    private TapButton m_unitToggleButton;
+    private bool m_isToggleOpen;
+
+    private Transform m_unitPanelObj;
+    /// <summary>
+    /// These are the panel and holder positions used while m_isMovingPanel is set.
+    /// </summary>
+    private float m_openPos;
+    private float m_closePos;
+    private float m_openPosHldr;
+    private float m_closePosHldr;
+
+    private bool m_isMovingPanel;
+
+    /// <summary>
+    /// The unit image arrays are indexed per unit role. The virus basic and special sprites are
+    /// also kept in separate fields.
+    /// </summary>
+    private Sprite[] m_WBCImageSprite;
+    private Sprite[] m_BACImageSprite;
+    private Sprite m_virBasicImageSprite;
+    private Sprite m_virSpecialImageSprite;
+    private Sprite[] m_VIRImageSprite;
+    private Sprite[] m_PARImageSprite;
+
+    private Sprite m_unitInfoBlackSprite;
+    private Sprite m_unitInfoGreySprite;
+   
+    private GameObject m_unitFramePrefab;
+
+    /// <summary>
+    /// Unit frames and info buttons are keyed by an int id, one dictionary per player. Adding a
+    /// frame twice under the same key throws.
+    /// </summary>
+    private Dictionary<int, GameObject> m_p1FrameList;
+    private Dictionary<int, GameObject> m_p2FrameList;
+    private List<TapButton> m_unitInfoButton;
+    private Transform m_unitFrameHolder;
+    private Dictionary<int, TapButton> m_p1UnitInfoList;
+    private Dictionary<int, TapButton> m_p2UnitInfoList;
+
+    private GameObject m_glowObj;
+    private Sprite m_wbcGlowSprite;
+    private Sprite m_bacGlowSprite;
+    private Sprite m_virGlowSprite;
+    private Sprite m_parGlowSprite;
+    private Sprite m_SDGlowSprite;
+
+    /// <summary>
+    /// There are four glow renderers. Each can take a faction glow or the SD glow sprite.
+    /// </summary>
+    private SpriteRenderer m_glow1;
+    private SpriteRenderer m_glow2;
+    private SpriteRenderer m_glow3;
+    private SpriteRenderer m_glow4;
+
+    // PAUSE MENU
+    private GameObject m_pauseObj;
+
+    private Sprite m_resumeSelected;
+    private Sprite m_resumeDefault;
+    private Transform m_resumeButtonObj;
+    private TapButton m_resumeButton;
+    private SpriteRenderer m_resumeButtonRenderer;
+
+    private GameObject m_surrenderRedHiglight;
+    private GameObject m_surrenderBlackHiglight;
+
+    private TextMesh m_surrenderText;
+    private Sprite m_surrenderActive;
+    private Sprite m_surrenderInactive;
+    private SpriteRenderer m_surrenderIcon;
+
+
+    private TapButton m_surrenderYesButton;
+    private Transform m_surrenderYesButtonObj;
+
+    private TapButton m_surrenderNoButton;
+    private Transform m_surrenderNoButtonObj;
+
+    private TapButton m_surrenderButton;
+    private Transform m_surrenderButtonObj;
+
+    /// <summary>
+    /// Each confirmation entry keeps an open flag and a close flag. Surrender and restart track
+    /// their states separately.
+    /// </summary>
+    private bool m_isSurrenderOpen;
+    private bool m_isSurrenderClose;
+
+    private bool m_bIsSurrendered;
+
+    private GameObject m_restartRedHiglight;
+    private GameObject m_restartBlackHiglight;
+
+    private TextMesh m_restartText;
+    private Sprite m_restartActive;
+    private Sprite m_restartInactive;
+    private SpriteRenderer m_restartIcon;
+
+
+    private TapButton m_restartYesButton;
+    private Transform m_restartYesButtonObj;
+
+    private TapButton m_restartNoButton;
+    private Transform m_restartNoButtonObj;
+
+    private TapButton m_restartButton;
+    private Transform m_restartButtonObj;
+
+    private bool m_isrestartOpen;
+    private bool m_isrestartClose;
+
+    private Sprite m_bgmOnSprite;
+    private Sprite m_bgmOffSprite;
+    private Transform m_bgmButtonObj;
+    private SpriteRenderer m_bgmButtonRenderer;
+    private SpriteRenderer m_bgmIconRenderer;
+    private SlideButton m_bgmButton;
+    private BoxCollider2D m_bgmCollider;
+
+    private Sprite m_sfxOnSprite;
+    private Sprite m_sfxOffSprite;
+    private SpriteRenderer m_sfxButtonRenderer;
+    private SpriteRenderer m_sfxIconRenderer;
+    private bool m_bIsSFXMuted;
+    private Transform m_sfxButtonObj;
+    private BoxCollider2D m_sfxButtonCollider;
+    private SlideButton m_sfxButton;
+
+    // END GAME RESULTS
+    private GameObject m_resultObj;
+    /// <summary>
+    /// This holds the winning player's number for the results screen.
+    /// </summary>
+    private int m_winningPlayer;
+    private bool m_AnimationResultStarted;
+
+    private Transform m_resultAnchorTop;
+    private Transform m_resultAnchorBottom;
+    private Transform m_resultAnchorLeft;
+    private Transform m_resultAnchorRight;
+    private TapButton m_resultTransButton;
+    /// <summary>
+    /// This flag sits with the results transition button and marks a tap state for it.
+    /// </summary>
+    private bool m_doubleTap;
+
+
+
+    private Sprite m_fbSelected;
+    private Sprite m_fbDefault;
+    private Transform m_fbButtonObj;
+    private TapButton m_fbButton;
+    private SpriteRenderer m_fbButtonRenderer;
+
+    private Sprite m_nextSelected;
+    private Sprite m_nextDefault;
+    private Transform m_nextButtonObj;
+    private TapButton m_nextButton;
+
+    private GameObject m_buttonsGameObj;
+    private GameObject m_infoGameObj;
+    private GameObject m_overlayGameObj;
+    private GameObject m_overlayBGGameObj;
+
+    private GameObject m_overlayBlackGameObj;
+    private GameObject m_overlayWhiteGameObj;
+
+    private SpriteRenderer m_nextButtonRenderer;
+    private bool m_isShowingMapResult;
+
+
+    private Sprite m_rematchSelected;
+    private Sprite m_rematchDefault;
+    private Transform m_rematchButtonObj;
+    private TapButton m_rematchButton;
+    private SpriteRenderer m_rematchButtonRenderer;
+
+    private Sprite m_finalLabelWinner;
+    private Sprite m_finalLabelLoser;
+    private Sprite m_finalRematchDefault;
+    private Sprite m_finalRematchSelected;
+    private Sprite m_finalExitDefault;
+    private Sprite m_finalExitSelected;
+
+
+    private Transform m_finalRematchButtonObj;
+    private Transform m_finalRematchHolderObj;
+    private Transform m_finalExitButtonObj;
+    private Transform m_finalExitHolderObj;
+    private Transform m_finalLabelObj;
+    private Transform m_finalLabelHolderObj;
+    private Transform m_finalHexObj;
+    private Transform m_finalHexLogoObj;
+
+    private TapButton m_finalRematchButton;
+    private TapButton m_finalExitButton;
+
+    private SpriteRenderer m_finalRematchButtonRenderer;
+    private SpriteRenderer m_finalExitButtonRenderer;
+    private SpriteRenderer m_finalLabelRenderer;
+    private SpriteRenderer m_finalHexRenderer;
+    private SpriteRenderer m_finalHexLogoRenderer;
+
+
+    private Transform m_finalMapHolderP1Obj;
+    private Transform m_finalMapButtonP1Obj;
+    private TapButton m_finalMapButtonP1;
+    private SpriteRenderer m_finalMapButtonP1Renderer;
+
+    private Transform m_finalMapHolderP2Obj;
+    private Transform m_finalMapButtonP2Obj;
+    private TapButton m_finalMapButtonP2;
+    private SpriteRenderer m_finalMapButtonP2Renderer;
+
+    private Transform m_statusObj;
+    private SpriteRenderer m_statusRenderer;
+
+    private Transform m_completionTimeObj;
+    private TextMesh m_completionTimeText;
+
+    private Transform m_remainObj;
+    private TextMesh m_remainLabelLeft;
+    private TextMesh m_remainLabelRight;
+    private TextMesh m_remainTextLeft;
+    private TextMesh m_remainTextRight;
+	private GameObject m_remainLine;
+
+    private Transform m_turnsTakenObj;
+    private TextMesh m_turnsTakenText;
+
+    private Transform m_titleObj;
+    private TextMesh m_titleText;
+
+    private Transform m_playerLabelObj;
+    private TextMesh m_playerLabelText;
+
+    private Sprite m_bacResultsLogoSprite;
+    private Sprite m_wbcResultsLogoSprite;
+    private Sprite m_parResultsLogoSprite;
+    private Sprite m_virResultsLogoSprite;
+    private SpriteRenderer m_raceResultsLogoRendererLeft;
+    private SpriteRenderer m_raceResultsLogoRendererRight;
+
+    private Sprite m_bacResultsHexSprite;
+    private Sprite m_wbcResultsHexSprite;
+    private Sprite m_parResultsHexSprite;
+    private Sprite m_virResultsHexSprite;
+    private Sprite m_loseResultsHexSprite;
+
+    private SpriteRenderer m_raceResultsHexRendererLeft;
+    private SpriteRenderer m_raceResultsHexRendererRight;
+
+    private Sprite bacteriaTransLogo;
+    private Sprite wbcTransLogo;
+    private Sprite virusTransLogo;
+    private Sprite protozoaTransLogo;
+
+    private bool m_isTransition;
+
+    private GameObject m_startTrans;
+
+    private Transform m_leftStart;
+    private Transform m_rightStart;
+
+    private SpriteRenderer m_textFadeIn;
+    private TextMesh m_textFadeInCont;
+    private SpriteRenderer m_bgFadeIn;
+
+    /// <summary>
+    /// Start-transition flags: the "In" flags drive the slide-in and fade-in, and the "Out" flags
+    /// drive the fade-out. The left and right locks mark each side as having arrived.
+    /// </summary>
+    private bool m_playStartTransIn;
+    private bool m_leftStartLock;
+    private bool m_rightStartLock;
+    private bool m_fadeInStart;
+
+    private bool m_playStartTransOut;
+    private bool m_fadeOutTextStart;
+    private bool m_fadeOutBgStart;
+
+    private bool m_isStartShown;
+    private bool m_isStart2Shown;
+
+    private Transform m_startTransButtonObj;
+    private TapButton m_startTransButton;
+
+    private GameObject m_nextTrans;
+
+    private Transform m_centerObj;
+    private Transform m_centerHolder;
+    private TextMesh m_centerAtttackLabel;
+    private SpriteRenderer m_centerLine;
+    private SpriteRenderer m_centerLogo;
+    private SpriteRenderer m_centerTitle;
+    private SpriteRenderer m_nextBg;
+
+    /// <summary>
+    /// The next-turn transition steps run in the order the flags are declared: appear, line, text,
+    /// logo, then disappear and background fade.
+    /// </summary>
+    private bool m_nextTurnAppear;
+    private bool m_nextLineAppear;
+    private bool m_nextTextAppear;
+    private bool m_nextLogoAppear;
+    private bool m_nextTurnDisappear;
+    private bool m_nextfadeOutBg;
+
+    private bool m_TransitionNextTurn;
+
+    private float m_waitBeforeEnd;
+
+    private bool m_initialShow;
+
+
+    private GameObject m_endTrans;
+    private Transform m_centerEndObj;
+    private Transform m_EndLogoObj;
+    private Transform m_endLine;
+    private TextMesh m_endAtttackLabel;
+    private TextMesh m_endPassLabel;
+    private SpriteRenderer m_endLogo;
+    private SpriteRenderer m_endLogoGhost; 
+    private SpriteRenderer m_endTitle;
+    private SpriteRenderer m_endPass;
+    private SpriteRenderer m_endBg;
+
+    /// <summary>
+    /// End-turn flags follow the same sequence, plus a pass step and a stay state.
+    /// </summary>
+    private bool m_endTurnAppear;
+    private bool m_endLineAppear;
+    private bool m_endTextAppear;
+    private bool m_endPassAppear;
+    private bool m_endLogoAppear;
+    private bool m_endTurnDisappear;
+    private bool m_endTurnStay;
+
+    private float m_Textblink;
+
+    private TapButton m_endTransButton;
+
+
+    private GameObject m_specialTrans;
+    private Sprite m_wbcSpecialSprite;
+    private Sprite m_bacSpecialSprite;
+    private Sprite m_virSpecialSprite;
+    private Sprite m_parSpecialSprite;
+    private TapButton m_specialTransButton;
+
+
+    private GameObject m_suddenDeathTrans;
+    /// <summary>
+    /// One flag per player tracks whether the sudden death transition has been seen.
+    /// </summary>
+    private bool m_p1SeenSuddenDeath;
+    private bool m_p2SeenSuddenDeath;
+
+    private Camera m_mainCamera;
+    private bool m_moveCamera;
+
+	
+}
