@@ -121,7 +121,7 @@ public partial class HUDManager : MonoBehaviour {
 				m_p1MapButton.gameObject.SetActive(true);
 				m_p2MapButton.gameObject.SetActive(false);
 			}
-		} else if (QuestManager.Instance.Mode == QuestManager.GAME_MODE.SOLO) {
+		} else if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) {
 			m_p1MapButton.gameObject.SetActive(false);
 			m_p2MapButton.gameObject.SetActive(false);
 		} else {
@@ -204,7 +204,7 @@ public partial class HUDManager : MonoBehaviour {
 		
 		// NextTurn has already switched turns here. If the new turn is player 2's in solo play,
 		// the computer takes over at once.
-		if (GameManager.Instance.GetTurnStatus() == GameManager.TurnStatus.PLAYER_2_TURN && QuestManager.Instance.Mode == QuestManager.GAME_MODE.SOLO ) {
+		if (GameManager.Instance.GetTurnStatus() == GameManager.TurnStatus.PLAYER_2_TURN && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE ) {
 			if (AIManager.Instance != null) {
 				AIManager.Instance.StartAITurn();
 			}
@@ -233,7 +233,7 @@ public partial class HUDManager : MonoBehaviour {
 			}	
 		} else {
 			if (m_endTurnButtonObj.gameObject != null ) {
-				if (QuestManager.Instance.Mode == QuestManager.GAME_MODE.SOLO ) {
+				if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE ) {
 					if (GameManager.Instance.GetPlayerTurn() == 1 ) {
 						if (!m_endTurnButtonObj.gameObject.activeSelf) {
 							m_endTurnButtonObj.gameObject.SetActive(true);

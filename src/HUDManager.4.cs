@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using LitJson;
-using Facebook.MiniJSON;
 
 public partial class HUDManager : MonoBehaviour
 {
@@ -101,7 +98,7 @@ public partial class HUDManager : MonoBehaviour
 		if(m_isTransition == true) { return; }
 		// In AI mode taps are ignored on player 2's turn, so the human cannot open popups while
 		// the AI is moving.
-		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.GAMEMODE.AI && GameManager.Instance.GetPlayerTurn() == 2) { return; }
+		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && GameManager.Instance.GetPlayerTurn() == 2) { return; }
 
 		TapButton button = null;
 		// Tapping during player 1's turn opens the info button of player 2's units, so each side
@@ -173,7 +170,7 @@ public partial class HUDManager : MonoBehaviour
 		if(m_p2UnitInfoList == null) { return; }
 		if(m_state != State.ACTIVE) { return; }
 		if(m_isTransition == true) { return; }
-		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.GAMEMODE.AI && GameManager.Instance.GetPlayerTurn() == 2) { return; }
+		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && GameManager.Instance.GetPlayerTurn() == 2) { return; }
 
 		TapButton button = null;
 		if(GameManager.Instance.GetPlayerTurn() == 1)
@@ -237,7 +234,7 @@ public partial class HUDManager : MonoBehaviour
 		if(m_p2UnitInfoList == null) { return; }
 		if(m_state != State.ACTIVE) { return; }
 		if(m_isTransition == true) { return; }
-		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.GAMEMODE.AI && GameManager.Instance.GetPlayerTurn() == 2) { return; }
+		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && GameManager.Instance.GetPlayerTurn() == 2) { return; }
 
 		TapButton button = null;
 		if(GameManager.Instance.GetPlayerTurn() == 1)
@@ -301,7 +298,7 @@ public partial class HUDManager : MonoBehaviour
 		if(m_p2UnitInfoList == null) { return; }
 		if(m_state != State.ACTIVE) { return; }
 		if(m_isTransition == true) { return; }
-		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.GAMEMODE.AI && GameManager.Instance.GetPlayerTurn() == 2) { return; }
+		if(QuestManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && GameManager.Instance.GetPlayerTurn() == 2) { return; }
 
 		TapButton button = null;
 		if(GameManager.Instance.GetPlayerTurn() == 1)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public partial class HUDManager : MonoBehaviour {
 	private void _OnSFXTapEnd()

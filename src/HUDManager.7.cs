@@ -492,7 +492,7 @@ public partial class HUDManager : MonoBehaviour
 				
 				m_remainLabelRight = m_remainObj.GetComponent<TextMesh>();	
 				// The right label reads "AI" in single-player mode and "P2" otherwise.
-				if(QuestManager.Instance.Mode == QuestManager.TYPE.SINGLE)
+				if(QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
 					m_remainLabelRight.text = "AI";
 				else
 					m_remainLabelRight.text = "P2";
@@ -631,7 +631,7 @@ public partial class HUDManager : MonoBehaviour
 			m_titleText.text = "Player 1 Victory";
 			break;
 		case 2:
-			if(QuestManager.Instance.Mode == QuestManager.TYPE.SINGLE)
+			if(QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
 				m_titleText.text = "AI Victory";
 			else
 				m_titleText.text = "Player 2 Victory";

@@ -733,7 +733,7 @@ public partial class HUDManager : MonoBehaviour
                     m_isTransition = false;
                 }
             }
-            else if (QuestManager.Instance.Mode == QuestManager.MODE.AI)
+            else if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
             {
                 if (m_isStartShown)
                 {
@@ -827,7 +827,7 @@ public partial class HUDManager : MonoBehaviour
             }
             else
             {
-				if (QuestManager.Instance.Mode == QuestManager.MODE.AI)
+				if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
                 {
                     m_centerAtttackLabel.text = "AI";
                 }

@@ -48,6 +48,11 @@ public partial class HUDManager : MonoBehaviour
     private const string HEX_RIGHT_PATH = "enemyholder/enemy/unitholder";
     private const string HEX_LEFT_PATH_2 = "playerholder/player/unitholder2";
     private const string HEX_RIGHT_PATH_2 = "enemyholder/enemy/unitholder2";
+    /// <summary>
+    /// One hex counter per unit: up to HEX_ROW_SIZE in a side's first row, HEX_SPACING apart.
+    /// </summary>
+    private const int HEX_ROW_SIZE = 8;
+    private const float HEX_SPACING = 0.5f;
 
     /// <summary>
     /// This path is relative to the attack panel. The four attack sprites are the per-faction
@@ -173,6 +178,14 @@ public partial class HUDManager : MonoBehaviour
     private const string SFX_ON_SPRITE = "Graphics/Menu/Pause/Images/Pause_sound_on";
     private const string SFX_OFF_SPRITE = "Graphics/Menu/Pause/Images/Pause_sound_off";
     private const string PAUSE_SFX_PATH = "sound/circle";
+    /// <summary>
+    /// Local positions of the BGM and sound knobs on their switches, on at the right and off at the
+    /// left; SlideButton moves a knob between the two.
+    /// </summary>
+    private static readonly Vector3 BGM_ON_POS = new Vector3(0.5f, 0f, 0f);
+    private static readonly Vector3 BGM_OFF_POS = new Vector3(-0.5f, 0f, 0f);
+    private static readonly Vector3 SFX_ON_POS = new Vector3(0.5f, 0f, 0f);
+    private static readonly Vector3 SFX_OFF_POS = new Vector3(-0.5f, 0f, 0f);
 
     // RESULTS
     private const string MAIN_RESULT_PATH = "Graphics/Menu/Results/Prefabs/Results";
@@ -296,6 +309,8 @@ public partial class HUDManager : MonoBehaviour
     /// </summary>
     private State m_state;
 
+    private static HUDManager s_instance;
+
     private Camera m_uiCamera;
 
     private GameSoundManager m_soundManager;
@@ -305,6 +320,31 @@ public partial class HUDManager : MonoBehaviour
     private GameObject m_HUDObj;
     private float m_currentResolutionHeight;
     private float m_heightToUse;
+
+    /// <summary>
+    /// Viewport points (x and y from 0 to 1, z the distance in front of the UI camera) where the
+    /// bars, the glow and the start-transition panels are placed. The top bars' y is replaced by
+    /// m_currentResolutionHeight, the top edge below the ad banner.
+    /// </summary>
+    private Vector3 m_leftBarPos = new Vector3(0f, 1f, 10f);
+    private Vector3 m_rightBarPos = new Vector3(1f, 1f, 10f);
+    private Vector3 m_bottomBarPos = new Vector3(0f, 0f, 10f);
+    private Vector3 m_rightBottomBarPos = new Vector3(1f, 0f, 10f);
+    private Vector3 m_glowLeftPos = new Vector3(0f, 1f, 10f);
+    private Vector3 m_glowRightPos = new Vector3(1f, 1f, 10f);
+    private Vector3 m_leftPartPos = new Vector3(-0.5f, 0.5f, 10f);
+    private Vector3 m_rightPartPos = new Vector3(1.5f, 0.5f, 10f);
+    private Vector3 m_centerPartPos = new Vector3(0.5f, 0.5f, 10f);
+
+    /// <summary>
+    /// Race colours (WBC green, bacteria red, virus purple, parasite orange, as in UnitPopupManager)
+    /// and the grey of a loser or a spent unit.
+    /// </summary>
+    private Color m_greenStatusColor = new Color(0.24f, 0.84f, 0.466f);
+    private Color m_redStatusColor = new Color(0.81f, 0.18f, 0.26f);
+    private Color m_purpleStatusColor = new Color(0.46f, 0.44f, 0.855f);
+    private Color m_orangeStatusColor = new Color(0.87f, 0.54f, 0.13f);
+    private Color m_greyStatusColor = new Color(0.5f, 0.5f, 0.5f);
 
     private Transform m_topBarObj;
 
@@ -394,6 +434,7 @@ public partial class HUDManager : MonoBehaviour
     private Transform m_p2MapButtonObj;
     private TapButton m_p2MapButton;
     private TextMesh m_p2MapButtonText;
+    private bool m_isP1MapShown;
 
     private Transform m_rightBottomBarObj;
 
@@ -518,6 +559,28 @@ public partial class HUDManager : MonoBehaviour
 
     private bool m_isrestartOpen;
     private bool m_isrestartClose;
+
+    /// <summary>
+    /// A black highlight starts closed at the left edge of its 4.25-wide row (width 0) and opens
+    /// to width 1 at m_highlightSpeed per second.
+    /// </summary>
+    private float m_highlightSpeed = 4f;
+    private Vector3 m_initialPos = new Vector3(-2.125f, 0f, 0f);
+    private Vector3 m_initialSize = new Vector3(0f, 1f, 1f);
+
+    /// <summary>
+    /// Switch colours and collider centres; the centre is offset against the knob so the hit area
+    /// stays on the middle of the switch.
+    /// </summary>
+    private bool m_bIsBGMMuted;
+    private Color m_onBgmColor = Color.white;
+    private Color m_offBgmColor = new Color(0.5f, 0.5f, 0.5f);
+    private Vector2 m_bgmOnColliderPos = new Vector2(-0.5f, 0f);
+    private Vector2 m_bgmOffColliderPos = new Vector2(0.5f, 0f);
+    private Color m_onSfxColor = Color.white;
+    private Color m_offSfxColor = new Color(0.5f, 0.5f, 0.5f);
+    private Vector2 m_sfxColliderOnPos = new Vector2(-0.5f, 0f);
+    private Vector2 m_sfxColliderOffPos = new Vector2(0.5f, 0f);
 
     private Sprite m_bgmOnSprite;
     private Sprite m_bgmOffSprite;
@@ -671,6 +734,13 @@ public partial class HUDManager : MonoBehaviour
 
     private Transform m_leftStart;
     private Transform m_rightStart;
+    /// <summary>
+    /// World positions of the start panels: on screen (their place in the prefab) and off screen.
+    /// </summary>
+    private Vector3 m_leftInPosition;
+    private Vector3 m_leftOffPosition;
+    private Vector3 m_rightInPosition;
+    private Vector3 m_rightOffPosition;
 
     private SpriteRenderer m_textFadeIn;
     private TextMesh m_textFadeInCont;
@@ -768,6 +838,14 @@ public partial class HUDManager : MonoBehaviour
 
     private Camera m_mainCamera;
     private bool m_moveCamera;
+    /// <summary>
+    /// Main camera positions over board 1 and board 2 (placed 55 further along x), the board the
+    /// camera is on or panning to (1 or 2), and the pan speed in units per second.
+    /// </summary>
+    private Vector3 m_P1Position = new Vector3(11.875f, 20f, -6.5f);
+    private Vector3 m_P2Position = new Vector3(66.875f, 20f, -6.5f);
+    private int m_currentCamPos;
+    private float m_shiftSpeed = 100f;
 
 	
 }

@@ -136,7 +136,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
 
             // The AI is only started when it is now player 2's turn in KIT mode.
             if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_2_TURN
-                && QuestManager.Instance.Mode == QuestManager.EMode.KIT
+                && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE
                 && AIManager.Instance != null)
             {
                 AIManager.Instance.StartAITurn();
@@ -181,7 +181,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
             if(m_endTurnButtonObj.gameObject != null)
             {
                 // In the basic game, the player can only end turn when it is their turn
-                if(QuestManager.Instance.Mode == QuestManager.EMode.KIT)
+                if(QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
                 {
                     if(GameManagerTutorial.Instance.GetPlayerTurn() == 1 && !m_endTurnButtonObj.gameObject.activeSelf)
                     {

@@ -1,5 +1,3 @@
-using Cue;
-using IFacebook;
 using System;
 using UnityEngine;
 
@@ -166,7 +164,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
 				// In offline mode the second side is the AI, so its label reads "AI" instead of
 				// "P2".
-				if (QuestManager.Instance.Mode == QuestManager.MODE.OFFLINE)
+				if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
 				{
 					m_remainLabelRight.text = "AI";
 				}
@@ -336,7 +334,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 			break;
 
 		case 2:
-			if (QuestManager.Instance.Mode == QuestManager.MODE.OFFLINE)
+			if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
 			{
 				m_titleText.text = "AI Victory";
 			}
@@ -561,7 +559,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 			raceResultsHexRenderer.sprite = m_parResultsHexSprite;
 			break;
 
-		case (int)QuestManager.RACE.LOSE:
+		case 4:
 			raceResultsHexRenderer.sprite = m_loseResultsHexSprite;
 			break;
 

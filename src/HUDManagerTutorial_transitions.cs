@@ -1,7 +1,4 @@
 using UnityEngine;
-using bc.eh;
-using bc.sa;
-using bc.sg;
 
 public partial class HUDManagerTutorial : MonoBehaviour {
   #region configuration and variables
@@ -267,7 +264,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
       }
       else {
         // if AI mode, shows start transition after first 2 transitions
-        if (QuestManager.Instance.Mode == QuestManager.MODE.AI) {
+        if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) {
           if (m_isStartShown) {
             m_isTransition = false;
           }
@@ -328,7 +325,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
         m_centerAtttackLabel.text = string.Format("{0:0}", GameManagerTutorial.Instance.GetPlayerTurn());
       }
       else {
-        if (QuestManager.Instance.Mode == QuestManager.MODE.AI) {
+        if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) {
           m_centerAtttackLabel.text = "AI";
         }
         else {

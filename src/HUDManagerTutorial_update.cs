@@ -1,8 +1,4 @@
 using UnityEngine;
-using bc.eh;
-using bc.sa;
-using bc.sg;
-using bc.sl;
 
 public partial class HUDManagerTutorial : MonoBehaviour {
   #region helper functions

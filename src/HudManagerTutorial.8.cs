@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public partial class HUDManagerTutorial : MonoBehaviour
 {
@@ -191,7 +192,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
             m_mainCamera = GameObject.Find("Main Camera").camera;
             // Against the computer the view starts on P1 and a slide to P2 is requested; otherwise
             // it is taken to be on P2 already with no slide pending.
-            if (QuestManager.Instance.Mode == QuestManager.MODE.COMPUTER)
+            if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
             {
                 m_currentCamPos = 1;
                 _NotifyMoveCamera(2);
@@ -239,7 +240,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
         // Unit checking runs only in computer mode and only when the game did not end by
         // surrender.
-        if (QuestManager.Instance != null && UnitManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.COMPUTER && m_bIsSurrendered == false)
+        if (QuestManager.Instance != null && UnitManager.Instance != null && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && m_bIsSurrendered == false)
         {  
             UnitManager.Instance.CheckUnits();
         }
@@ -299,7 +300,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
         // Computer mode always shows the next-turn transition; pass-and-play shows the end-turn
         // transition only when m_initialShow is set.
-        if (QuestManager.Instance.Mode == QuestManager.MODE.COMPUTER)
+        if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
         {
             _ShowNextTurnTransition();
         }
@@ -403,6 +404,305 @@ public partial class HUDManagerTutorial : MonoBehaviour
     public void ShowLeftMap()
     {
         _OnFinalMapP1ButtonTapEnd();
+    }
+
+    public static HUDManagerTutorial Instance
+    {
+        get { return s_instance; }
+    }
+    private void Awake() { s_instance = this; }
+    private void OnDestroy() { s_instance = null; }
+
+    /// <summary>
+    /// Called by the tutorial game every frame. In play: the HUD buttons, the end-turn button's
+    /// visibility, the unit panel, the attack panel, the special toggle, the transitions and the
+    /// camera pan. Paused: the pause-menu buttons and the surrender/restart highlights. Results:
+    /// the result buttons and the camera pan between the final maps.
+    /// </summary>
+    public void FrameUpdate(float deltaTime)
+    {
+        switch (m_state)
+        {
+            case State.ACTIVE:
+                _UpdateButtons(deltaTime);
+                _UpdateVisibleButtons(deltaTime);
+                _UpdateUnitPanel(deltaTime);
+                _UpdateAttackBG(deltaTime);
+                _UpdateActiveToggleButton(deltaTime);
+                _UpdateTransitions(deltaTime);
+                _UpdateMoveCamera(deltaTime);
+                break;
+            case State.PAUSED:
+                _UpdatePauseButtons(deltaTime);
+                _UpdateSurrenderBlackHighlight(deltaTime);
+                _UpdateRestartBlackHighlight(deltaTime);
+                break;
+            case State.RESULTS:
+                if (m_resultObj != null)
+                {
+                    _UpdateResultButtons(deltaTime);
+                }
+                _UpdateMoveCamera(deltaTime);
+                break;
+            default:
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Builds the HUD prefab under this object: the bars, whose top edge sits below the ad banner,
+    /// the top bar with both players and the turn indicator, and the glow, which makes the HUD
+    /// ACTIVE.
+    /// </summary>
+    private void _InitializeHUD()
+    {
+        // The banner height in dp: a phone's by default; on Android and iOS a screen diagonal of
+        // 6 to 8 inches is a tablet and one over 8 inches a big tablet (iOS has one tablet size).
+        bool isIOS = Application.platform == RuntimePlatform.IPhonePlayer;
+        m_heightToUse = isIOS ? IOS_MOBILE_AD_HEIGHT : ANDROID_MOBILE_AD_HEIGHT;
+        if (isIOS || Application.platform == RuntimePlatform.Android)
+        {
+            float diagonal = Mathf.Sqrt(Mathf.Pow(Screen.width / Screen.dpi, 2) + Mathf.Pow(Screen.height / Screen.dpi, 2));
+            if (diagonal > 8)
+            {
+                m_heightToUse = isIOS ? IOS_TABLET_AD_HEIGHT : ANDROID_BIGTABLET_AD_HEIGHT;
+            }
+            else if (diagonal >= 6)
+            {
+                m_heightToUse = isIOS ? IOS_TABLET_AD_HEIGHT : ANDROID_TABLET_AD_HEIGHT;
+            }
+        }
+        // dp to pixels at the 160 dpi baseline, as a viewport height.
+        m_currentResolutionHeight = (Screen.height - m_heightToUse * (Screen.dpi / 160)) / Screen.height;
+
+        GameObject hudPrefab = Resources.Load(HUD_PATH) as GameObject;
+        if (hudPrefab != null)
+        {
+            m_HUDObj = Instantiate(hudPrefab) as GameObject;
+
+            // The left bar first: the right bar's map buttons look into it.
+            _InitializeLeftBar();
+            _InitializeRightBar();
+            _InitializeBottomBar();
+            _InitializeRightBottomBar();
+
+            m_topBarObj = m_HUDObj.transform.FindChild("Top");
+            if (m_topBarObj != null)
+            {
+                Vector2 topPos = m_uiCamera.ViewportToWorldPoint(new Vector3(0.5f, m_currentResolutionHeight, 10f));
+                m_topBarObj.position = topPos;
+
+                m_turnRenderer = m_topBarObj.FindChild(TURN_COLOUR_PATH).GetComponent<SpriteRenderer>();
+                m_turnText = m_topBarObj.FindChild(TURN_TEXT_PATH).GetComponent<TextMesh>();
+
+                // Each player's title sits on its indicator bar.
+                m_player1TitleObj = m_topBarObj.FindChild(PLAYER_1_TITLE_PATH);
+                m_player1TitleText = m_player1TitleObj.GetComponent<TextMesh>();
+                m_player1TitleText.text = "P1";
+                m_indicatorbarP1HUDRenderer = m_player1TitleObj.parent.GetComponent<SpriteRenderer>();
+                m_player2TitleObj = m_topBarObj.FindChild(PLAYER_2_TITLE_PATH);
+                m_player2TitleText = m_player2TitleObj.GetComponent<TextMesh>();
+                m_player2TitleText.text = (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) ? "AI" : "P2";
+                m_indicatorbarP2HUDRenderer = m_player2TitleObj.parent.GetComponent<SpriteRenderer>();
+
+                foreach (Transform text in new Transform[] { m_topBarObj.FindChild(TURN_TITLE_PATH), m_turnText.transform, m_player1TitleObj, m_player2TitleObj })
+                {
+                    text.renderer.sortingLayerName = "UI";
+                    text.renderer.sortingOrder = 2;
+                }
+
+                m_hexCountPrefab = Resources.Load(HEX_COUNT_PATH) as GameObject;
+                m_leftHexList = new List<GameObject>();
+                m_rightHexList = new List<GameObject>();
+            }
+
+            m_HUDObj.transform.parent = gameObject.transform;
+        }
+
+        _InitializeGlow();
+    }
+
+    /// <summary>
+    /// Removes what _InitializeHUD built: the HUD object with its bars, buttons and counters, and
+    /// the glow.
+    /// </summary>
+    private void _DestroyHUD()
+    {
+        if (m_HUDObj != null)
+        {
+            Destroy(m_HUDObj);
+            m_HUDObj = null;
+        }
+        if (m_glowObj != null)
+        {
+            Destroy(m_glowObj);
+            m_glowObj = null;
+        }
+    }
+
+    /// <summary>
+    /// The indicator bar of the player on turn takes that player's race colour; the other one is
+    /// grey.
+    /// </summary>
+    private void SetActivePlayer(int player)
+    {
+        if (m_indicatorbarP1HUDRenderer == null || m_indicatorbarP2HUDRenderer == null || QuestManager.Instance == null)
+        {
+            return;
+        }
+
+        m_indicatorbarP1HUDRenderer.color = GetRaceColor(player == 1 ? QuestManager.Instance.P1Race : QuestManager.RACE.DEFAULT);
+        m_indicatorbarP2HUDRenderer.color = GetRaceColor(player == 2 ? QuestManager.Instance.P2Race : QuestManager.RACE.DEFAULT);
+    }
+
+    /// <summary>
+    /// The turn indicator takes the race colour of the player on turn.
+    /// </summary>
+    private void SetTurnColour()
+    {
+        if (m_turnRenderer == null || GameManagerTutorial.Instance == null || QuestManager.Instance == null)
+        {
+            return;
+        }
+
+        if (GameManagerTutorial.Instance.GetPlayerTurn() == 1)
+        {
+            m_turnRenderer.color = GetRaceColor(QuestManager.Instance.P1Race);
+        }
+        else
+        {
+            m_turnRenderer.color = GetRaceColor(QuestManager.Instance.P2Race);
+        }
+    }
+
+    /// <summary>
+    /// The turn indicator names the player on turn; player 2 is "AI" in single-player mode.
+    /// </summary>
+    private void SetTurnText()
+    {
+        if (m_turnText == null || GameManagerTutorial.Instance == null || QuestManager.Instance == null)
+        {
+            return;
+        }
+
+        if (GameManagerTutorial.Instance.GetPlayerTurn() == 1)
+        {
+            m_turnText.text = "Player 1";
+        }
+        else if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
+        {
+            m_turnText.text = "AI";
+        }
+        else
+        {
+            m_turnText.text = "Player 2";
+        }
+    }
+
+    /// <summary>
+    /// Rebuilds the hex counters of both players in the top bar, player 1 left and player 2 right:
+    /// one hex per unit, in the race colour while the unit lives and grey once it is dead.
+    /// </summary>
+    private void GenerateHexIndicators()
+    {
+        if (m_leftHexList == null || m_rightHexList == null || UnitManager.Instance == null || QuestManager.Instance == null)
+        {
+            return;
+        }
+
+        for (int player = 1; player <= 2; ++player)
+        {
+            List<GameObject> hexList = (player == 1) ? m_leftHexList : m_rightHexList;
+            foreach (GameObject hex in hexList)
+            {
+                Destroy(hex);
+            }
+            hexList.Clear();
+
+            int unitCount = (player == 1) ? UnitManager.Instance.Player1Units.Count : UnitManager.Instance.Player2Units.Count;
+            int aliveCount = unitCount - ((player == 1) ? UnitManager.Instance.Player1Dead.Count : UnitManager.Instance.Player2Dead.Count);
+            Color raceColor = GetRaceColor((player == 1) ? QuestManager.Instance.P1Race : QuestManager.Instance.P2Race);
+
+            for (int i = 0; i < unitCount; ++i)
+            {
+                string holderPath;
+                if (i < HEX_ROW_SIZE)
+                {
+                    holderPath = (player == 1) ? HEX_LEFT_PATH : HEX_RIGHT_PATH;
+                }
+                else
+                {
+                    holderPath = (player == 1) ? HEX_LEFT_PATH_2 : HEX_RIGHT_PATH_2;
+                }
+
+                GameObject hex = Instantiate(m_hexCountPrefab) as GameObject;
+                hex.transform.parent = m_topBarObj.FindChild(holderPath);
+                hex.transform.localPosition = new Vector3((i % HEX_ROW_SIZE) * HEX_SPACING, 0f, 0f);
+                hex.GetComponent<SpriteRenderer>().color = (i < aliveCount) ? raceColor : m_greyStatusColor;
+                hexList.Add(hex);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A race's colour; any other value (DEFAULT) gives the grey of a spent or inactive item.
+    /// </summary>
+    private Color GetRaceColor(QuestManager.RACE r)
+    {
+        switch (r)
+        {
+            case QuestManager.RACE.WBC:
+                return m_greenStatusColor;
+            case QuestManager.RACE.BAC:
+                return m_redStatusColor;
+            case QuestManager.RACE.VIR:
+                return m_purpleStatusColor;
+            case QuestManager.RACE.PAR:
+                return m_orangeStatusColor;
+            default:
+                return m_greyStatusColor;
+        }
+    }
+
+    /// <summary>
+    /// The special button's colour while the special move is on: the race colour, halfway to
+    /// white.
+    /// </summary>
+    private Color GetSpecialColor(QuestManager.RACE r)
+    {
+        Color c = GetRaceColor(r);
+        return new Color((c.r + 1f) / 2f, (c.g + 1f) / 2f, (c.b + 1f) / 2f, 1f);
+    }
+
+    private void _PlayButtonClickSound()
+    {
+        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+    }
+
+    /// <summary>
+    /// The click of a button that ends the screen (restart, rematch, exit); it is played after the
+    /// game has been reset, so the reset does not cut it.
+    /// </summary>
+    private void _PlayButtonClickSoundFinal()
+    {
+        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+    }
+
+    private void _PlayButtonDisabledClickSound()
+    {
+        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClickDisabled);
+    }
+
+    /// <summary>
+    /// Unit roles in the order of the per-race sprite arrays and frame keys.
+    /// </summary>
+    private enum UNIT_TYPE
+    {
+        BASIC,
+        TANK,
+        SPECIAL,
+        SCOUT,
+        NUM_UNIT_TYPE
     }
 
     private enum State

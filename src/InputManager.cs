@@ -336,7 +336,7 @@ public class InputManager : MonoBehaviour {
 		if(GameManager.Instance.GetTurnStatus() == GameManager.TurnStatus.STARTING || GameManager.Instance.GetTurnStatus() == GameManager.TurnStatus.PLAYER_2_CHOOSING)
 			return;
 
-		if(QuestManager.Instance.Mode == QuestManager.GAME_MODE.CAMPAIGN)
+		if(QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
 		{
 			if(GameManager.Instance.GetPlayerTurn() == 2)
 				return;

@@ -313,7 +313,7 @@ public class InputManagerTutorial : MonoBehaviour
 			return;
 		}
 
-		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.NOT_SET_UP || 
+		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.STARTING || 
 			GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_2_CHOOSING)
 		{
 			return;

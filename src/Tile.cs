@@ -513,7 +513,7 @@ public class Tile
 
                     // The human special reveals the unit without hurting it, while attacks and
                     // other specials go on into the hit animation.
-                    if (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.SPECIAL && currentRace == QuestManager.RACE.HUMAN)
+                    if (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.SPECIAL && currentRace == QuestManager.RACE.WBC)
                     {
                         m_tileVisibilityState = TileVisibilityState.NONE;
                         m_tileActiveState = TileActiveState.FOUND;
@@ -521,7 +521,7 @@ public class Tile
                         BoardManager.Instance.StopAnimation(this);
                     }
                     else if (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.ATTACK
-                        || (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.SPECIAL && currentRace != QuestManager.RACE.HUMAN))
+                        || (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.SPECIAL && currentRace != QuestManager.RACE.WBC))
                     {
                         m_tileVisibilityState = TileVisibilityState.HIT_INIT;
                         m_tileActiveState = TileActiveState.FOUND;

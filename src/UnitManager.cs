@@ -705,7 +705,7 @@ public class UnitManager : MonoBehaviour
             {
                 if (unit != null && unit.IsAlive)
                 {
-                    if (unit.ScoutType != Unitbase.SCOUT_TYPES.NONE)
+                    if (unit.ScoutType != 0)
                         scouts++;
                 }
             }
@@ -721,7 +721,7 @@ public class UnitManager : MonoBehaviour
             {
                 if (unit != null && unit.IsAlive)
                 {
-                    if (unit.ScoutType != Unitbase.SCOUT_TYPES.NONE)
+                    if (unit.ScoutType != 0)
                         scouts++;
                 }
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using MiniJSON;
 
 // Summary: Contains the settings for unit button states and configurations for the units canvas obj.
 public partial class UnitSelectManagerTutorial : MonoBehaviour

@@ -465,8 +465,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
     }
 
     /// <summary>
-    /// Slides the top panel one frame at a time. On READY, or on PLAYER_2_CHOOSING while not
-    /// hiding, it rises to the final position and advances the turn. While hiding on
+    /// Slides the top panel one frame at a time. On PLAYER_1_CHOOSING, or on PLAYER_2_CHOOSING
+    /// while not hiding, it rises to the final position and advances the turn. While hiding on
     /// PLAYER_2_CHOOSING, it drops to the initial position and the camera moves to the second
     /// player's view.
     /// </summary>
@@ -476,7 +476,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
             return;
         }
 
-        if (m_gameManager.GetTurnStatus() == GameManagerTutorial.TurnStatus.READY) {
+        if (m_gameManager.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_1_CHOOSING) {
 
             // The position is re-read from the transform every frame, so the slide carries on from
             // wherever the panel is. At MOVE_SPEED 300 and deltaTime 0.016, the panel moves 4.8
@@ -588,6 +588,54 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
         m_tankInfoButton = null;
         m_supportInfoButton = null;
         m_scoutInfoButton = null;
+    }
+
+    private void Awake() {
+        s_instance = this;
+    }
+
+    private void OnDestroy() {
+        s_instance = null;
+    }
+
+    /// <summary>
+    /// Called every frame by the tutorial game. ACTIVE updates the screen buttons, the remove
+    /// buttons beside placed units and the confirm button; POPUP only the popup close buttons; the
+    /// MOVE states run their slide until it sets ACTIVE again.
+    /// </summary>
+    public void FrameUpdate(float deltaTime) {
+        switch (m_state) {
+            case State.ACTIVE:
+                _UpdateButtons(deltaTime);
+                _UpdateTapButtonList(deltaTime);
+                _UpdateConfirmButton();
+                break;
+            case State.POPUP:
+                _UpdatePopupButtons(deltaTime);
+                break;
+            case State.MOVETOPPANEL:
+                _MoveTopPanel(deltaTime);
+                break;
+            case State.MOVETOPPANELREWIND:
+                _MoveTopPanelRewind(deltaTime);
+                break;
+            case State.MOVECAMERA:
+                _UpdateMoveCamera(deltaTime);
+                break;
+        }
+    }
+
+    private void _PlayButtonClickSound() {
+        if (m_soundManager != null && !m_dataManager.IsSFXMuted) {
+            m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+        }
+    }
+
+    /// <summary>
+    /// The click of the confirm button that ends a selection step; the same click sound.
+    /// </summary>
+    private void _PlayButtonClickSoundFinal() {
+        _PlayButtonClickSound();
     }
 
     /// <summary>

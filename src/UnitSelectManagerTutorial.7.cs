@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI; // Need to reference for UI use
-using UnityEngine.EventSystems;
 
 public partial class UnitSelectManagerTutorial : MonoBehaviour
 {
@@ -15,9 +13,9 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         UnitManager.UNIT_TYPE unitType = UnitManager.UNIT_TYPE.DEFAULT;
 
         // Play sound only if it's high-scores or random AND not in Tutorial
-        if (QuestManager.Instance.Mode == QuestManager.MODE.HIGHSCORES && Tutorial.Instance == null)
+        if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && Tutorial.Instance == null)
         {
-            // In high-scores mode the click sound is skipped on player 2's turn.
+            // In single-player mode the click sound is skipped on player 2's (the AI's) turn.
             if (GameManagerTutorial.Instance.GetPlayerTurn() != 2)
             {
                 _PlayButtonClickSound();

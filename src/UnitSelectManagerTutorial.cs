@@ -1,9 +1,518 @@
 using UnityEngine;
 using System;
-using UI;
+using System.Collections.Generic;
 
 public partial class UnitSelectManagerTutorial : MonoBehaviour
 {
+	/// <summary>
+	/// Paths starting with "Graphics/" are asset paths; the shorter ones are child paths below the
+	/// loaded selection prefab. Per-race arrays follow QuestManager.RACE order (WBC, BAC, VIR, PAR),
+	/// because they are indexed by the race cast to int.
+	/// </summary>
+	private const string UNIT_SELECT_PATH = "Graphics/Menu/UnitSelectv2/UnitSelectv2";
+	private const string REMOVE_BUTTON_PATH = "Graphics/Menu/UnitSelectv2/RemoveButton";
+
+	private const string BACK_BUTTON_NORMAL_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton";
+	private const string BACK_BUTTON_SELECT_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton2";
+	private const string CONFIRM_BUTTON_NORMAL_PATH = "Graphics/Menu/UnitSelectv2/Images/CheckButton";
+	private const string CONFIRM_BUTTON_SELECT_PATH = "Graphics/Menu/UnitSelectv2/Images/CheckButton2";
+	private const string REMOVE_BUTTON_NORMAL = "Graphics/Menu/UnitSelectv2/Images/RemoveButton";
+	private const string REMOVE_BUTTON_SELECT = "Graphics/Menu/UnitSelectv2/Images/RemoveButton2";
+
+	private const string WBC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/WBC/Highlight";
+	private const string BAC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Highlight";
+	private const string VIR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Virus/Highlight";
+	private const string PAR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Pathogen/Highlight";
+
+	private static readonly string[] TOP_GET_BUTTON_NORMAL =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/GetButton"
+	};
+	private static readonly string[] TOP_GET_BUTTON_SELECT =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/GetButton2"
+	};
+
+	/// <summary>
+	/// The unit portraits are the ones the in-game HUD shows (HUDManager's *_IMAGE_SPRITE paths).
+	/// </summary>
+	private static readonly string[] BASIC_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium"
+	};
+	private static readonly string[] TANK_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African"
+	};
+	private static readonly string[] SUPPORT_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba"
+	};
+	private static readonly string[] SCOUT_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht"
+	};
+
+	private static readonly string[] BASIC_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium_small"
+	};
+	private static readonly string[] TANK_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African_small"
+	};
+	private static readonly string[] SUPPORT_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba_small"
+	};
+	private static readonly string[] SCOUT_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht_small"
+	};
+
+	/// <summary>
+	/// The four arrays must have the same length: _InitializeAllConfirmHexSprites loops over the
+	/// basic one for all of them.
+	/// </summary>
+	private static readonly string[] CONFIRM_BASIC_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium_confirm"
+	};
+	private static readonly string[] CONFIRM_TANK_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African_confirm"
+	};
+	private static readonly string[] CONFIRM_SUPPORT_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba_confirm"
+	};
+	private static readonly string[] CONFIRM_SCOUT_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht_confirm"
+	};
+
+	/// <summary>
+	/// The picture of each map shown in the top bar, in QuestManager.MAP order.
+	/// </summary>
+	private static readonly string[] MAP_SPRITE_PATH =
+	{
+		"Graphics/Menu/Body/Images/Throat",
+		"Graphics/Menu/Body/Images/Stomach",
+		"Graphics/Menu/Body/Images/Brain",
+		"Graphics/Menu/Body/Images/Heart",
+		"Graphics/Menu/Body/Images/Lungs"
+	};
+
+	private const string NORMAL_POPUP_PATH = "Popups/NormalPopup";
+	private const string SCOUT_POPUP = "Popups/ScoutPopup";
+	private const string SPECIAL_POPUP = "Popups/SpecialPopup";
+	private const string SPECIAL_UNIT_POPUP = "Popups/SpecialUnitPopup";
+	private const string WARNING_POPUP = "Popups/WarningPopup";
+	private const string DRAWING_TUT_PATH = "DrawingTutHolder/DrawingTut";
+
+	/// <summary>
+	/// Scout popup: the action icon is the in-game scout label (HUDManager's *_SPECIAL_TEXT_SPRITE)
+	/// and the action image is the scout's area picture (UnitPopupManager's *_SCOUT_IMAGE).
+	/// </summary>
+	private const string WBC_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_reveal_wbc";
+	private const string BAC_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_infection_bacteria";
+	private const string VIR_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_duodamage_virus";
+	private const string PAR_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_instadeath_parasite";
+	private const string WBC_SCOUT_ACTION = "Graphics/Menu/Info/scout_wbc";
+	private const string BAC_SCOUT_ACTION = "Graphics/Menu/Info/scout_bacteria";
+	private const string VIR_SCOUT_ACTION = "Graphics/Menu/Info/scout_virus";
+	private const string PAR_SCOUT_ACTION = "Graphics/Menu/Info/scout_parasite";
+
+	/// <summary>
+	/// Special popup: only WBC and BAC supports have an aura icon; the effect pictures are
+	/// UnitPopupManager's area and unit effect images.
+	/// </summary>
+	private const string WBC_SPECIAL_ACTION_IMAGE = "Graphics/Menu/UnitSelectv2/Images/WBC/SpecialAction";
+	private const string BAC_SPECIAL_ACTION_IMAGE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/SpecialAction";
+	private const string AREA_EFFECT_TEXT_IMAGE = "Graphics/Menu/Info/area_effect";
+	private const string UNIT_EFFECT_TEXT_IMAGE = "Graphics/Menu/Info/unit_effect";
+
+	/// <summary>
+	/// Effect texts are the same as UnitPopupManager's info texts for the same units.
+	/// </summary>
+	private const string WBC_SCOUT_EFFECT_TEXT = "Reveals an area of 7 tiles\nin the map";
+	private const string BAC_SCOUT_EFFECT_TEXT = "Reveals and deals 1\ndamage to an area of 4\ntiles";
+	private const string VIR_SCOUT_EFFECT_TEXT = "Reveals and deals 2\ndamage to an area of 2\ntiles";
+	private const string PAR_SCOUT_EFFECT_TEXT = "Reveals and instantly\ndestroys any unit on 1\ntile";
+	private const string WBC_SPECIAL_EFFECT_TEXT = "Adds +1 attack aura to\nsurrounding units";
+	private const string BAC_SPECIAL_EFFECT_TEXT = "Adds +1 HP aura to\nsurrounding units as\nlife support";
+	private const string VIR_SPECIAL_EFFECT_TEXT = "Gains +1 HP per turn\n(maximum of 4 HP)";
+	private const string PAR_SPECIAL_EFFECT_TEXT = "Gains +1 HP and + 1 Attack\nper turn (maximum of\n4 HP and 4 attack)";
+	private const string PAR_BASIC_SPECIAL_EFFECT_TEXT = "Gains +1 attack per turn\n(maximum of 4 attack\npoints)";
+	private const string PAR_TANK_SPECIAL_EFFECT_TEXT = "Gains +1 HP per turn\n(maximum of 4 HP)";
+
+	private const string WARNING_TEXT = "You need at least one\nattacking unit on\nyour team.";
+
+	/// <summary>
+	/// The ATP budget of one selection turn. MOVE_SPEED is the top panel's slide speed per second.
+	/// </summary>
+	private const int MAX_ATP = 15;
+	private const float MOVE_SPEED = 300.0f;
+
+	private static UnitSelectManagerTutorial s_instance = null;
+	public static UnitSelectManagerTutorial Instance
+	{
+		get { return s_instance; }
+	}
+
+	private State m_state;
+
+	private DataManager m_dataManager;
+	private GameSoundManager m_soundManager;
+	private UIManager m_uiManager;
+	private Camera m_uiCamera;
+	private Camera m_mainCamera;
+	private QuestManager m_questManager;
+	private GameManagerTutorial m_gameManager;
+	private UnitParam m_unitParam;
+
+	private GameObject m_unitSelectObj;
+	private Transform m_topHUDObj;
+	private Transform m_botHUDObj;
+
+	/// <summary>
+	/// Viewport positions (0..1 across the UI camera) of the parts placed at start-up.
+	/// </summary>
+	private Vector3 m_topTextBarPos = new Vector3(0.5f, 0.93f, 0.0f);
+	private Vector3 m_botHUDPos = new Vector3(0.5f, 0.1f, 0.0f);
+	private Vector3 m_backButtonPos = new Vector3(0.12f, 0.1f, 0.0f);
+	private Vector3 m_confirmButtonPos = new Vector3(0.88f, 0.1f, 0.0f);
+	private Vector3 m_drawingTutPos = new Vector3(0.5f, 0.5f, 0.0f);
+	/// <summary>
+	/// UI world offset of a placed unit's remove button from the unit.
+	/// </summary>
+	private Vector3 m_removeButtonOffset = new Vector3(0.5f, 0.5f, 0.0f);
+
+	/// <summary>
+	/// Main camera positions over each board; player 2's board lies 55 units along x
+	/// (BoardManagerTutorial.P2_BOARD_X_LOC). m_shiftSpeed is the camera slide speed per second.
+	/// </summary>
+	private Vector3 m_P1Position = new Vector3(11.875f, 20.0f, -6.5f);
+	private Vector3 m_P2Position = new Vector3(66.875f, 20.0f, -6.5f);
+	private float m_shiftSpeed = 100.0f;
+	private bool m_moveCamera;
+	private int m_currentCamPos = 1;
+
+	/// <summary>
+	/// Local positions of the top panel: shown, and slid up out of view.
+	/// </summary>
+	private Vector3 m_initializeTopPanelPos = Vector3.zero;
+	private Vector3 m_finalTopPanelPos = new Vector3(0.0f, 10.0f, 0.0f);
+	private Vector3 m_panelPos;
+	private bool m_bIsPanelHiding;
+
+	private Color m_wbcColor = new Color(0.24f, 0.84f, 0.466f);
+	private Color m_bacteriaColor = new Color(0.81f, 0.18f, 0.26f);
+	private Color m_virusColor = new Color(0.46f, 0.44f, 0.855f);
+	private Color m_parasiteColor = new Color(0.87f, 0.54f, 0.13f);
+
+	// top text bar and ATP
+	private Transform m_topTextBarObj;
+	private SpriteRenderer m_topTextBarRenderer;
+	private TextMesh m_topText;
+	private Transform m_atpLeftObj;
+	private TextMesh m_atpLeftText;
+	private int m_currentAtpLeft;
+
+	// back and confirm buttons
+	private Transform m_backButtonObj;
+	private SpriteRenderer m_backButtonRenderer;
+	private TapButton m_backButton;
+	private Sprite m_backButtonNormalSprite;
+	private Sprite m_backButtonSelectSprite;
+	private Transform m_confirmButtonObj;
+	private SpriteRenderer m_confirmButtonRenderer;
+	private TapButton m_confirmButton;
+	private Sprite m_confirmButtonNormalSprite;
+	private Sprite m_confirmButtonSelectSprite;
+
+	// top unit images, bars and attack texts
+	private Sprite[] m_basicImagesSprite;
+	private Sprite[] m_tankImagesSprite;
+	private Sprite[] m_supportImagesSprite;
+	private Sprite[] m_scoutImagesSprite;
+	private Transform m_topBasicUnitImageObj;
+	private Transform m_topTankUnitImageObj;
+	private Transform m_topSupportUnitImageObj;
+	private Transform m_topScoutUnitImageObj;
+	private SpriteRenderer m_topBasicUnitImageRenderer;
+	private SpriteRenderer m_topTankUnitImageRenderer;
+	private SpriteRenderer m_topSupportUnitImageRenderer;
+	private SpriteRenderer m_topScoutUnitImageRenderer;
+	private SpriteRenderer m_topBarBasicRenderer;
+	private SpriteRenderer m_topBarTankRenderer;
+	private SpriteRenderer m_topBarSupportRenderer;
+	private SpriteRenderer m_topBarScoutRenderer;
+	private TextMesh m_topAttackBasicText;
+	private TextMesh m_topAttackTankText;
+	private TextMesh m_topAttackSupportText;
+	private TextMesh m_topAttackScoutText;
+
+	// top info buttons
+	private Transform m_basicInfoButtonObj;
+	private Transform m_tankInfoButtonObj;
+	private Transform m_supportInfoButtonObj;
+	private Transform m_scoutInfoButtonObj;
+	private TapButton m_basicInfoButton;
+	private TapButton m_tankInfoButton;
+	private TapButton m_supportInfoButton;
+	private TapButton m_scoutInfoButton;
+
+	// top get buttons
+	private Sprite[] m_topGetButtonNormalSprites;
+	private Sprite[] m_topGetButtonSelectSprites;
+	private Transform m_topBasicGetButtonObj;
+	private Transform m_topTankGetButtonObj;
+	private Transform m_topSupportGetButtonObj;
+	private Transform m_topScoutGetButtonObj;
+	private SpriteRenderer m_topBasicGetButtonRenderer;
+	private SpriteRenderer m_topTankGetButtonRenderer;
+	private SpriteRenderer m_topSupportGetButtonRenderer;
+	private SpriteRenderer m_topScoutGetButtonRenderer;
+	private TapButton m_topBasicGetButton;
+	private TapButton m_topTankGetButton;
+	private TapButton m_topSupportGetButton;
+	private TapButton m_topScoutGetButton;
+	private TextMesh m_topBasicGetButtonText;
+	private TextMesh m_topTankGetButtonText;
+	private TextMesh m_topSupportGetButtonText;
+	private TextMesh m_topScoutGetButtonText;
+
+	/// <summary>
+	/// Units of each type bought this turn (basic, tank, special = support, scout); each type can
+	/// be bought once while its count is 0.
+	/// </summary>
+	private int basic;
+	private int tank;
+	private int special;
+	private int scout;
+
+	// bottom units
+	private TextMesh m_totalAttackPoints;
+	private int m_basicUnitCount;
+	private int m_tankUnitCount;
+	private int m_supportUnitCount;
+	private int m_scoutUnitCount;
+	private Sprite[] m_basicSmallImagesSprite;
+	private Sprite[] m_tankSmallImagesSprite;
+	private Sprite[] m_supportSmallImagesSprite;
+	private Sprite[] m_scoutSmallImagesSprite;
+	private Sprite m_removeButtonNormalSprite;
+	private Sprite m_removeButtonSelectSprite;
+	private Sprite m_wbcHighlightSprite;
+	private Sprite m_bacHighlightSprite;
+	private Sprite m_virHighlightSprite;
+	private Sprite m_parHighlightSprite;
+
+	private Transform m_bottomBasicObj;
+	private Transform m_bottomBasicBox;
+	private Transform m_bottomBasicImageObj;
+	private SpriteRenderer m_bottomBasicImageRenderer;
+	private Transform m_bottomBasicHighlight;
+	private SpriteRenderer m_bottomBasicHighlightRenderer;
+	private TextMesh m_bottomBasicAttackText;
+	private TextMesh m_bottomBasicQtyText;
+	private Transform m_bottomBasicRemoveButtonObj;
+	private SpriteRenderer m_bottomBasicRemoveRenderer;
+	private TapButton m_bottomBasicRemoveButton;
+	private Transform m_bottomBasicConfirmButtonObj;
+	private NormalButton m_bottomBasicConfirmButton;
+
+	private Transform m_bottomTankObj;
+	private Transform m_bottomTankBox;
+	private Transform m_bottomTankImageObj;
+	private SpriteRenderer m_bottomTankImageRenderer;
+	private Transform m_bottomTankHighlight;
+	private SpriteRenderer m_bottomTankHighlightRenderer;
+	private TextMesh m_bottomTankAttackText;
+	private TextMesh m_bottomTankQtyText;
+	private Transform m_bottomTankRemoveButtonObj;
+	private SpriteRenderer m_bottomTankRemoveRenderer;
+	private TapButton m_bottomTankRemoveButton;
+	private Transform m_bottomTankConfirmButtonObj;
+	private NormalButton m_bottomTankConfirmButton;
+
+	private Transform m_bottomSupportObj;
+	private Transform m_bottomSupportBox;
+	private Transform m_bottomSupportImageObj;
+	private SpriteRenderer m_bottomSupportImageRenderer;
+	private Transform m_bottomSupportHighlight;
+	private SpriteRenderer m_bottomSupportHighlightRenderer;
+	private TextMesh m_bottomSupportAttackText;
+	private TextMesh m_bottomSupportQtyText;
+	private Transform m_bottomSupportRemoveButtonObj;
+	private SpriteRenderer m_bottomSupportRemoveRenderer;
+	private TapButton m_bottomSupportRemoveButton;
+	private Transform m_bottomSupportConfirmButtonObj;
+	private NormalButton m_bottomSupportConfirmButton;
+
+	private Transform m_bottomScoutObj;
+	private Transform m_bottomScoutBox;
+	private Transform m_bottomScoutImageObj;
+	private SpriteRenderer m_bottomScoutImageRenderer;
+	private Transform m_bottomScoutHighlight;
+	private SpriteRenderer m_bottomScoutHighlightRenderer;
+	private TextMesh m_bottomScoutAttackText;
+	private TextMesh m_bottomScoutQtyText;
+	private Transform m_bottomScoutRemoveButtonObj;
+	private SpriteRenderer m_bottomScoutRemoveRenderer;
+	private TapButton m_bottomScoutRemoveButton;
+	private Transform m_bottomScoutConfirmButtonObj;
+	private NormalButton m_bottomScoutConfirmButton;
+
+	private Sprite[] m_confirmBasicHexSprites;
+	private Sprite[] m_confirmTankHexSprites;
+	private Sprite[] m_confirmSupportHexSprites;
+	private Sprite[] m_confirmScoutHexSprites;
+
+	// selections
+	private CurUnitSelected m_curUnitConfirmSelected;
+	private CurUnitSelected m_curUnitPopupSelected;
+
+	// popup hexes and texts
+	private Transform m_cell1;
+	private Transform m_cell2;
+	private Transform m_cell3a;
+	private Transform m_cell3b;
+	private Transform m_cell4;
+	private TextMesh[] m_cell1Texts;
+	private TextMesh[] m_cell2Texts;
+	private TextMesh[] m_cell3aTexts;
+	private TextMesh[] m_cell3bTexts;
+	private TextMesh[] m_cell4Texts;
+	private Transform m_unitTypeTextObj;
+	private TextMesh m_unitTypeText;
+	private Transform m_unitNameTextObj;
+	private TextMesh m_unitNameText;
+	private Transform m_unitAttackTextObj;
+	private TextMesh m_unitAttackText;
+
+	// normal popup
+	private Transform m_normalPopup;
+	private Transform m_normalCloseButtonObj;
+	private TapButton m_normalClosebutton;
+	private SpriteRenderer m_normalColorBarRenderer;
+	private SpriteRenderer m_normalRaceImage;
+
+	// scout popup
+	private Sprite m_wbcScoutActionImageSprite;
+	private Sprite m_bacScoutActionImageSprite;
+	private Sprite m_virScoutActionImageSprite;
+	private Sprite m_parScoutActionImageSprite;
+	private Sprite m_wbcScoutActionSprite;
+	private Sprite m_bacScoutActionSprite;
+	private Sprite m_virScoutActionSprite;
+	private Sprite m_parScoutActionSprite;
+	private Transform m_scoutPopup;
+	private Transform m_scoutCloseButtonObj;
+	private TapButton m_scoutCloseButton;
+	private SpriteRenderer m_scoutColorBarRenderer;
+	private SpriteRenderer m_scoutRaceImage;
+	private SpriteRenderer m_scoutActionImageRenderer;
+	private SpriteRenderer m_scoutActionRenderer;
+	private TextMesh m_scoutEffectText;
+
+	// special popup
+	private Sprite m_wbcSpecialActionImageSprite;
+	private Sprite m_bacSpecialActionImageSprite;
+	private Sprite m_unitEffectTextImageSprite;
+	private Sprite m_areaEffectTextImageSprite;
+	private Transform m_specialPopup;
+	private Transform m_specialCloseButtonObj;
+	private TapButton m_specialCloseButton;
+	private SpriteRenderer m_specialColorBarRenderer;
+	private SpriteRenderer m_specialRaceImage;
+	private SpriteRenderer m_specialActionImageRenderer;
+	private SpriteRenderer m_specialActionRenderer;
+	private TextMesh m_effectText;
+
+	// special unit popup
+	private Transform m_specialUnitPopup;
+	private Transform m_specialUnitCloseButtonObj;
+	private TapButton m_specialUnitCloseButton;
+	private SpriteRenderer m_specialUnitColorBarRenderer;
+	private SpriteRenderer m_specialUnitRaceImage;
+	private TextMesh m_specialUnitEffectText;
+
+	// warning popup
+	private Transform m_warningPopup;
+	private Transform m_warningCloseButtonObj;
+	private TapButton m_warningClosebutton;
+	private SpriteRenderer m_warningColorBarRenderer;
+
+	// drawing tutorial
+	private Transform m_drawingTutObj;
+	private Transform m_drawingTutCloseButtonObj;
+	private TapButton m_drawingTutCloseButton;
+	private bool m_bHasShownTutorial;
+
+	/// <summary>
+	/// Remove buttons put beside placed units; each one maps to the unit it removes.
+	/// </summary>
+	private GameObject m_removeButtonPrefab;
+	private List<TapButton> m_removeButtonList = new List<TapButton>();
+	private Dictionary<TapButton, GameObject> m_removeButtonDictionary = new Dictionary<TapButton, GameObject>();
+	private Button m_curPressedButton;
+
+	/// <summary>
+	/// Tutorial controls: selection starts locked until Tutorial calls AllowSelection;
+	/// SetUnitToPlace forces which unit may be confirmed; AddInstruction makes confirms advance
+	/// the tutorial text; AddTestUnits sets the ready-skip and test flags.
+	/// </summary>
+	private bool b_lockSelection = true;
+	private bool b_flagActive;
+	private CurUnitSelected m_forcedUnit;
+	private bool b_addInstruction;
+	private bool b_readySkip;
+	private bool b_testUnits;
+
 	/// <summary>
 	/// Builds the selection HUD from the prefab only while m_unitSelectObj is null, so later calls
 	/// skip straight to marking the state ACTIVE. If the prefab fails to load, the state still
@@ -431,6 +940,25 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Shows the selected map's picture in the top bar, so each player sees which map is being
+	/// set up.
+	/// </summary>
+	private void	_InitializeMapSprites()
+	{
+		if(m_unitSelectObj == null)
+		{
+			return;
+		}
+		
+		Transform	mapObj = m_unitSelectObj.transform.FindChild("TopBarHolder/Map");
+		
+		if(mapObj != null)
+		{
+			mapObj.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(MAP_SPRITE_PATH[(int)m_questManager.Map]);
+		}
+	}
+	
 	private void	_InitializeATPLeft()
 	{
 		if(m_unitSelectObj == null)
@@ -818,31 +1346,31 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
 		switch(curRace)
 		{
 		case QuestManager.RACE.WBC:
-			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.WBC_BASIC].ToString();			}
-			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.WBC_TANK].ToString();				}
-			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.WBC_SUPPORT].ToString();		}
-			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.WBC_SCOUT].ToString();			}
+			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.WBC_TCELL].ToString();			}
+			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.WBC_MACRO].ToString();				}
+			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.WBC_NETRO].ToString();		}
+			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.WBC_BCELL].ToString();			}
 			break;
 			
 		case QuestManager.RACE.BAC:
-			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.BAC_BASIC].ToString();			}
-			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.BAC_TANK].ToString();				}
-			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.BAC_SUPPORT].ToString();		}
-			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.BAC_SCOUT].ToString();			}
+			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.BAC_LISTE].ToString();			}
+			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.BAC_LEGIO].ToString();				}
+			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.BAC_STAUR].ToString();		}
+			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.BAC_STPYO].ToString();			}
 			break;
 			
 		case QuestManager.RACE.VIR:
-			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.VIR_BASIC].ToString();			}
-			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.VIR_TANK].ToString();				}
-			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.VIR_SUPPORT].ToString();		}
-			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.VIR_SCOUT].ToString();			}
+			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.VIR_PARVO].ToString();			}
+			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.VIR_ROTAV].ToString();				}
+			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.VIR_PICOR].ToString();		}
+			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.VIR_RUBIV].ToString();			}
 			break;
 			
 		case QuestManager.RACE.PAR:
-			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.PAR_BASIC].ToString();			}
-			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.PAR_TANK].ToString();				}
-			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.PAR_SUPPORT].ToString();		}
-			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitParam.UNIT_TYPE.PAR_SCOUT].ToString();			}
+			if(m_topAttackBasicText != null)		{	m_topAttackBasicText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.PAR_PLASM].ToString();			}
+			if(m_topAttackTankText != null)			{	m_topAttackTankText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.PAR_AFTRY].ToString();				}
+			if(m_topAttackSupportText != null)		{	m_topAttackSupportText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.PAR_AMOEB].ToString();		}
+			if(m_topAttackScoutText != null)		{	m_topAttackScoutText.text = m_unitParam.Attacks[(int)UnitManager.UNIT_TYPE.PAR_TRICH].ToString();			}
 			break;
 			
 		default:																										break;

@@ -635,6 +635,45 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		m_scoutInfoButton = null;
 	}
 	
+	private void Awake()
+	{
+		s_instance = this;
+	}
+
+	private void OnDestroy()
+	{
+		s_instance = null;
+	}
+
+	/// <summary>
+	/// Called every frame by GameManager. Only the current state's work runs: the screen's buttons
+	/// while ACTIVE, the popup close buttons while a popup is open, the panel or camera move while
+	/// one runs.
+	/// </summary>
+	public void FrameUpdate(float deltaTime)
+	{
+		switch (m_state)
+		{
+			case State.ACTIVE:
+				_UpdateButtons(deltaTime);
+				_UpdateTapButtonList(deltaTime);
+				_UpdateConfirmButton();
+				break;
+			case State.POPUP:
+				_UpdatePopupButtons(deltaTime);
+				break;
+			case State.MOVETOPPANEL:
+				_MoveTopPanel(deltaTime);
+				break;
+			case State.MOVETOPPANELREWIND:
+				_MoveTopPanelRewind(deltaTime);
+				break;
+			case State.MOVECAMERA:
+				_UpdateMoveCamera(deltaTime);
+				break;
+		}
+	}
+
 	/// <summary>
 	/// Initialize this instance.
 	/// </summary>

@@ -47,7 +47,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour{
 
 		// In campaign mode player 2 is not a touch player, so its placements make no click sound.
 		// Every other mode always plays it.
-		if (QuestManager.Instance.Mode == QuestManager.GAME_MODE.CAMPAIGN) 
+		if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) 
 		{
 			if(GameManager.Instance.GetPlayerTurn() != 2)
 				_PlayButtonClickSound ();
@@ -266,6 +266,19 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour{
 				}
 			}
 		}
+	}
+
+	private void _PlayButtonClickSound()
+	{
+		m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+	}
+
+	/// <summary>
+	/// The click of the confirm button, which ends a step; GameSoundManager has one click sound.
+	/// </summary>
+	private void _PlayButtonClickSoundFinal()
+	{
+		_PlayButtonClickSound();
 	}
 
 	private void _SetCurPressedButton()

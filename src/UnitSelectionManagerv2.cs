@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Linq;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Unit selection manager.
@@ -8,6 +9,484 @@ using System;
 /// </summary>
 public partial class UnitSelectionManagerv2 : MonoBehaviour 
 {
+	/// <summary>
+	/// Strings starting with "Graphics/" are asset paths; the other paths are children of the unit
+	/// selection prefab. The per-race tables are in QuestManager.RACE order (WBC, BAC, VIR, PAR),
+	/// since the race value indexes them.
+	/// </summary>
+	private const string UNIT_SELECT_PATH = "Graphics/Menu/UnitSelectv2/UnitSelectv2";
+	private const string REMOVE_BUTTON_PATH = "Graphics/Menu/UnitSelectv2/RemoveButton";
+
+	/// <summary>
+	/// Each player's ATP budget, the same 15 as UnitManager's weight limit.
+	/// </summary>
+	private const int MAX_ATP = 15;
+	/// <summary>
+	/// Top panel slide speed in units per second: the 10 units of m_finalTopPanelPos take 0.5 s.
+	/// </summary>
+	private const float MOVE_SPEED = 20.0f;
+
+	private const string BACK_BUTTON_NORMAL_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton";
+	private const string BACK_BUTTON_SELECT_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton2";
+	private const string CONFIRM_BUTTON_NORMAL_PATH = "Graphics/Menu/UnitSelectv2/Images/CheckButton";
+	private const string CONFIRM_BUTTON_SELECT_PATH = "Graphics/Menu/UnitSelectv2/Images/CheckButton2";
+	private const string REMOVE_BUTTON_NORMAL = "Graphics/Menu/UnitSelectv2/Images/RemoveButton";
+	private const string REMOVE_BUTTON_SELECT = "Graphics/Menu/UnitSelectv2/Images/RemoveButton2";
+
+	private const string WBC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/WBC/Highlight";
+	private const string BAC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Highlight";
+	private const string VIR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Virus/Highlight";
+	private const string PAR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Pathogen/Highlight";
+
+	private static readonly string[] TOP_GET_BUTTON_NORMAL =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/GetButton",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/GetButton",
+	};
+	private static readonly string[] TOP_GET_BUTTON_SELECT =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/GetButton2",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/GetButton2",
+	};
+
+	/// <summary>
+	/// The unit images are HUDManager's; the small and confirm variants sit beside them.
+	/// </summary>
+	private static readonly string[] BASIC_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium",
+	};
+	private static readonly string[] TANK_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African",
+	};
+	private static readonly string[] SUPPORT_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba",
+	};
+	private static readonly string[] SCOUT_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht",
+	};
+
+	private static readonly string[] BASIC_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium_small",
+	};
+	private static readonly string[] TANK_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African_small",
+	};
+	private static readonly string[] SUPPORT_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba_small",
+	};
+	private static readonly string[] SCOUT_SMALL_IMAGES =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell_small",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes_small",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus_small",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht_small",
+	};
+
+	private static readonly string[] CONFIRM_BASIC_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Tcell_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium_confirm",
+	};
+	private static readonly string[] CONFIRM_TANK_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/macrophage_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/African_confirm",
+	};
+	private static readonly string[] CONFIRM_SUPPORT_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba_confirm",
+	};
+	private static readonly string[] CONFIRM_SCOUT_SPRITE_PATH =
+	{
+		"Graphics/Menu/UnitSelectv2/Images/WBC/Bcell_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus_confirm",
+		"Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht_confirm",
+	};
+
+	/// <summary>
+	/// The picture of each map, in QuestManager.MAP order.
+	/// </summary>
+	private static readonly string[] MAP_SPRITE_PATH =
+	{
+		"Graphics/Menu/Body/Images/Throat",
+		"Graphics/Menu/Body/Images/Stomach",
+		"Graphics/Menu/Body/Images/Brain",
+		"Graphics/Menu/Body/Images/Heart",
+		"Graphics/Menu/Body/Images/Lungs",
+	};
+
+	// POPUPS
+	private const string NORMAL_POPUP_PATH = "Popups/NormalPopup";
+	private const string SCOUT_POPUP = "Popups/ScoutPopup";
+	private const string SPECIAL_POPUP = "Popups/SpecialPopup";
+	private const string SPECIAL_UNIT_POPUP = "Popups/SpecialUnitPopup";
+	private const string WARNING_POPUP = "Popups/WarningPopup";
+	private const string DRAWING_TUT_PATH = "DrawingTutHolder/DrawingTut";
+
+	private const string WARNING_TEXT = "You need at least one\nattacking unit on\nyour team.";
+
+	/// <summary>
+	/// Scout action icons are HUDManager's scout labels; the action images and effect texts are
+	/// UnitPopupManager's for the same units.
+	/// </summary>
+	private const string WBC_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_reveal_wbc";
+	private const string BAC_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_infection_bacteria";
+	private const string VIR_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_duodamage_virus";
+	private const string PAR_SCOUT_ACTION_IMAGE = "Graphics/Menu/InGame/ver4/text_instadeath_parasite";
+	private const string WBC_SCOUT_ACTION = "Graphics/Menu/Info/scout_wbc";
+	private const string BAC_SCOUT_ACTION = "Graphics/Menu/Info/scout_bacteria";
+	private const string VIR_SCOUT_ACTION = "Graphics/Menu/Info/scout_virus";
+	private const string PAR_SCOUT_ACTION = "Graphics/Menu/Info/scout_parasite";
+
+	private const string WBC_SPECIAL_ACTION_IMAGE = "Graphics/Menu/UnitSelectv2/Images/WBC/SpecialAction";
+	private const string BAC_SPECIAL_ACTION_IMAGE = "Graphics/Menu/UnitSelectv2/Images/Bacteria/SpecialAction";
+	private const string AREA_EFFECT_TEXT_IMAGE = "Graphics/Menu/Info/area_effect";
+	private const string UNIT_EFFECT_TEXT_IMAGE = "Graphics/Menu/Info/unit_effect";
+
+	private const string WBC_SCOUT_EFFECT_TEXT = "Reveals an area of 7 tiles\nin the map";
+	private const string BAC_SCOUT_EFFECT_TEXT = "Reveals and deals 1\ndamage to an area of 4\ntiles";
+	private const string VIR_SCOUT_EFFECT_TEXT = "Reveals and deals 2\ndamage to an area of 2\ntiles";
+	private const string PAR_SCOUT_EFFECT_TEXT = "Reveals and instantly\ndestroys any unit on 1\ntile";
+
+	private const string WBC_SPECIAL_EFFECT_TEXT = "Adds +1 attack aura to\nsurrounding units";
+	private const string BAC_SPECIAL_EFFECT_TEXT = "Adds +1 HP aura to\nsurrounding units as\nlife support";
+	private const string VIR_SPECIAL_EFFECT_TEXT = "Gains +1 HP per turn\n(maximum of 4 HP)";
+	private const string PAR_SPECIAL_EFFECT_TEXT = "Gains +1 HP and + 1 Attack\nper turn (maximum of\n4 HP and 4 attack)";
+
+	private const string PAR_BASIC_SPECIAL_EFFECT_TEXT = "Gains +1 attack per turn\n(maximum of 4 attack\npoints)";
+	private const string PAR_TANK_SPECIAL_EFFECT_TEXT = "Gains +1 HP per turn\n(maximum of 4 HP)";
+
+	private static UnitSelectionManagerv2 s_instance;
+	public static UnitSelectionManagerv2 Instance { get { return s_instance; } }
+
+	private State m_state;
+
+	private DataManager m_dataManager;
+	private GameSoundManager m_soundManager;
+	private UIManager m_uiManager;
+	private QuestManager m_questManager;
+	private GameManager m_gameManager;
+	private UnitParam m_unitParam;
+
+	private Camera m_uiCamera;
+	private Camera m_mainCamera;
+	/// <summary>
+	/// Main camera positions over each player's board; player 2's board lies 55 units along x.
+	/// </summary>
+	private Vector3 m_P1Position = new Vector3(11.875f, 20.0f, -6.5f);
+	private Vector3 m_P2Position = new Vector3(66.875f, 20.0f, -6.5f);
+	private bool m_moveCamera;
+	private int m_currentCamPos = 1;
+	private float m_shiftSpeed = 100.0f;
+
+	private GameObject m_unitSelectObj;
+
+	/// <summary>
+	/// Viewport positions (0 to 1) of the parts placed through the UI camera.
+	/// </summary>
+	private Vector3 m_topTextBarPos = new Vector3(0.5f, 0.93f, 0.0f);
+	private Vector3 m_botHUDPos = new Vector3(0.5f, 0.1f, 0.0f);
+	private Vector3 m_backButtonPos = new Vector3(0.12f, 0.1f, 0.0f);
+	private Vector3 m_confirmButtonPos = new Vector3(0.88f, 0.1f, 0.0f);
+	private Vector3 m_drawingTutPos = new Vector3(0.5f, 0.5f, 0.0f);
+
+	// Colours of the four races, as in UnitPopupManager.
+	private Color m_wbcColor = new Color(0.24f, 0.84f, 0.466f);
+	private Color m_bacteriaColor = new Color(0.81f, 0.18f, 0.26f);
+	private Color m_virusColor = new Color(0.46f, 0.44f, 0.855f);
+	private Color m_parasiteColor = new Color(0.87f, 0.54f, 0.13f);
+
+	// TOP PANEL
+	private Transform m_topHUDObj;
+	private Transform m_botHUDObj;
+	/// <summary>
+	/// Local positions of the top panel: in view, and slid up out of view.
+	/// </summary>
+	private Vector3 m_initializeTopPanelPos = Vector3.zero;
+	private Vector3 m_finalTopPanelPos = new Vector3(0.0f, 10.0f, 0.0f);
+	private Vector3 m_panelPos;
+	private bool m_bIsPanelHiding;
+
+	private Transform m_topTextBarObj;
+	private SpriteRenderer m_topTextBarRenderer;
+	private TextMesh m_topText;
+
+	private Transform m_atpLeftObj;
+	private TextMesh m_atpLeftText;
+	private int m_currentAtpLeft;
+
+	private Sprite[] m_basicImagesSprite;
+	private Sprite[] m_tankImagesSprite;
+	private Sprite[] m_supportImagesSprite;
+	private Sprite[] m_scoutImagesSprite;
+
+	private Transform m_topBasicUnitImageObj;
+	private Transform m_topTankUnitImageObj;
+	private Transform m_topSupportUnitImageObj;
+	private Transform m_topScoutUnitImageObj;
+	private SpriteRenderer m_topBasicUnitImageRenderer;
+	private SpriteRenderer m_topTankUnitImageRenderer;
+	private SpriteRenderer m_topSupportUnitImageRenderer;
+	private SpriteRenderer m_topScoutUnitImageRenderer;
+
+	private SpriteRenderer m_topBarBasicRenderer;
+	private SpriteRenderer m_topBarTankRenderer;
+	private SpriteRenderer m_topBarSupportRenderer;
+	private SpriteRenderer m_topBarScoutRenderer;
+
+	private TextMesh m_topAttackBasicText;
+	private TextMesh m_topAttackTankText;
+	private TextMesh m_topAttackSupportText;
+	private TextMesh m_topAttackScoutText;
+
+	private Transform m_basicInfoButtonObj;
+	private Transform m_tankInfoButtonObj;
+	private Transform m_supportInfoButtonObj;
+	private Transform m_scoutInfoButtonObj;
+	private TapButton m_basicInfoButton;
+	private TapButton m_tankInfoButton;
+	private TapButton m_supportInfoButton;
+	private TapButton m_scoutInfoButton;
+
+	private Sprite[] m_topGetButtonNormalSprites;
+	private Sprite[] m_topGetButtonSelectSprites;
+	private Transform m_topBasicGetButtonObj;
+	private Transform m_topTankGetButtonObj;
+	private Transform m_topSupportGetButtonObj;
+	private Transform m_topScoutGetButtonObj;
+	private SpriteRenderer m_topBasicGetButtonRenderer;
+	private SpriteRenderer m_topTankGetButtonRenderer;
+	private SpriteRenderer m_topSupportGetButtonRenderer;
+	private SpriteRenderer m_topScoutGetButtonRenderer;
+	private TapButton m_topBasicGetButton;
+	private TapButton m_topTankGetButton;
+	private TapButton m_topSupportGetButton;
+	private TapButton m_topScoutGetButton;
+	private TextMesh m_topBasicGetButtonText;
+	private TextMesh m_topTankGetButtonText;
+	private TextMesh m_topSupportGetButtonText;
+	private TextMesh m_topScoutGetButtonText;
+
+	// BACK AND CONFIRM BUTTONS
+	private Transform m_backButtonObj;
+	private SpriteRenderer m_backButtonRenderer;
+	private Sprite m_backButtonNormalSprite;
+	private Sprite m_backButtonSelectSprite;
+	private TapButton m_backButton;
+
+	private Transform m_confirmButtonObj;
+	private SpriteRenderer m_confirmButtonRenderer;
+	private Sprite m_confirmButtonNormalSprite;
+	private Sprite m_confirmButtonSelectSprite;
+	private TapButton m_confirmButton;
+
+	// BOTTOM PANEL
+	private TextMesh m_totalAttackPoints;
+
+	private int m_basicUnitCount;
+	private int m_tankUnitCount;
+	private int m_supportUnitCount;
+	private int m_scoutUnitCount;
+
+	private CurUnitSelected m_curUnitPopupSelected;
+	private CurUnitSelected m_curUnitConfirmSelected;
+
+	private Sprite[] m_basicSmallImagesSprite;
+	private Sprite[] m_tankSmallImagesSprite;
+	private Sprite[] m_supportSmallImagesSprite;
+	private Sprite[] m_scoutSmallImagesSprite;
+
+	private Sprite[] m_confirmBasicHexSprites;
+	private Sprite[] m_confirmTankHexSprites;
+	private Sprite[] m_confirmSupportHexSprites;
+	private Sprite[] m_confirmScoutHexSprites;
+
+	private Sprite m_wbcHighlightSprite;
+	private Sprite m_bacHighlightSprite;
+	private Sprite m_virHighlightSprite;
+	private Sprite m_parHighlightSprite;
+
+	private Sprite m_removeButtonNormalSprite;
+	private Sprite m_removeButtonSelectSprite;
+
+	private Transform m_bottomBasicObj;
+	private Transform m_bottomBasicBox;
+	private Transform m_bottomBasicImageObj;
+	private SpriteRenderer m_bottomBasicImageRenderer;
+	private Transform m_bottomBasicHighlight;
+	private SpriteRenderer m_bottomBasicHighlightRenderer;
+	private TextMesh m_bottomBasicAttackText;
+	private TextMesh m_bottomBasicQtyText;
+	private Transform m_bottomBasicRemoveButtonObj;
+	private SpriteRenderer m_bottomBasicRemoveRenderer;
+	private TapButton m_bottomBasicRemoveButton;
+	private Transform m_bottomBasicConfirmButtonObj;
+	private NormalButton m_bottomBasicConfirmButton;
+
+	private Transform m_bottomTankObj;
+	private Transform m_bottomTankBox;
+	private Transform m_bottomTankImageObj;
+	private SpriteRenderer m_bottomTankImageRenderer;
+	private Transform m_bottomTankHighlight;
+	private SpriteRenderer m_bottomTankHighlightRenderer;
+	private TextMesh m_bottomTankAttackText;
+	private TextMesh m_bottomTankQtyText;
+	private Transform m_bottomTankRemoveButtonObj;
+	private SpriteRenderer m_bottomTankRemoveRenderer;
+	private TapButton m_bottomTankRemoveButton;
+	private Transform m_bottomTankConfirmButtonObj;
+	private NormalButton m_bottomTankConfirmButton;
+
+	private Transform m_bottomSupportObj;
+	private Transform m_bottomSupportBox;
+	private Transform m_bottomSupportImageObj;
+	private SpriteRenderer m_bottomSupportImageRenderer;
+	private Transform m_bottomSupportHighlight;
+	private SpriteRenderer m_bottomSupportHighlightRenderer;
+	private TextMesh m_bottomSupportAttackText;
+	private TextMesh m_bottomSupportQtyText;
+	private Transform m_bottomSupportRemoveButtonObj;
+	private SpriteRenderer m_bottomSupportRemoveRenderer;
+	private TapButton m_bottomSupportRemoveButton;
+	private Transform m_bottomSupportConfirmButtonObj;
+	private NormalButton m_bottomSupportConfirmButton;
+
+	private Transform m_bottomScoutObj;
+	private Transform m_bottomScoutBox;
+	private Transform m_bottomScoutImageObj;
+	private SpriteRenderer m_bottomScoutImageRenderer;
+	private Transform m_bottomScoutHighlight;
+	private SpriteRenderer m_bottomScoutHighlightRenderer;
+	private TextMesh m_bottomScoutAttackText;
+	private TextMesh m_bottomScoutQtyText;
+	private Transform m_bottomScoutRemoveButtonObj;
+	private SpriteRenderer m_bottomScoutRemoveRenderer;
+	private TapButton m_bottomScoutRemoveButton;
+	private Transform m_bottomScoutConfirmButtonObj;
+	private NormalButton m_bottomScoutConfirmButton;
+
+	// POPUPS
+	private Transform m_cell1;
+	private Transform m_cell2;
+	private Transform m_cell3a;
+	private Transform m_cell3b;
+	private Transform m_cell4;
+	private TextMesh[] m_cell1Texts;
+	private TextMesh[] m_cell2Texts;
+	private TextMesh[] m_cell3aTexts;
+	private TextMesh[] m_cell3bTexts;
+	private TextMesh[] m_cell4Texts;
+
+	private Transform m_unitTypeTextObj;
+	private TextMesh m_unitTypeText;
+	private Transform m_unitNameTextObj;
+	private TextMesh m_unitNameText;
+	private Transform m_unitAttackTextObj;
+	private TextMesh m_unitAttackText;
+
+	private Transform m_normalPopup;
+	private Transform m_normalCloseButtonObj;
+	private TapButton m_normalClosebutton;
+	private SpriteRenderer m_normalColorBarRenderer;
+	private SpriteRenderer m_normalRaceImage;
+
+	private Sprite m_wbcScoutActionImageSprite;
+	private Sprite m_bacScoutActionImageSprite;
+	private Sprite m_virScoutActionImageSprite;
+	private Sprite m_parScoutActionImageSprite;
+	private Sprite m_wbcScoutActionSprite;
+	private Sprite m_bacScoutActionSprite;
+	private Sprite m_virScoutActionSprite;
+	private Sprite m_parScoutActionSprite;
+	private Transform m_scoutPopup;
+	private Transform m_scoutCloseButtonObj;
+	private TapButton m_scoutCloseButton;
+	private SpriteRenderer m_scoutColorBarRenderer;
+	private SpriteRenderer m_scoutRaceImage;
+	private SpriteRenderer m_scoutActionImageRenderer;
+	private SpriteRenderer m_scoutActionRenderer;
+	private TextMesh m_scoutEffectText;
+
+	private Sprite m_wbcSpecialActionImageSprite;
+	private Sprite m_bacSpecialActionImageSprite;
+	private Sprite m_unitEffectTextImageSprite;
+	private Sprite m_areaEffectTextImageSprite;
+	private Transform m_specialPopup;
+	private Transform m_specialCloseButtonObj;
+	private TapButton m_specialCloseButton;
+	private SpriteRenderer m_specialColorBarRenderer;
+	private SpriteRenderer m_specialRaceImage;
+	private SpriteRenderer m_specialActionImageRenderer;
+	private SpriteRenderer m_specialActionRenderer;
+	private TextMesh m_effectText;
+
+	private Transform m_specialUnitPopup;
+	private Transform m_specialUnitCloseButtonObj;
+	private TapButton m_specialUnitCloseButton;
+	private SpriteRenderer m_specialUnitColorBarRenderer;
+	private SpriteRenderer m_specialUnitRaceImage;
+	private TextMesh m_specialUnitEffectText;
+
+	private Transform m_warningPopup;
+	private Transform m_warningCloseButtonObj;
+	private TapButton m_warningClosebutton;
+	private SpriteRenderer m_warningColorBarRenderer;
+
+	private Transform m_drawingTutObj;
+	private Transform m_drawingTutCloseButtonObj;
+	private TapButton m_drawingTutCloseButton;
+	private bool m_bHasShownTutorial;
+
+	// REMOVE BUTTONS OF PLACED UNITS
+	private GameObject m_removeButtonPrefab;
+	/// <summary>
+	/// Added to each remove button's UI position, so it sits beside the unit's first tile.
+	/// </summary>
+	private Vector3 m_removeButtonOffset = new Vector3(0.5f, 0.5f, 0.0f);
+	private List<TapButton> m_removeButtonList = new List<TapButton>();
+	private Dictionary<TapButton, GameObject> m_removeButtonDictionary = new Dictionary<TapButton, GameObject>();
+	private Button m_curPressedButton;
+
 	private void _InitializeHUD()
 	{
 		if( m_unitSelectObj == null )
@@ -181,7 +660,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 	private void _UpdateConfirmButton()
 	{
 		// Player 1 pregame.
-		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_TUTORIAL && 
+		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_CHOOSING && 
 		    UnitManager.Instance.Player1Types.Count <= 0 && 
 		    UnitManager.Instance.Player1Units.Count <= 0 )
 			   {
@@ -239,7 +718,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		if( m_confirmButtonRenderer != null )		{	m_confirmButtonRenderer.sprite = m_confirmButtonNormalSprite;	}
 		
 		// CHOOSE PLAYER 1 NOT TUTORIALED.
-		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_TUTORIAL )
+		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_CHOOSING )
 		{
 			// Cant do anythign if didnt select units.
 			if( UnitManager.Instance.Player1Types.Count <= 0 && UnitManager.Instance.Player1Units.Count <= 0 )
@@ -392,6 +871,22 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 					m_topText.text = "PLAYER " + m_gameManager.GetPlayerTurn() + " THIS IS YOUR MAP. PLACE YOUR UNITS NOW";
 					break;
 			}
+		}
+	}
+
+	/// <summary>
+	/// Shows the picture of the map being played in the top bar.
+	/// </summary>
+	private void _InitializeMapSprites()
+	{
+		if( m_unitSelectObj == null )
+		{ return; }
+
+		Transform mapObj = m_unitSelectObj.transform.FindChild("TopBarHolder/Map");
+
+		if( mapObj != null )
+		{
+			mapObj.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(MAP_SPRITE_PATH[(int)m_questManager.Map]);
 		}
 	}
 

@@ -336,7 +336,7 @@ public class Unitbase : MonoBehaviour {
 				// recalculated for every live unit of that player, then the HUD and attack state
 				// are refreshed.
 				if(m_player == 1){
-					if(QuestManager.Instance.P1Race == QuestManager.TEAM.WBC){
+					if(QuestManager.Instance.P1Race == QuestManager.RACE.WBC){
 						foreach(Unitbase unit in UnitManager.Instance.Player1Units){
 							if(unit.IsAlive){
 								unit.RecalculateAttack();
@@ -346,7 +346,7 @@ public class Unitbase : MonoBehaviour {
 						UnitManager.Instance.CheckAttack(1);
 					}
 				}else if(m_player == 2){
-					if(QuestManager.Instance.P2Race == QuestManager.TEAM.WBC){
+					if(QuestManager.Instance.P2Race == QuestManager.RACE.WBC){
 						foreach(Unitbase unit in UnitManager.Instance.Player2Units){
 							if(unit.IsAlive){
 								unit.RecalculateAttack();

@@ -308,6 +308,62 @@ public partial class VersusScene : Scene
     
     #region SCENE
 
+    public override bool IsInitialized
+    {
+        get
+        {
+            return m_state != State.NONE;
+        }
+    }
+
+    /// <summary>
+    /// Builds the page under the black cover, which then fades out; input starts (START) when the
+    /// fade ends. Player 1 comes before player 2, whose confirm button reuses player 1's sprites.
+    /// </summary>
+    public override void Initialize()
+    {
+        m_sceneManager = SceneManager.Instance;
+        m_uiManager = UIManager.Instance;
+        m_soundManager = Main.Instance.SoundManager;
+        m_uiCamera = GameObject.Find("UICamera").camera;
+        m_unitParam = new UnitParam();
+
+        // The hex pictures read the unit tile counts from UnitManager.
+        if (UnitManager.Instance == null)
+        {
+            new GameObject("UnitManager").AddComponent<UnitManager>();
+        }
+
+        m_versusScreenObj = (Instantiate(Resources.Load(VERSUS_SCREEN_PATH)) as GameObject).transform;
+        m_blackCoverRenderer = m_versusScreenObj.FindChild("BlackCover").GetComponent<SpriteRenderer>();
+
+        m_wbcHighlightSprite = Resources.Load<Sprite>(WBC_HIGHLIGHT);
+        m_bacHighlightSprite = Resources.Load<Sprite>(BAC_HIGHLIGHT);
+        m_virHighlightSprite = Resources.Load<Sprite>(VIR_HIGHLIGHT);
+        m_parHighlightSprite = Resources.Load<Sprite>(PAR_HIGHLIGHT);
+        _LoadAllUnitImageSprites();
+        _InitializeRaceImages();
+
+        _InitializeTopTitleText();
+        _InitializePlayer1TitleText();
+        _InitializePlayer2TitleText();
+        _InitializePlayer1Elements();
+        _InitializePlayer2Elements();
+        _InitializeBackButton();
+        _InitializeHex();
+        _InitializePopup();
+        _UpdatePlayerElements();
+
+        m_state = State.READY;
+        _ShowBlackCover(false);
+    }
+
+    public override void OnExit()
+    {
+        _FinalizeVersusPage();
+        Object.Destroy(m_versusScreenObj.gameObject);
+    }
+
     public override void Update(float deltaTime)
     {
         // Escape is honoured only while the page is interactive, not during a fade or any other
@@ -397,6 +453,25 @@ public partial class VersusScene : Scene
                 }
             } 
         }
+    }
+
+    /// <summary>
+    /// Starts the 0.5 s fade that _UpdateLoadingCover runs: in to black before a scene switch, or
+    /// out from black once the page is built.
+    /// </summary>
+    private void _ShowBlackCover(bool isFadeIn)
+    {
+        m_bIsFadeIn = isFadeIn;
+        m_blackCoverColor.a = isFadeIn ? 0.0f : 1.0f;
+        m_blackCoverRenderer.color = m_blackCoverColor;
+        m_blackCoverRenderer.gameObject.SetActive(true);
+        m_loadingTime = 0.5f;
+        m_startTimer = true;
+    }
+
+    private void _HideBlackCover()
+    {
+        m_blackCoverRenderer.gameObject.SetActive(false);
     }
 
     #endregion
@@ -505,6 +580,16 @@ public partial class VersusScene : Scene
     {
         Vector2 src = InputHandler.GetTouch(0).position;
         m_curPressedButton = UIManager.Instance.GetButton(src);
+    }
+
+    private void _PlayButtonClickSound()
+    {
+        m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+    }
+
+    private void _PlayButtonDisabledClickSound()
+    {
+        m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClickDisabled);
     }
 
     #endregion

@@ -1,6 +1,377 @@
 using UnityEngine;
 
 public partial class VersusScene : Scene {
+    private const string VERSUS_SCREEN_PATH = "Graphics/Menu/Versus/VersusScreen";
+    private const string POPUP_PREFAB_PATH = "Graphics/Menu/Info/offGameInfo";
+    private const string PLAYER1_ELEMENTS_PATH = "Player1Elements";
+    private const string PLAYER2_ELEMENTS_PATH = "Player2Elements";
+    private const string BACK_BUTTON_PATH = "BackButtonHolder/BackButton";
+
+    private const string SINGLE_PLAYER = "SINGLE PLAYER";
+    private const string MULTI_PLAYER = "MULTI PLAYER";
+
+    /// <summary>
+    /// A swipe on a player's half pages the race when it moves farther than this many screen
+    /// pixels, as InputManager's SWIPE_DIST_MIN.
+    /// </summary>
+    private const int TOGGLE_SWIPE_DISTANCE = 50;
+
+    private const string BACK_BUTTON_NORMAL = "Graphics/Menu/UnitSelectv2/Images/BackButton";
+    private const string BACK_BUTTON_SELECT = "Graphics/Menu/UnitSelectv2/Images/BackButton2";
+    private const string CONFIRM_BUTTON_NORMAL_SPRITE = "Graphics/Menu/UnitSelectv2/Images/CheckButton";
+    private const string CONFIRM_BUTTON_SELECT_SPRITE = "Graphics/Menu/UnitSelectv2/Images/CheckButton2";
+
+    private const string WBC_IMAGE_PATH = "Graphics/Menu/InGame/ver2/icon_wbc";
+    private const string BAC_IMAGE_PATH = "Graphics/Menu/InGame/ver2/icon_bacteria";
+    private const string VIR_IMAGE_PATH = "Graphics/Menu/InGame/ver2/icon_virus";
+    private const string PAR_IMAGE_PATH = "Graphics/Menu/InGame/ver2/icon_pathogen";
+    private const string RAN_IMAGE_PATH = "Graphics/Menu/Versus/icon_random";
+
+    private const string WBC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/WBC/Highlight";
+    private const string BAC_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Bacteria/Highlight";
+    private const string VIR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Virus/Highlight";
+    private const string PAR_HIGHLIGHT = "Graphics/Menu/UnitSelectv2/Images/Pathogen/Highlight";
+
+    /// <summary>
+    /// Unit portraits in CurRaceSelected order: WBC, bacteria, virus, parasite, then the RANDOM
+    /// picture.
+    /// </summary>
+    private const string RAN_UNIT_IMAGE = "Graphics/Menu/Versus/random_unit";
+    private static readonly string[] BASIC_IMAGES =
+    {
+        "Graphics/Menu/UnitSelectv2/Images/WBC/Tcell",
+        "Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria",
+        "Graphics/Menu/UnitSelectv2/Images/Virus/Parvovirus",
+        "Graphics/Menu/UnitSelectv2/Images/Pathogen/Plasmodium",
+        RAN_UNIT_IMAGE,
+    };
+    private static readonly string[] TANK_IMAGES =
+    {
+        "Graphics/Menu/UnitSelectv2/Images/WBC/macrophage",
+        "Graphics/Menu/UnitSelectv2/Images/Bacteria/Legionella",
+        "Graphics/Menu/UnitSelectv2/Images/Virus/Rotavirus",
+        "Graphics/Menu/UnitSelectv2/Images/Pathogen/African",
+        RAN_UNIT_IMAGE,
+    };
+    private static readonly string[] SUPPORT_IMAGES =
+    {
+        "Graphics/Menu/UnitSelectv2/Images/WBC/Neutrophil",
+        "Graphics/Menu/UnitSelectv2/Images/Bacteria/Aureus",
+        "Graphics/Menu/UnitSelectv2/Images/Virus/Piconavirus",
+        "Graphics/Menu/UnitSelectv2/Images/Pathogen/amoeba",
+        RAN_UNIT_IMAGE,
+    };
+    private static readonly string[] SCOUT_IMAGES =
+    {
+        "Graphics/Menu/UnitSelectv2/Images/WBC/Bcell",
+        "Graphics/Menu/UnitSelectv2/Images/Bacteria/Pyogenes",
+        "Graphics/Menu/UnitSelectv2/Images/Virus/Rubivirus",
+        "Graphics/Menu/UnitSelectv2/Images/Pathogen/Tricht",
+        RAN_UNIT_IMAGE,
+    };
+
+    private const string WBC_SCOUT_IMAGE = "Graphics/Menu/Info/scout_wbc";
+    private const string BAC_SCOUT_IMAGE = "Graphics/Menu/Info/scout_bacteria";
+    private const string VIR_SCOUT_IMAGE = "Graphics/Menu/Info/scout_virus";
+    private const string PAR_SCOUT_IMAGE = "Graphics/Menu/Info/scout_parasite";
+    private const string AREA_EFFECT_IMAGE = "Graphics/Menu/Info/area_effect";
+    private const string UNIT_EFFECT_IMAGE = "Graphics/Menu/Info/unit_effect";
+
+    /// <summary>
+    /// Race names as the HUD labels them; the descriptions repeat what the tutorial, the unit info
+    /// texts and the Facebook texts say about each race.
+    /// </summary>
+    private const string WBC_NAME = "WHITE BLOOD CELL";
+    private const string BAC_NAME = "BACTERIA";
+    private const string VIR_NAME = "VIRUS";
+    private const string PAR_NAME = "PROTOZOA";
+    private const string RAN_NAME = "RANDOM";
+
+    private const string WBC_DESC = "The body's defenders.\nTheir scout reveals a\nlarge area of the map.";
+    private const string BAC_DESC = "Invading bacteria.\nTheir scout reveals and\ndamages an area of 4 tiles.";
+    private const string VIR_DESC = "Invading viruses.\nTheir scout reveals and deals\n2 damage to 2 tiles.";
+    private const string PAR_DESC = "Parasites that grow\nstronger every turn to\noverpower other microbes.";
+    private const string RAN_DESC = "A race is picked at\nrandom when the\nmatch starts.";
+
+    private const string PAR_BASIC_INFO_TEXT = "Gains +1 attack per turn\n(maximum of 4 attack\npoints)";
+
+    private const string WBC_SPECIAL_INFO_TEXT = "Adds +1 attack aura to\nsurrounding units";
+    private const string BAC_SPECIAL_INFO_TEXT = "Adds +1 HP aura to\nsurrounding units as\nlife support";
+    private const string PAR_SPECIAL_INFO_TEXT = "Gains +1 HP and + 1 Attack\nper turn (maximum of\n4 HP and 4 attack)";
+
+    private const string WBC_SCOUT_INFO_TEXT = "Reveals an area of 7 tiles\nin the map";
+    private const string BAC_SCOUT_INFO_TEXT = "Reveals and deals 1\ndamage to an area of 4\ntiles";
+    private const string VIR_SCOUT_INFO_TEXT = "Reveals and deals 2\ndamage to an area of 2\ntiles";
+    private const string PAR_SCOUT_INFO_TEXT = "Reveals and instantly\ndestroys any unit on 1\ntile";
+
+    private State m_state;
+    private NextSceneState m_nextSceneState;
+
+    private SceneManager m_sceneManager;
+    private UIManager m_uiManager;
+    private GameSoundManager m_soundManager;
+    private Camera m_uiCamera;
+    private UnitParam m_unitParam;
+
+    private Transform m_versusScreenObj;
+
+    private Transform m_topTitleTextObj;
+    private TextMesh m_topTitleText;
+
+    /// <summary>
+    /// Viewport positions: each player's title and elements sit at the centre of its half.
+    /// </summary>
+    private Vector3 m_player1TitlePos = new Vector3(0.25f, 0.5f, 0.0f);
+    private Vector3 m_player2TitlePos = new Vector3(0.75f, 0.5f, 0.0f);
+    private Vector3 m_player1ElementsPos = new Vector3(0.25f, 0.5f, 0.0f);
+    private Vector3 m_player2ElementsPos = new Vector3(0.75f, 0.5f, 0.0f);
+
+    private Transform m_player1TitleTextObj;
+    private TextMesh m_player1TitleText;
+    private Transform m_player2TitleTextObj;
+    private TextMesh m_player2TitleText;
+
+    //Unit images
+    private Sprite[] m_basicImagesSprite;
+    private Sprite[] m_tankImagesSprite;
+    private Sprite[] m_supportImagesSprite;
+    private Sprite[] m_scoutImagesSprite;
+
+    private Sprite m_wbcHighlightSprite;
+    private Sprite m_bacHighlightSprite;
+    private Sprite m_virHighlightSprite;
+    private Sprite m_parHighlightSprite;
+
+    //Race images
+    private Sprite m_wbcImageSprite;
+    private Sprite m_bacImageSprite;
+    private Sprite m_virImageSprite;
+    private Sprite m_parImageSprite;
+    private Sprite m_ranImageSprite;
+
+    private CurRaceSelected m_curRace1Selected;
+    private CurRaceSelected m_curRace2Selected;
+    private CurPlayerUnitSelected m_curPlayer1UnitSelected;
+    private CurPlayerUnitSelected m_curPlayer2UnitSelected;
+
+    private bool m_bIsPlayer1Ready;
+    private bool m_bIsPlayer2Ready;
+    private bool m_bIsReadyToStart;
+
+    //Player 1 elements
+    private Transform m_player1ElementsObj;
+
+    private Transform m_race1ImageObj;
+    private SpriteRenderer m_race1ImageRenderer;
+
+    private Transform m_player1RaceSelectObj;
+    private Transform m_player1WbcRaceObj;
+    private Transform m_player1BacRaceObj;
+    private Transform m_player1VirRaceObj;
+    private Transform m_player1ParRaceObj;
+    private Transform m_player1RanRaceObj;
+
+    private Transform m_wbcButtonObj1;
+    private Transform m_bacteriaButtonObj1;
+    private Transform m_virusButtonObj1;
+    private Transform m_parasiteButtonObj1;
+    private Transform m_randomButtonObj1;
+    private TapButton m_wbcButton1;
+    private TapButton m_bacteriaButton1;
+    private TapButton m_virusButton1;
+    private TapButton m_parasiteButton1;
+    private TapButton m_randomButton1;
+
+    private Transform m_player1RaceDescriptionObj;
+    private TextMesh m_player1RaceDescription;
+    private Transform m_player1RaceNameObj;
+    private TextMesh m_player1RaceName;
+
+    private SpriteRenderer m_player1BasicUnit;
+    private SpriteRenderer m_player1BasicHighlight;
+    private TapButton m_player1BasicUnitButton;
+    private SpriteRenderer m_player1TankUnit;
+    private SpriteRenderer m_player1TankHighlight;
+    private TapButton m_player1TankUnitButton;
+    private SpriteRenderer m_player1SupportUnit;
+    private SpriteRenderer m_player1SupportHighlight;
+    private TapButton m_player1SupportUnitButton;
+    private SpriteRenderer m_player1ScoutUnit;
+    private SpriteRenderer m_player1ScoutHighlight;
+    private TapButton m_player1ScoutUnitButton;
+
+    private Transform m_player1LeftArrowObj;
+    private TapButton m_player1LeftArrow;
+    private Transform m_player1RightArrowObj;
+    private TapButton m_player1RightArrow;
+
+    private Sprite m_player1ConfirmButtonNormalSprite;
+    private Sprite m_player1ConfirmButtonSelectSprite;
+    private Transform m_player1ConfirmButtonObj;
+    private SpriteRenderer m_player1ConfirmButtonRenderer;
+    private TapButton m_player1ConfirmButton;
+
+    //Player 2 elements
+    private Transform m_player2ElementsObj;
+
+    private Transform m_race2ImageObj;
+    private SpriteRenderer m_race2ImageRenderer;
+
+    private Transform m_player2RaceSelectObj;
+    private Transform m_player2WbcRaceObj;
+    private Transform m_player2BacRaceObj;
+    private Transform m_player2VirRaceObj;
+    private Transform m_player2ParRaceObj;
+    private Transform m_player2RanRaceObj;
+
+    private Transform m_wbcButtonObj2;
+    private Transform m_bacteriaButtonObj2;
+    private Transform m_virusButtonObj2;
+    private Transform m_parasiteButtonObj2;
+    private Transform m_randomButtonObj2;
+    private TapButton m_wbcButton2;
+    private TapButton m_bacteriaButton2;
+    private TapButton m_virusButton2;
+    private TapButton m_parasiteButton2;
+    private TapButton m_randomButton2;
+
+    private Transform m_player2RaceDescriptionObj;
+    private TextMesh m_player2RaceDescription;
+    private Transform m_player2RaceNameObj;
+    private TextMesh m_player2RaceName;
+
+    private SpriteRenderer m_player2BasicUnit;
+    private SpriteRenderer m_player2BasicHighlight;
+    private TapButton m_player2BasicUnitButton;
+    private SpriteRenderer m_player2TankUnit;
+    private SpriteRenderer m_player2TankHighlight;
+    private TapButton m_player2TankUnitButton;
+    private SpriteRenderer m_player2SupportUnit;
+    private SpriteRenderer m_player2SupportHighlight;
+    private TapButton m_player2SupportUnitButton;
+    private SpriteRenderer m_player2ScoutUnit;
+    private SpriteRenderer m_player2ScoutHighlight;
+    private TapButton m_player2ScoutUnitButton;
+
+    private Transform m_player2LeftArrowObj;
+    private TapButton m_player2LeftArrow;
+    private Transform m_player2RightArrowObj;
+    private TapButton m_player2RightArrow;
+
+    private Transform m_player2ConfirmButtonObj;
+    private SpriteRenderer m_player2ConfirmButtonRenderer;
+    private TapButton m_player2ConfirmButton;
+
+    //Unit info popups
+    private GameObject m_popup1Obj;
+    private GameObject m_popup2Obj;
+    private Vector3 m_popupScale = Vector3.one;
+
+    private Transform m_popup1TopBarObj;
+    private SpriteRenderer m_popup1TopBarRenderer;
+    private Transform m_popup2TopBarObj;
+    private SpriteRenderer m_popup2TopBarRenderer;
+
+    private Color m_wbcColor = new Color(0.24f, 0.84f, 0.466f);
+    private Color m_bacteriaColor = new Color(0.81f, 0.18f, 0.26f);
+    private Color m_virusColor = new Color(0.46f, 0.44f, 0.855f);
+    private Color m_parasiteColor = new Color(0.87f, 0.54f, 0.13f);
+
+    private Sprite m_wbcScoutImage;
+    private Sprite m_bacScoutImage;
+    private Sprite m_virScoutImage;
+    private Sprite m_parScoutImage;
+    private Sprite m_areaEffectImage;
+    private Sprite m_unitEffectImage;
+
+    private Transform m_effectImage1Obj;
+    private SpriteRenderer m_effectImage1Renderer;
+    private Transform m_effectImage2Obj;
+    private SpriteRenderer m_effectImage2Renderer;
+
+    private Transform m_cell1Obj;
+    private Transform m_cell2Obj;
+    private Transform m_cell3Obj;
+    private Transform m_cell3bObj;
+    private Transform m_cell4Obj;
+    private TextMesh[] m_cell1ObjText;
+    private TextMesh[] m_cell2ObjText;
+    private TextMesh[] m_cell3ObjText;
+    private TextMesh[] m_cell3bObjText;
+    private TextMesh[] m_cell4ObjText;
+
+    private Transform m_cell1Obj2;
+    private Transform m_cell2Obj2;
+    private Transform m_cell3Obj2;
+    private Transform m_cell3bObj2;
+    private Transform m_cell4Obj2;
+    private TextMesh[] m_cell1ObjText2;
+    private TextMesh[] m_cell2ObjText2;
+    private TextMesh[] m_cell3ObjText2;
+    private TextMesh[] m_cell3bObjText2;
+    private TextMesh[] m_cell4ObjText2;
+
+    private int m_player1BasicIndex;
+    private int m_player1TankIndex;
+    private int m_player1SupportIndex;
+    private int m_player1ScoutIndex;
+    private int m_player2BasicIndex;
+    private int m_player2TankIndex;
+    private int m_player2SupportIndex;
+    private int m_player2ScoutIndex;
+
+    private Transform m_unitTypePopupTextObj1;
+    private TextMesh m_unitTypePopupText1;
+    private Transform m_unitNamePopupTextObj1;
+    private TextMesh m_unitNamePopupText1;
+    private Transform m_unitCostPopupTextObj1;
+    private TextMesh m_unitCostPopupText1;
+    private Transform m_unitAttackPopupTextObj1;
+    private TextMesh m_unitAttackPopupText1;
+    private Transform m_unitInfoPopupTextObj1;
+    private TextMesh m_uniInfoPopupText1;
+
+    private Transform m_unitTypePopupTextObj2;
+    private TextMesh m_unitTypePopupText2;
+    private Transform m_unitNamePopupTextObj2;
+    private TextMesh m_unitNamePopupText2;
+    private Transform m_unitCostPopupTextObj2;
+    private TextMesh m_unitCostPopupText2;
+    private Transform m_unitAttackPopupTextObj2;
+    private TextMesh m_unitAttackPopupText2;
+    private Transform m_unitInfoPopupTextObj2;
+    private TextMesh m_uniInfoPopupText2;
+
+    private Transform m_closeButton1Obj;
+    private TapButton m_closeButton1;
+    private Transform m_closeButton2Obj;
+    private TapButton m_closeButton2;
+
+    //Back button
+    private Sprite m_backButtonNormalSprite;
+    private Sprite m_backButtonSelectSprite;
+    private Transform m_backButtonObj;
+    private SpriteRenderer m_backButtonRenderer;
+    private TapButton m_backButton;
+
+    private Transform m_hexObj;
+
+    //Black cover fade
+    private SpriteRenderer m_blackCoverRenderer;
+    private Color m_blackCoverColor = Color.black;
+    private bool m_startTimer;
+    private bool m_bIsFadeIn;
+    private float m_loadingTime;
+
+    //Swipe input
+    private bool m_pressed;
+    private float m_startTap;
+    private float m_endTap;
+    private float m_viewPortStartTap;
+    private float m_deltaPos;
+    private Button m_startButton;
+    private Button m_endButton;
+    private Button m_curPressedButton;
 
     /*************Top Title***************/
     void _InitializeTopTitleText() {
@@ -18,7 +389,7 @@ public partial class VersusScene : Scene {
             m_topTitleText = m_topTitleTextObj.GetComponent<TextMesh>();
             // Modes other than single play and pass-and-play keep whatever text the scene object
             // already has.
-            if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLEPLAY) {
+            if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE) {
                 _SetTopTitleText(SINGLE_PLAYER);
             }
             else if (QuestManager.Instance.Mode == QuestManager.MODE.PASSPLAY) {

@@ -1,0 +1,59 @@
+// Stand-in for Unity's immediate GUI (GUI, Event) as OnGUI uses it: nothing is drawn; a button
+// answers a pending EngineHost.ClickGui by its text, and a text field answers a pending
+// EngineHost.TypeGui when the label or button drawn just before it carries that label.
+namespace UnityEngine
+{
+    public static class GUI
+    {
+        public delegate void WindowFunction(int id);
+
+        internal static string s_click, s_typeLabel, s_typeText, s_lastLabel;
+        internal static bool s_answered;
+
+        public static bool Button(Rect position, string text)
+        {
+            s_lastLabel = text;
+            if (s_click == null || s_click != text)
+            {
+                return false;
+            }
+            s_click = null;
+            s_answered = true;
+            return true;
+        }
+
+        public static void Label(Rect position, string text)
+        {
+            s_lastLabel = text;
+        }
+
+        public static string TextField(Rect position, string text)
+        {
+            if (s_typeLabel == null || s_typeLabel != s_lastLabel)
+            {
+                return text;
+            }
+            s_answered = true;
+            return s_typeText;
+        }
+
+        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
+        {
+            s_lastLabel = text;
+            func(id);
+            return clientRect;
+        }
+    }
+
+    /// <summary>
+    /// The event of the OnGUI pass: a key event when EngineHost.PressKey delivered a key this frame.
+    /// </summary>
+    public class Event
+    {
+        public static Event current { get; internal set; } = new Event();
+
+        public char character { get; set; }
+        public KeyCode keyCode { get; set; }
+        public bool isKey { get { return keyCode != KeyCode.None; } }
+    }
+}
