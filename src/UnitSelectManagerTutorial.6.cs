@@ -626,9 +626,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
     }
 
     private void _PlayButtonClickSound() {
-        if (m_soundManager != null && !m_dataManager.IsSFXMuted) {
-            m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
-        }
+        m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
     }
 
     /// <summary>

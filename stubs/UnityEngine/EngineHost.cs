@@ -21,9 +21,10 @@ namespace UnityEngine
 
         private static readonly Dictionary<Tuple<Type, string>, MethodInfo> s_methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
-        // The pointer in screen pixels, the object a command put it on, and the events of the next frame.
+        // The pointer in screen pixels; its last two places with the object a command pinned at each
+        // (the game's input may read the touch of the frame before); the events of the next frame.
         private static Vector3 s_pointer;
-        private static GameObject s_pinned;
+        private static readonly List<KeyValuePair<Vector3, GameObject>> s_pins = new List<KeyValuePair<Vector3, GameObject>>();
         private static bool s_pressPending, s_releasePending;
         private static KeyCode s_keyPending;
 
@@ -73,7 +74,7 @@ namespace UnityEngine
             s_frame = 0;
             Time.time = 0f;
             s_pointer = Vector3.zero;
-            s_pinned = null;
+            s_pins.Clear();
             s_pressPending = s_releasePending = false;
             s_keyPending = KeyCode.None;
             Input.s_mousePosition = Vector3.zero;
@@ -262,23 +263,34 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The pinned object, when a live camera sees the world point at the pointer.
+        /// The object pinned where a live camera sees the world point, if the pointer was there.
         /// </summary>
         internal static GameObject _Pinned(Vector3 world)
         {
-            if (s_pinned == null || !s_pinned.activeInHierarchy)
-            {
-                return null;
-            }
             foreach (Camera cam in Camera.s_all)
             {
                 Vector3 p = cam.WorldToScreenPoint(world);
-                if (cam._IsLive && Math.Abs(p.x - s_pointer.x) < 0.5f && Math.Abs(p.y - s_pointer.y) < 0.5f)
+                foreach (KeyValuePair<Vector3, GameObject> pin in s_pins)
                 {
-                    return s_pinned;
+                    if (cam._IsLive && Math.Abs(p.x - pin.Key.x) < 0.5f && Math.Abs(p.y - pin.Key.y) < 0.5f
+                        && pin.Value != null && pin.Value.activeInHierarchy)
+                    {
+                        return pin.Value;
+                    }
                 }
             }
             return null;
+        }
+
+        private static void _Point(Vector3 screen, GameObject pinned)
+        {
+            s_pointer = screen;
+            s_pins.RemoveAll(pin => pin.Key == screen);
+            s_pins.Add(new KeyValuePair<Vector3, GameObject>(screen, pinned));
+            if (s_pins.Count > 2)
+            {
+                s_pins.RemoveAt(0);
+            }
         }
 
         /// <summary>
@@ -326,7 +338,9 @@ namespace UnityEngine
         /// </summary>
         public static void Press(string target)
         {
-            s_pinned = _Target(target, out s_pointer);
+            Vector3 screen;
+            GameObject pinned = _Target(target, out screen);
+            _Point(screen, pinned);
             s_pressPending = true;
         }
 
@@ -335,7 +349,9 @@ namespace UnityEngine
         /// </summary>
         public static void Release(string target)
         {
-            s_pinned = _Target(target, out s_pointer);
+            Vector3 screen;
+            GameObject pinned = _Target(target, out screen);
+            _Point(screen, pinned);
             s_releasePending = true;
         }
 
@@ -364,11 +380,9 @@ namespace UnityEngine
             {
                 Vector3 from = s_pointer, to;
                 GameObject pin = _Target(targets[i], out to);
-                s_pinned = null;
                 for (int step = 1; step <= DRAG_STEPS; step++)
                 {
-                    s_pointer = step == DRAG_STEPS ? to : from + (to - from) * ((float)step / DRAG_STEPS);
-                    s_pinned = step == DRAG_STEPS ? pin : null;
+                    _Point(step == DRAG_STEPS ? to : from + (to - from) * ((float)step / DRAG_STEPS), step == DRAG_STEPS ? pin : null);
                     RunFrames(1);
                 }
             }
@@ -457,11 +471,12 @@ namespace UnityEngine
         {
             text.Append(path).Append(' ').Append(go.transform.position);
             SpriteRenderer sprite = go.m_components.OfType<SpriteRenderer>().FirstOrDefault();
-            if (sprite != null)
+            TextMesh mesh = go.m_components.OfType<TextMesh>().FirstOrDefault();
+            // A text's renderer without a sprite is not shown as a sprite.
+            if (sprite != null && (sprite.sprite || mesh == null))
             {
                 text.Append(" sprite=").Append(sprite.sprite ? sprite.sprite.name : "none").Append(" color=").Append(sprite.color);
             }
-            TextMesh mesh = go.m_components.OfType<TextMesh>().FirstOrDefault();
             if (mesh != null)
             {
                 text.Append(" text=\"").Append((mesh.text ?? "").Replace("\n", "\\n")).Append("\" color=").Append(mesh.color);
