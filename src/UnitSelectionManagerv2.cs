@@ -24,7 +24,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 	/// <summary>
 	/// Top panel slide speed in units per second: the 10 units of m_finalTopPanelPos take 0.5 s.
 	/// </summary>
-	private const float MOVE_SPEED = 20.0f;
+	private const float MOVE_SPEED = 300.0f;
 
 	private const string BACK_BUTTON_NORMAL_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton";
 	private const string BACK_BUTTON_SELECT_PATH = "Graphics/Menu/UnitSelectv2/Images/BackButton2";
