@@ -177,6 +177,8 @@ public class GameManager
         UnitManager.Instance.NotifyGameStart();
         if (m_gameState == State.RUNNING)
         {
+            // Player 1 must not see player 2's placement: fog as at every turn change.
+            BoardManager.Instance.ImplementFogOfWar();
             HUDManager.Instance.SetPlayerHUD(true);
         }
     }

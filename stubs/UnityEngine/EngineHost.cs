@@ -314,10 +314,13 @@ namespace UnityEngine
                 throw new ArgumentException("no active object at \"" + target + "\"");
             }
             // The centre of its collider, seen by the UI camera if it is in view there, else by
-            // the main camera (or another one that sees it); kept on the screen.
+            // the main camera (or another one that sees it); kept on the screen. What Physics.Raycast
+            // hits (a placeholder without a 2D collider, such as a board tile) is seen by the main
+            // camera first, as the code casts those rays through it.
             Collider2D collider = go.m_components.OfType<Collider2D>().FirstOrDefault();
             Vector3 world = collider != null ? collider._Bounds.center : go.transform.position;
-            Camera[] cams = Camera.s_all.Where(c => c._IsLive).OrderBy(c => c.name == "UICamera" ? 0 : c == Camera.main ? 1 : 2).ToArray();
+            bool raycast = go.m_placeholder && collider == null;
+            Camera[] cams = Camera.s_all.Where(c => c._IsLive).OrderBy(c => c.name == "UICamera" ? (raycast ? 1 : 0) : c == Camera.main ? (raycast ? 0 : 1) : 2).ToArray();
             if (cams.Length == 0)
             {
                 throw new ArgumentException("no camera to see \"" + target + "\"");

@@ -1,0 +1,60 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SaveDataTest : GameTest
+{
+    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
+    private const string BGM = "HUDManager/Pause(Clone)/bgm/";
+
+    /// <summary>
+    /// From the title to the pause menu of a single-player match where player 1 placed one basic
+    /// unit.
+    /// </summary>
+    private void _PauseAMatch()
+    {
+        Boot();
+        foreach (string path in new[] { "TitleScreen(Clone)/StartButton", "ModeSelectScreen(Clone)/SingleButton",
+            "VersusScreen(Clone)/Player1Elements/ConfirmButton", "LevelSelectScreen(Clone)/ThroatButton",
+            SELECT + "Top/Basic/GetButton", SELECT + "CheckButtonHolder/CheckButton", SELECT + "DrawingTutHolder/DrawingTut/CloseButton",
+            SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton", "BoardManager/Player1Board/A0", SELECT + "CheckButtonHolder/CheckButton" })
+        {
+            Tap(path, 60);
+        }
+        Frames(240);
+        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        Tap("HUDManager/HUD(Clone)/Right/pausebutton", 30);
+    }
+
+    [Fact]
+    public void MusicMutedInThePauseMenuStaysMutedInTheNextRun()
+    {
+        _PauseAMatch();
+        Tap(BGM + "circle", 10);
+        Restart();
+        Boot();
+
+        // The title asks for its music; it does not play.
+        Assert.Equal(GameSoundManager.GameSoundName.MainMenu, Main.Instance.SoundManager.CurrentBGM);
+        Assert.False(Main.Instance.SoundManager.IsBGMPlaying);
+        Assert.False(DataManager.Instance.IsSFXMuted);
+        _PauseAMatch();
+        Assert.EndsWith("Pause_bgm_off", EngineHost.FindPath(BGM + "icon").GetComponent<SpriteRenderer>().sprite.name);
+        // The file holds the record encrypted, not as Write gives it.
+        MemoryStream record = new MemoryStream();
+        DataManager.Instance.Write(new BinaryWriter(record));
+        string file = System.Convert.ToHexString(File.ReadAllBytes(Path.Combine(m_dataPath, "savedata.dat")));
+        Assert.DoesNotContain(System.Convert.ToHexString(record.ToArray()), file);
+        Assert.DoesNotContain("Exception: System", Log);
+    }
+
+    [Fact]
+    public void FirstRunWithoutAFileHasNothingMuted()
+    {
+        Boot();
+
+        Assert.False(File.Exists(Path.Combine(m_dataPath, "savedata.dat")));
+        Assert.False(DataManager.Instance.IsBGMMuted || DataManager.Instance.IsSFXMuted);
+        Assert.True(Main.Instance.SoundManager.IsBGMPlaying && Main.Instance.SoundManager.ToggleSounds);
+    }
+}

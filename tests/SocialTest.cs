@@ -1,0 +1,114 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class SocialTest : GameTest
+{
+    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
+
+    /// <summary>
+    /// White blood cells against bacteria on the throat; each player who takes taps buys basic
+    /// units and places them on tiles 0.., and the match starts.
+    /// </summary>
+    private void _StartMatch(string modeButton, int basicUnits)
+    {
+        Boot();
+        Tap("TitleScreen(Clone)/StartButton", 30);
+        Tap("ModeSelectScreen(Clone)/" + modeButton, 60);
+        Tap("VersusScreen(Clone)/Player2Elements/RightArrow", 30);
+        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 30);
+        if (modeButton == "PassPlayButton")
+        {
+            Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 30);
+        }
+        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
+        for (int player = 1; GameManager.Instance.GetTurnStatus() != GameManager.TurnStatus.PLAYER_1_TURN; player++)
+        {
+            for (int i = 0; i < basicUnits; i++)
+            {
+                Tap(SELECT + "Top/Basic/GetButton", 5);
+            }
+            Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
+            Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton", 10);
+            Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton", 5);
+            for (int i = 0; i < basicUnits; i++)
+            {
+                Tap("BoardManager/Player" + player + "Board/A" + i, 5);
+            }
+            Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
+        }
+    }
+
+    /// <summary>
+    /// Plays on until the results: overlays are tapped away, each player on turn hits the other's
+    /// tile A0 and ends the turn; the computer plays its own turns.
+    /// </summary>
+    private static void _PlayToResults()
+    {
+        for (int i = 0; i < 300 && GameManager.Instance.GameState != GameManager.State.RESULTS; i++)
+        {
+            string target = null;
+            foreach (string path in new[] { "HUDManager/HUD(Clone)/RightBottom/EndTurnButton", "HUDManager/startTransition(Clone)/bg",
+                "HUDManager/EndTurnTransition(Clone)/center/logo" })
+            {
+                target = target ?? (EngineHost.FindPath(path) != null ? path : null);
+            }
+            if (AIManager.Instance == null || GameManager.Instance.GetPlayerTurn() == 1)
+            {
+                target = target ?? "BoardManager/Player" + (3 - GameManager.Instance.GetPlayerTurn()) + "Board/A0";
+            }
+            if (target != null)
+            {
+                Tap(target, 30);
+            }
+            Frames(30);
+        }
+        Frames(300);
+    }
+
+    [Fact]
+    public void SignsInToTheGamesServiceAtStart()
+    {
+        Boot();
+
+        Assert.True(EngineHost.FindPath("SocialManager").GetComponent<SocialManager>().IsAuthenticated);
+    }
+
+    [Fact]
+    public void SinglePlayerMatchWithOnlyBasicUnitsEarnsThatAchievementReportedOnce()
+    {
+        _StartMatch("SingleButton", 2);
+        _PlayToResults();
+
+        Assert.Equal(2, HUDManager.Instance.WinningPlayer);
+        Assert.True(QuestManager.Instance.CheckAllBasic(QuestManager.RACE.WBC));
+        Assert.False(QuestManager.Instance.CheckAllBasic(QuestManager.RACE.BAC));
+        Assert.Contains("reported: achievement_wbc_all_basic ", Log);
+        Assert.Single(Regex.Matches(Log, "reported: "));
+    }
+
+    [Fact]
+    public void ResultsFacebookButtonPostsTheResult()
+    {
+        _StartMatch("PassPlayButton", 1);
+        _PlayToResults();
+        Tap("HUDManager/Results(Clone)/buttons/fb", 10);
+
+        // Player 2 won: in pass-and-play the post speaks for the winner.
+        Assert.Contains("linkName: I crushed someone’s Immune System with the help of Bacteria!\n", Log);
+        Assert.DoesNotContain("Exception: System", Log);
+    }
+
+    [Theory]
+    [InlineData(QuestManager.MODE.SINGLE, 1, "I defeated a wave of Bacteria with the help of White Blood Cells!")]
+    [InlineData(QuestManager.MODE.SINGLE, 2, "My White Blood Cells couldn’t stop the wave of Bacteria and were defeated!")]
+    [InlineData(QuestManager.MODE.PASSPLAY, 1, "I defeated a wave of Bacteria with the help of White Blood Cells!")]
+    [InlineData(QuestManager.MODE.PASSPLAY, 2, "I crushed someone’s Immune System with the help of Bacteria!")]
+    public void PostTextFollowsModeAndWinner(QuestManager.MODE mode, int winner, string text)
+    {
+        HUDManager hud = new GameObject("HUDManager").AddComponent<HUDManager>();
+        typeof(HUDManager).GetField("m_winningPlayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(hud, winner);
+
+        Assert.Equal(text, new FBParam(QuestManager.RACE.WBC, QuestManager.RACE.BAC, mode).LinkName);
+    }
+}
