@@ -3,36 +3,18 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// Single player: the AI fills its board and plays player 2's turns (issue 6; rules R33, R34, R36).
+/// </summary>
 public class AITest : GameTest
 {
     private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
-    private const string RESULTS = "HUDManager/Results(Clone)/info/";
 
     /// <summary>
-    /// As a player: from the title to the first turn of a single-player throat match in which
-    /// player 1 has bought one T-cell and placed it on TILE.
+    /// A single-player throat match against P2RACE, set up by the game's own calls: player 1
+    /// (P1RACE) gets one TYPE unit on each of its board indices TILES, then the AI fills its board.
     /// </summary>
-    private void _StartMatchByTaps(string tile)
-    {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 10);
-        Tap("ModeSelectScreen(Clone)/SingleButton", 60);
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 60);
-        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
-        Tap(SELECT + "Top/Basic/GetButton");
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 120);
-        Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton", 30);
-        Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton");
-        Tap("BoardManager/Player1Board/" + tile);
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 200);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
-    }
-
-    /// <summary>
-    /// A single-player throat match against P2RACE set up by the game's own calls: player 1
-    /// (P1RACE) gets one TYPE unit on each player-1 board index of TILES, the AI fills its board.
-    /// </summary>
-    private void _SetUp(QuestManager.RACE p1Race, QuestManager.RACE p2Race, UnitManager.UNIT_TYPE type, params int[] tiles)
+    private static void _SetUp(QuestManager.RACE p1Race, QuestManager.RACE p2Race, UnitManager.UNIT_TYPE type, params int[] tiles)
     {
         QuestManager.Instance.SetRace(1, p1Race);
         QuestManager.Instance.SetRace(2, p2Race);
@@ -49,41 +31,135 @@ public class AITest : GameTest
     }
 
     /// <summary>
-    /// Starts the match set up by _SetUp and ends player 1's first turn as the end-turn button does.
+    /// Starts the match, closes the start panel and ends player 1's turn as the end-turn button does.
     /// </summary>
     private static void _ToAITurn()
     {
         GameManager.Instance.NextTurn();
-        Frames(2);
+        Frames(200);
+        Tap("HUDManager/startTransition(Clone)/bg", 60);
         GameManager.Instance.NextTurn();
         AIManager.Instance.StartAITurn();
     }
 
-    private static int _Explored()
+    private static List<Tile> _Unexplored()
     {
-        return BoardManager.Instance.Player1Board.Count(t => t.IsExplored);
+        return BoardManager.Instance.Player1Board.Where(t => t.ID != "null" && !t.IsExplored).ToList();
     }
 
     [Fact]
-    public void Diag()
+    public void TheComputerPlaysPlayer2UntilTheMatchEnds()
     {
         Boot();
-        _SetUp(QuestManager.RACE.VIR, QuestManager.RACE.VIR, UnitManager.UNIT_TYPE.VIR_PICOR, 33, 69);
-        _ToAITurn();
-        UnitManager u = UnitManager.Instance;
-        BoardManager.Instance.GetPlayer1Tile(33).IsExplored = true;
-        for (int f = 0; f < 1500; f++)
+        Tap("TitleScreen(Clone)/StartButton", 10);
+        Tap("ModeSelectScreen(Clone)/SingleButton", 60);
+        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 60);
+        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
+        Tap(SELECT + "Top/Basic/GetButton");
+        Tap(SELECT + "CheckButtonHolder/CheckButton", 120);
+        Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton", 30);
+        Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton");
+        Tap("BoardManager/Player1Board/A9");
+        Tap(SELECT + "CheckButtonHolder/CheckButton", 200);
+        Tap("HUDManager/startTransition(Clone)/bg", 120);
+
+        // Player 1 only attacks the next tile of the AI's board and ends its turns.
+        UnitManager units = UnitManager.Instance;
+        int target = 0, actions = 0, aiTurns = 0, lastPlayer = 1;
+        float lastAction = 0f;
+        for (int f = 0; f < 4000 && GameManager.Instance.GameState == GameManager.State.RUNNING; f++)
         {
-            int e = _Explored(), a = u.Player2CurrentAttacks, s = u.Player2CurrentScouts;
-            Frames(1);
-            if (e != _Explored() || a != u.Player2CurrentAttacks || s != u.Player2CurrentScouts || f % 300 == 0)
+            int player = GameManager.Instance.GetPlayerTurn(), done = units.Player2CurrentAttacks + units.Player2CurrentScouts;
+            if (player == 1 && !HUDManager.Instance.IsTransitionActive)
             {
-                System.Console.WriteLine(f + " " + GameManager.Instance.GetTurnStatus() + " tr=" + HUDManager.Instance.IsTransitionActive + " expl=" + _Explored() + " atk=" + u.Player2CurrentAttacks + "/" + u.GetP2Attacks + " sc=" + u.Player2CurrentScouts + "/" + u.GetP2Scouts
-                    + " " + string.Join(",", BoardManager.Instance.Player1Board.Where(t => t.IsExplored).Select(t => t.ID)));
+                Tap(units.HasAttacksLeft(1) ? "BoardManager/Player2Board/" + BoardManager.Instance.GetPlayer2Tile(target++).ID
+                    : "HUDManager/HUD(Clone)/RightBottom/EndTurnButton");
+            }
+            Frames(1);
+            if (player == 2 && units.Player2CurrentAttacks + units.Player2CurrentScouts > done)
+            {
+                Assert.True(actions++ == 0 || Time.time - lastAction >= 0.5f);
+                lastAction = Time.time;
+            }
+            aiTurns += (lastPlayer == 2 && GameManager.Instance.GetPlayerTurn() == 1) ? 1 : 0;
+            lastPlayer = GameManager.Instance.GetPlayerTurn();
+        }
+
+        Assert.True(aiTurns >= 1);
+        Assert.True(actions > 9);
+        Assert.Equal(2, units.Winner);
+        Assert.Equal("AI", TextOf("HUDManager/Results(Clone)/info/status/remain/playerRight/label"));
+        Assert.Equal("AI Victory", TextOf("HUDManager/Results(Clone)/info/title/label"));
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
+    public void TheAIScoutsBeforeItAttacks()
+    {
+        Boot();
+        _SetUp(QuestManager.RACE.WBC, QuestManager.RACE.WBC, UnitManager.UNIT_TYPE.WBC_TCELL, 69);
+        _ToAITurn();
+        UnitManager units = UnitManager.Instance;
+        Assert.NotEqual(0, units.GetP2Scouts);
+
+        for (int f = 0; f < 600 && units.Player2CurrentAttacks == 0; f++)
+        {
+            Frames(1);
+        }
+
+        Assert.Equal(1, units.Player2CurrentAttacks);
+        Assert.Equal(units.GetP2Scouts, units.Player2CurrentScouts);
+    }
+
+    [Fact]
+    public void TheAIFollowsUpAHitThenItsNeighboursThenRandomTiles()
+    {
+        // A virus AI has no scouts and 12 attacks; player 1's picornavirus has 4 HP.
+        Boot();
+        _SetUp(QuestManager.RACE.VIR, QuestManager.RACE.VIR, UnitManager.UNIT_TYPE.VIR_PICOR, 33, 69);
+        Tile hit = BoardManager.Instance.GetPlayer1Tile(33);
+        hit.IsExplored = true;
+        _ToAITurn();
+        UnitManager units = UnitManager.Instance;
+        List<Tile> order = new List<Tile>();
+        for (int f = 0; f < 900 && units.Player2CurrentAttacks < 12; f++)
+        {
+            List<Tile> before = _Unexplored();
+            int attacks = units.Player2CurrentAttacks;
+            Frames(1);
+            order.AddRange(before.Where(t => t.IsExplored));
+            if (attacks == 3 && units.Player2CurrentAttacks == 4)
+            {
+                Assert.Empty(order);
+                Assert.Equal(0, hit.ContainedUnit.GetTileHP(hit));
             }
         }
-        System.Console.WriteLine(string.Join(",", u.Player2Units.Select(x => x.Type)));
-        System.Console.WriteLine(string.Join(",", Enumerable.Range(0, 6).Select(i => BoardManager.Instance.GetPlayer1Tile(33).GetAdjacentTile(i).ID)));
-        System.Console.WriteLine(Log.Contains("Exception") ? Log : "no exc");
+
+        Assert.Equal(Enumerable.Range(0, 6).Select(i => hit.GetAdjacentTile(i)), order.Take(6));
+        Assert.Equal(8, order.Count);
+        Assert.DoesNotContain(order[6], order.Take(6));
+    }
+
+    [Fact]
+    public void TheAIBoardIsAPresetOfItsRace()
+    {
+        var presets = new Dictionary<QuestManager.RACE, string[]>
+        {
+            { QuestManager.RACE.WBC, new[] { "WBC_TCELL*9 WBC_MACRO*2", "WBC_TCELL*1 WBC_BCELL*1 WBC_MACRO*3", "WBC_TCELL*7 WBC_BCELL*2" } },
+            { QuestManager.RACE.BAC, new[] { "BAC_LISTE*6 BAC_LEGIO*1", "BAC_LISTE*3 BAC_STPYO*2", "BAC_LISTE*4 BAC_STPYO*2" } },
+            { QuestManager.RACE.VIR, new[] { "VIR_PICOR*2 VIR_PARVO*2 VIR_ROTAV*1" } },
+            { QuestManager.RACE.PAR, new[] { "PAR_PLASM*6 PAR_AMOEB*1", "PAR_AMOEB*2 PAR_AFTRY*3", "PAR_PLASM*3 PAR_AMOEB*2 PAR_AFTRY*1" } },
+        };
+        Boot();
+        foreach (var race in presets)
+        {
+            _SetUp(QuestManager.RACE.WBC, race.Key, UnitManager.UNIT_TYPE.WBC_TCELL);
+
+            Assert.Equal(GameManager.TurnStatus.PLAYER_2_SET_UP, GameManager.Instance.GetTurnStatus());
+            string board = string.Join(",", UnitManager.Instance.Player2Units.Select(u => u.Type.ToString()).OrderBy(n => n));
+            Assert.Contains(board, race.Value.Select(p => string.Join(",", p.Split(' ')
+                .SelectMany(s => Enumerable.Repeat(s.Split('*')[0], int.Parse(s.Split('*')[1]))).OrderBy(n => n))));
+        }
+        Assert.DoesNotContain("Exception", Log);
     }
 }

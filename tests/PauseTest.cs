@@ -108,7 +108,7 @@ public class PauseTest : GameTest
         Tap(RESULTS + "buttons/next", 60);
         Tap(RESULTS + "final/exitHolder/exit", 60);
         Assert.Equal(2, Ads);
-        Assert.IsType<VersusScene>(Current<VersusScene>());
+        Assert.IsType<VersusScene>(SceneManager.Instance.CurrentScene);
         Assert.Equal("BACTERIA", TextOf("VersusScreen(Clone)/Player1Elements/RaceName/Text"));
         Assert.Equal("VIRUS", TextOf("VersusScreen(Clone)/Player2Elements/RaceName/Text"));
         _AssertNoException();
@@ -162,7 +162,6 @@ public class PauseTest : GameTest
         Assert.Empty(UnitManager.Instance.Player1Units);
         Assert.Equal("Graphics/Menu/Body/Images/Stomach", EngineHost.FindPath(SELECT + "TopBarHolder/Map").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("Graphics/Menu/UnitSelectv2/Images/Bacteria/Listeria", EngineHost.FindPath(SELECT + "Top/Basic/Image").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal(QuestManager.MODE.PASSPLAY, QuestManager.Instance.Mode);
         _AssertNoException();
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -15,11 +16,11 @@ public class SocialTest : GameTest
         Boot();
         Tap("TitleScreen(Clone)/StartButton", 30);
         Tap("ModeSelectScreen(Clone)/" + modeButton, 60);
-        Tap("VersusScreen(Clone)/Player2Elements/RightArrow", 30);
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 30);
+        Tap("VersusScreen(Clone)/Player2Elements/RightArrow", 60);
+        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 60);
         if (modeButton == "PassPlayButton")
         {
-            Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 30);
+            Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 60);
         }
         Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
         for (int player = 1; GameManager.Instance.GetTurnStatus() != GameManager.TurnStatus.PLAYER_1_TURN; player++)
@@ -40,22 +41,20 @@ public class SocialTest : GameTest
     }
 
     /// <summary>
-    /// Plays on until the results: overlays are tapped away, each player on turn hits the other's
-    /// tile A0 and ends the turn; the computer plays its own turns.
+    /// Plays on until the results: overlays are tapped away, each player on turn hits the first
+    /// unexplored tile of the other's board and ends the turn; the computer plays its own turns.
     /// </summary>
     private static void _PlayToResults()
     {
         for (int i = 0; i < 300 && GameManager.Instance.GameState != GameManager.State.RESULTS; i++)
         {
-            string target = null;
-            foreach (string path in new[] { "HUDManager/HUD(Clone)/RightBottom/EndTurnButton", "HUDManager/startTransition(Clone)/bg",
-                "HUDManager/EndTurnTransition(Clone)/center/logo" })
+            string target = new[] { "HUDManager/HUD(Clone)/RightBottom/EndTurnButton", "HUDManager/startTransition(Clone)/bg",
+                "HUDManager/EndTurnTransition(Clone)/center/logo" }.FirstOrDefault(path => EngineHost.FindPath(path) != null);
+            int other = 3 - GameManager.Instance.GetPlayerTurn();
+            if (target == null && (AIManager.Instance == null || other == 2))
             {
-                target = target ?? (EngineHost.FindPath(path) != null ? path : null);
-            }
-            if (AIManager.Instance == null || GameManager.Instance.GetPlayerTurn() == 1)
-            {
-                target = target ?? "BoardManager/Player" + (3 - GameManager.Instance.GetPlayerTurn()) + "Board/A0";
+                int tile = System.Array.FindIndex(other == 1 ? BoardManager.Instance.Player1Board : BoardManager.Instance.Player2Board, t => !t.IsExplored);
+                target = "BoardManager/Player" + other + "Board/" + (char)('A' + tile / 10) + tile % 10;
             }
             if (target != null)
             {
