@@ -132,6 +132,7 @@ namespace UnityEngine
             }
             Event.current = new Event { keyCode = Input.s_key };
             GUI.s_lastLabel = null;
+            GUI.s_drawn.Clear();
             foreach (MonoBehaviour script in scripts)
             {
                 if (_IsLive(script))
@@ -467,7 +468,7 @@ namespace UnityEngine
                     _Show(go, go.name, text);
                 }
             }
-            return text.ToString();
+            return text.Append(GUI.s_drawn).ToString();
         }
 
         private static void _Show(GameObject go, string path, StringBuilder text)
