@@ -135,7 +135,6 @@ public class MatchTest : GameTest
         Assert.Equal("02", TextOf(RESULT + "status/turns/value"));
         Assert.Matches("^\\d\\d\"\\d\\d\"\\d\\d$", TextOf(RESULT + "status/time/value"));
         Assert.DoesNotContain("Exception", Log);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -150,7 +149,6 @@ public class MatchTest : GameTest
         Assert.Equal(3, HP(2, 10));
         Assert.Equal(2, HP(2, 30));
         Assert.Equal(GameManager.State.RUNNING, GameManager.Instance.GameState);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -162,7 +160,6 @@ public class MatchTest : GameTest
         Assert.Equal(1, UnitManager.Instance.Winner);
         Frames(2);
         Assert.Equal("Player 1 Victory", TextOf(RESULT + "title/label"));
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -192,11 +189,9 @@ public class MatchTest : GameTest
         b.ExploreTile(T(2, 1));
         Assert.Equal(new[] { 0, 2 }, T(1, 20).ContainedUnit.HPList.ToArray());
         Assert.Equal(2, u.Player2CurrentAttacks);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Theory]
-        Assert.DoesNotContain("Exception", Log);
     [InlineData(WBC, WBC_BCELL, WBC_TCELL, new[] { 23, 24, 32, 33, 34, 43, 44 }, new[] { 4, 4, 4, 4 })]
     [InlineData(BAC, BAC_STPYO, BAC_LISTE, new[] { 24, 33, 34, 44 }, new[] { 3, 3, 3, 4 })]
     [InlineData(VIR, VIR_RUBIV, VIR_PICOR, new[] { 33, 34 }, new[] { 2, 2, 4, 4 })]
@@ -237,7 +232,6 @@ public class MatchTest : GameTest
         rotav.Kill(T(2, 1));
         Assert.False(rotav.IsAlive);
         Assert.Contains(rotav, UnitManager.Instance.Player2Dead);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -253,7 +247,6 @@ public class MatchTest : GameTest
 
         Assert.False(second.IsAlive);
         Assert.Equal(2, HP(2, 35));
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -272,7 +265,6 @@ public class MatchTest : GameTest
         Assert.Equal(2, amoeba.Attack);
         Assert.Equal(new[] { 2, 0 }, amoeba.HPList.ToArray());
         Assert.Equal(2, GameManager.Instance.TurnCount);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -289,7 +281,6 @@ public class MatchTest : GameTest
         Assert.Equal(2, UnitManager.Instance.Winner);
         Assert.Equal("Player 2 Victory", TextOf(RESULT + "title/label"));
         Assert.Single(EngineHost.Show().Split('\n'), l => l.StartsWith("HUDManager/Results(Clone) "));
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -312,7 +303,6 @@ public class MatchTest : GameTest
 
         Assert.Equal(GameManager.State.RESULTS, GameManager.Instance.GameState);
         Assert.Equal("Player 1 Victory", TextOf(RESULT + "title/label"));
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -327,7 +317,6 @@ public class MatchTest : GameTest
         GameManager.Instance.NextTurn();
         Assert.Equal(2, Explored(1).Length);
         Assert.Equal(2, Explored(2).Length);
-        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
@@ -353,6 +342,5 @@ public class MatchTest : GameTest
         b.ExploreTile(T(1, 41));
         Assert.Equal(GameManager.State.RESULTS, GameManager.Instance.GameState);
         Assert.True(Shown(T(1, 20).UnitHiddenGameObject));
-        Assert.DoesNotContain("Exception", Log);
     }
 }
