@@ -8,8 +8,6 @@ using Xunit;
 /// </summary>
 public class AITest : GameTest
 {
-    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
-
     /// <summary>
     /// A single-player throat match against P2RACE, set up by the game's own calls: player 1
     /// (P1RACE) gets one TYPE unit on each of its board indices TILES, then the AI fills its board.
@@ -36,8 +34,7 @@ public class AITest : GameTest
     private static void _ToAITurn()
     {
         GameManager.Instance.NextTurn();
-        Frames(200);
-        Tap("HUDManager/startTransition(Clone)/bg", 60);
+        TapToStart();
         GameManager.Instance.NextTurn();
         AIManager.Instance.StartAITurn();
     }
@@ -50,18 +47,10 @@ public class AITest : GameTest
     [Fact]
     public void TheComputerPlaysPlayer2UntilTheMatchEnds()
     {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 10);
-        Tap("ModeSelectScreen(Clone)/SingleButton", 60);
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 60);
-        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
-        Tap(SELECT + "Top/Basic/GetButton");
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 120);
-        Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton", 30);
-        Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton");
-        Tap("BoardManager/Player1Board/A9");
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 200);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        ToUnitSelection("SingleButton");
+        BuyAndPlaceBasic("BoardManager/Player1Board/A9");
+        Tap(SELECT_CONFIRM);
+        TapToStart();
 
         // Player 1 only attacks the next tile of the AI's board and ends its turns.
         UnitManager units = UnitManager.Instance;

@@ -10,7 +10,6 @@ using static UnitManager.UNIT_TYPE;
 /// </summary>
 public class MatchTest : GameTest
 {
-    private const string USM = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
     private const string HUD = "HUDManager/HUD(Clone)/";
     private const string RESULT = "HUDManager/Results(Clone)/info/";
 
@@ -71,31 +70,15 @@ public class MatchTest : GameTest
     [Fact]
     public void PassAndPlayMatchToItsEnd()
     {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 30);
-        Tap("ModeSelectScreen(Clone)/PassPlayButton", 60);
-        Tap("VersusScreen(Clone)/Player2Elements/RaceSelect/BacteriaButton");
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton");
-        Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 60);
-        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
+        ToUnitSelection("PassPlayButton", p2RaceButton: "BacteriaButton");
         // Player 1: two T cells; player 2: a Listeria and a S. pyogenes scout.
-        Tap(USM + "Top/Basic/GetButton");
-        Tap(USM + "Top/Basic/GetButton");
-        Tap(USM + "CheckButtonHolder/CheckButton", 120);
-        Tap(USM + "Bottom/UnitHolder/Unit1/ConfirmButton", 10);
-        Tap("BoardManager/Player1Board/A0");
-        Tap("BoardManager/Player1Board/C3");
-        Tap(USM + "CheckButtonHolder/CheckButton", 120);
-        Tap(USM + "Top/Basic/GetButton");
-        Tap(USM + "Top/Scout/GetButton");
-        Tap(USM + "CheckButtonHolder/CheckButton", 120);
-        Tap(USM + "Bottom/UnitHolder/Unit1/ConfirmButton", 10);
-        Tap("BoardManager/Player2Board/B4");
-        Tap(USM + "Bottom/UnitHolder/Unit4/ConfirmButton", 10);
-        EngineHost.Drag("BoardManager/Player2Board/D4", "BoardManager/Player2Board/D5");
-        Frames(2);
-        Tap(USM + "CheckButtonHolder/CheckButton", 240);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        BuyAndPlaceBasic("BoardManager/Player1Board/A0", "BoardManager/Player1Board/C3");
+        Tap(SELECT_CONFIRM, 120);
+        BuyAndConfirm("Basic", "Scout");
+        Draw("Unit1", "BoardManager/Player2Board/B4");
+        Draw("Unit4", "BoardManager/Player2Board/D4", "BoardManager/Player2Board/D5");
+        Tap(SELECT_CONFIRM);
+        TapToStart();
 
         Assert.Equal("Player 1", TextOf(HUD + "Top/turnholder/indicator/label"));
         Assert.Equal("02", TextOf(HUD + "Left/attack/current"));
@@ -117,8 +100,8 @@ public class MatchTest : GameTest
         Assert.Null(EngineHost.FindPath("UnitManager/Player1 Root/WBC_TCELL Unit Root/tcell_hidden"));
         // Both sides have 2 attack: sudden death has revealed one tile per board at each fog.
         Assert.Equal(2, Explored(1).Length);
-        Tap("HUDManager/EndTurnTransition(Clone)/center/logo", 200);
-        Tap("HUDManager/startTransition(Clone)/bg", 100);
+        Tap("HUDManager/EndTurnTransition(Clone)/center/logo");
+        TapToStart();
 
         // The scout: the bacteria pattern on A0 reveals A0, A1, B0 and kills the T cell there.
         Tap(HUD + "Left/specialbutton", 10);
@@ -287,12 +270,11 @@ public class MatchTest : GameTest
     public void SurrenderGivesTheMatchToThePlayerNotOnTurn()
     {
         StartMatch(WBC, BAC, () => Place(WBC_TCELL, 0), () => Place(BAC_LISTE, 0));
-        Frames(240);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        TapToStart();
         GameManager.Instance.NextTurn();
         Frames(120);
-        Tap("HUDManager/EndTurnTransition(Clone)/center/logo", 200);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        Tap("HUDManager/EndTurnTransition(Clone)/center/logo");
+        TapToStart();
 
         Tap(HUD + "Right/pausebutton", 30);
         float time = GameManager.Instance.TimeElapsed;

@@ -8,21 +8,6 @@ public class MenuTest : GameTest
     private const string P2 = VS + "Player2Elements/";
     private const string POPUP = VS + "offGameInfo(Clone)/";
 
-    /// <summary>
-    /// Boots, then taps start and the mode button; the team screen's cover fades for 0.5 s.
-    /// </summary>
-    private void ToTeamScreen(string modeButton)
-    {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton");
-        ToTeamScreenFromModeSelect(modeButton);
-    }
-
-    private static void ToTeamScreenFromModeSelect(string modeButton)
-    {
-        Tap("ModeSelectScreen(Clone)/" + modeButton, 40);
-    }
-
     private static void Ready(params string[] players)
     {
         foreach (string player in players)
@@ -121,10 +106,7 @@ public class MenuTest : GameTest
     [Fact]
     public void RacesAreRestoredWhenTheMatchReturnsToTheTeamScreen()
     {
-        ToTeamScreen("SingleButton");
-        Tap(P1 + "RaceSelect/ParasiteButton");
-        Ready(P1);
-        Tap("LevelSelectScreen(Clone)/ThroatButton");
+        ToUnitSelection("SingleButton", p1RaceButton: "ParasiteButton");
 
         GameManager.Instance.EndGame();
         Frames(40);
@@ -139,7 +121,7 @@ public class MenuTest : GameTest
         Tap(VS + "BackButtonHolder/BackButton", 40);
         Assert.NotNull(Current<ModeSelectScene>());
 
-        ToTeamScreenFromModeSelect("SingleButton");
+        Tap("ModeSelectScreen(Clone)/SingleButton", 40);
         Tap(P1 + "UnitFrame/Basic");
         EngineHost.PressKey(KeyCode.Escape);
         Frames(40);

@@ -4,7 +4,6 @@ using Xunit;
 
 public class PauseTest : GameTest
 {
-    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
     private const string PAUSE = "HUDManager/Pause(Clone)/";
     private const string RESULTS = "HUDManager/Results(Clone)/";
 
@@ -14,38 +13,21 @@ public class PauseTest : GameTest
     /// </summary>
     private void _StartMatch()
     {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 10);
-        Tap("ModeSelectScreen(Clone)/PassPlayButton", 60);
-        Tap("VersusScreen(Clone)/Player1Elements/RaceSelect/BacteriaButton");
-        Tap("VersusScreen(Clone)/Player2Elements/RaceSelect/VirusButton");
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton");
-        Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 60);
-        Tap("LevelSelectScreen(Clone)/StomachButton", 60);
+        ToUnitSelection("PassPlayButton", "StomachButton", "BacteriaButton", "VirusButton");
         _SetUp();
     }
 
     /// <summary>
     /// Each player buys one basic unit and places it; the match starts.
     /// </summary>
-    private void _SetUp()
+    private static void _SetUp()
     {
-        _BuyBasic();
-        Tap("BoardManager/Player1Board/C4");
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
-        _BuyBasic();
-        EngineHost.Drag("BoardManager/Player2Board/C4", "BoardManager/Player2Board/C5", "BoardManager/Player2Board/D4");
-        Frames(2);
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 200);
-        Tap("HUDManager/startTransition(Clone)/bg", 60);
-    }
-
-    private void _BuyBasic()
-    {
-        Tap(SELECT + "Top/Basic/GetButton");
-        Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
-        Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton");
-        Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton");
+        BuyAndPlaceBasic("BoardManager/Player1Board/C4");
+        Tap(SELECT_CONFIRM, 60);
+        BuyAndConfirm("Basic");
+        Draw("Unit1", "BoardManager/Player2Board/C4", "BoardManager/Player2Board/C5", "BoardManager/Player2Board/D4");
+        Tap(SELECT_CONFIRM);
+        TapToStart();
     }
 
     private static void _Pause()
@@ -140,7 +122,7 @@ public class PauseTest : GameTest
         Tap("BoardManager/Player2Board/A1", 60);
         Tap("HUDManager/HUD(Clone)/RightBottom/EndTurnButton", 200);
         Tap("HUDManager/EndTurnTransition(Clone)/center/logo", 320);
-        Tap("HUDManager/startTransition(Clone)/bg", 60);
+        TapToStart();
         Assert.Equal(GameManager.TurnStatus.PLAYER_2_TURN, GameManager.Instance.GetTurnStatus());
 
         _Confirm("surrender");

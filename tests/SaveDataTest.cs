@@ -4,7 +4,6 @@ using Xunit;
 
 public class SaveDataTest : GameTest
 {
-    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
     private const string BGM = "HUDManager/Pause(Clone)/bgm/";
 
     /// <summary>
@@ -13,16 +12,10 @@ public class SaveDataTest : GameTest
     /// </summary>
     private void _PauseAMatch()
     {
-        Boot();
-        foreach (string path in new[] { "TitleScreen(Clone)/StartButton", "ModeSelectScreen(Clone)/SingleButton",
-            "VersusScreen(Clone)/Player1Elements/ConfirmButton", "LevelSelectScreen(Clone)/ThroatButton",
-            SELECT + "Top/Basic/GetButton", SELECT + "CheckButtonHolder/CheckButton", SELECT + "DrawingTutHolder/DrawingTut/CloseButton",
-            SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton", "BoardManager/Player1Board/A0", SELECT + "CheckButtonHolder/CheckButton" })
-        {
-            Tap(path, 60);
-        }
-        Frames(240);
-        Tap("HUDManager/startTransition(Clone)/bg", 120);
+        ToUnitSelection("SingleButton");
+        BuyAndPlaceBasic("BoardManager/Player1Board/A0");
+        Tap(SELECT_CONFIRM, 60);
+        TapToStart();
         Tap("HUDManager/HUD(Clone)/Right/pausebutton", 30);
     }
 

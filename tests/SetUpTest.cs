@@ -8,57 +8,7 @@ using Type = UnitManager.UNIT_TYPE;
 /// </summary>
 public class SetUpTest : GameTest
 {
-    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
-    private const string CONFIRM = SELECT + "CheckButtonHolder/CheckButton";
     private const string BOARD1 = "BoardManager/Player1Board/";
-
-    /// <summary>
-    /// Taps from the title through a pass-and-play team screen and the throat map to player 1 choosing.
-    /// </summary>
-    private void ToChoosing(string p1Race = null)
-    {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 5);
-        Tap("ModeSelectScreen(Clone)/PassPlayButton", 60);
-        if (p1Race != null)
-        {
-            Tap("VersusScreen(Clone)/Player1Elements/RaceSelect/" + p1Race, 30);
-        }
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 5);
-        Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 60);
-        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
-    }
-
-    /// <summary>
-    /// Taps the get buttons of the roles (Basic, Tank, Support, Scout).
-    /// </summary>
-    private static void Buy(params string[] roles)
-    {
-        foreach (string role in roles)
-        {
-            Tap(SELECT + "Top/" + role + "/GetButton");
-        }
-    }
-
-    /// <summary>
-    /// Buys, confirms and closes the drawing tip.
-    /// </summary>
-    private static void BuyAndConfirm(params string[] roles)
-    {
-        Buy(roles);
-        Tap(CONFIRM, 60);
-        Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton");
-    }
-
-    /// <summary>
-    /// Picks the bought unit of a bottom slot (Unit1..Unit4) and drags over the tiles.
-    /// </summary>
-    private static void Draw(string slot, params string[] tiles)
-    {
-        Tap(SELECT + "Bottom/UnitHolder/" + slot + "/ConfirmButton");
-        EngineHost.Drag(tiles);
-        Frames(2);
-    }
 
     private static string[] Tiles(string board, params string[] ids)
     {
@@ -78,7 +28,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void BothPlayersBuyAndDrawTheirUnitsThenTheMatchStarts()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         Assert.Equal(Status.PLAYER_1_CHOOSING, TurnStatus);
         Assert.Equal("PLAYER 1 SELECT YOUR UNITS", TextOf(SELECT + "TopBarHolder/TopBar/Text"));
 
@@ -93,7 +43,7 @@ public class SetUpTest : GameTest
         Assert.NotNull(EngineHost.FindPath("UnitManager/Player1 Root/WBC_MACRO Unit Root/macrophage"));
         Draw("Unit1", BOARD1 + "G7");
         Assert.Equal(2, UnitManager.Instance.Player1Units.Count);
-        Tap(CONFIRM, 60);
+        Tap(SELECT_CONFIRM, 60);
 
         Assert.Equal(Status.PLAYER_2_CHOOSING, TurnStatus);
         Assert.Equal("1 5", TextOf(SELECT + "Top/ATPLeft/Text"));
@@ -101,7 +51,7 @@ public class SetUpTest : GameTest
         Assert.Equal(Status.PLAYER_2_SET_UP, TurnStatus);
         Draw("Unit2", Tiles("BoardManager/Player2Board/", "A2", "A3", "B2"));
         Assert.Single(UnitManager.Instance.Player2Units);
-        Tap(CONFIRM, 60);
+        Tap(SELECT_CONFIRM, 60);
 
         Assert.Equal(Status.PLAYER_1_TURN, TurnStatus);
         Assert.Null(UnitSelectionManagerv2.Instance);
@@ -111,7 +61,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void AUnitDearerThanTheATPLeftIsRefused()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         // Three scouts of 4 leave 3 ATP: a fourth is refused, a tank of 3 takes the rest.
         Buy("Scout", "Scout", "Scout", "Scout", "Tank", "Basic");
         Assert.Equal("0 0", TextOf(SELECT + "Top/ATPLeft/Text"));
@@ -126,7 +76,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void RemovingABoughtUnitRefundsIt()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         Buy("Tank", "Basic");
         Assert.Equal("1 1", TextOf(SELECT + "Top/ATPLeft/Text"));
 
@@ -141,7 +91,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void TotalAttackCountsBoughtAndPlacedUnits()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         BuyAndConfirm("Basic", "Tank", "Support");
         Assert.Equal("Total Attack Points: 3", TextOf(SELECT + "Bottom/TotalAttack"));
 
@@ -152,16 +102,16 @@ public class SetUpTest : GameTest
     [Fact]
     public void ConfirmWantsUnitsBoughtAllPlacedAndSomeAttack()
     {
-        ToChoosing();
-        Assert.Null(EngineHost.FindPath(CONFIRM));
+        ToUnitSelection("PassPlayButton");
+        Assert.Null(EngineHost.FindPath(SELECT_CONFIRM));
 
         BuyAndConfirm("Support", "Support");
         Draw("Unit3", BOARD1 + "A0");
-        Assert.Null(EngineHost.FindPath(CONFIRM));
+        Assert.Null(EngineHost.FindPath(SELECT_CONFIRM));
 
         // Neutrophils have no attack: the warning comes up and the set-up stays.
         Draw("Unit3", BOARD1 + "A5");
-        Tap(CONFIRM, 10);
+        Tap(SELECT_CONFIRM, 10);
         Assert.Equal(Status.PLAYER_1_SET_UP, TurnStatus);
         Tap(SELECT + "Popups/WarningPopup/CloseButton");
         Assert.Null(EngineHost.FindPath(SELECT + "Popups/WarningPopup"));
@@ -170,7 +120,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void AtMostFourTilesArePickedAndAWrongCountClearsThem()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         BuyAndConfirm("Basic");
         BoardManager board = BoardManager.Instance;
         for (int i = 0; i < 5; i++)
@@ -191,7 +141,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void ShapesAreCheckedAndTheAfricanTrypanosomeIsALine()
     {
-        ToChoosing("ParasiteButton");
+        ToUnitSelection("PassPlayButton", p1RaceButton: "ParasiteButton");
         UnitManager units = UnitManager.Instance;
         Assert.True(units.Confirm2Tile(Type.WBC_BCELL, P1(0), P1(1)));
         Assert.False(units.Confirm2Tile(Type.WBC_BCELL, P1(0), P1(2)));
@@ -212,7 +162,7 @@ public class SetUpTest : GameTest
     [Fact]
     public void APlacedUnitsRemoveButtonReturnsItToTheQueue()
     {
-        ToChoosing();
+        ToUnitSelection("PassPlayButton");
         BuyAndConfirm("Basic");
         Draw("Unit1", BOARD1 + "A2");
         Assert.Equal(Type.WBC_TCELL, Assert.Single(UnitManager.Instance.Player1Units).Type);

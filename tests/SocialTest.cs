@@ -5,38 +5,17 @@ using Xunit;
 
 public class SocialTest : GameTest
 {
-    private const string SELECT = "UnitSelectionManagerv2/UnitSelectv2(Clone)/";
-
     /// <summary>
     /// White blood cells against bacteria on the throat; each player who takes taps buys basic
     /// units and places them on tiles 0.., and the match starts.
     /// </summary>
     private void _StartMatch(string modeButton, int basicUnits)
     {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton", 30);
-        Tap("ModeSelectScreen(Clone)/" + modeButton, 60);
-        Tap("VersusScreen(Clone)/Player2Elements/RightArrow", 60);
-        Tap("VersusScreen(Clone)/Player1Elements/ConfirmButton", 60);
-        if (modeButton == "PassPlayButton")
-        {
-            Tap("VersusScreen(Clone)/Player2Elements/ConfirmButton", 60);
-        }
-        Tap("LevelSelectScreen(Clone)/ThroatButton", 60);
+        ToUnitSelection(modeButton, p2RaceButton: "BacteriaButton");
         for (int player = 1; GameManager.Instance.GetTurnStatus() != GameManager.TurnStatus.PLAYER_1_TURN; player++)
         {
-            for (int i = 0; i < basicUnits; i++)
-            {
-                Tap(SELECT + "Top/Basic/GetButton", 5);
-            }
-            Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
-            Tap(SELECT + "DrawingTutHolder/DrawingTut/CloseButton", 10);
-            Tap(SELECT + "Bottom/UnitHolder/Unit1/ConfirmButton", 5);
-            for (int i = 0; i < basicUnits; i++)
-            {
-                Tap("BoardManager/Player" + player + "Board/A" + i, 5);
-            }
-            Tap(SELECT + "CheckButtonHolder/CheckButton", 60);
+            BuyAndPlaceBasic(Enumerable.Range(0, basicUnits).Select(i => "BoardManager/Player" + player + "Board/A" + i).ToArray());
+            Tap(SELECT_CONFIRM, 60);
         }
     }
 

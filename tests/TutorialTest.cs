@@ -24,26 +24,10 @@ public class TutorialTest : GameTest
         }
     }
 
-    private void FromModeSelect()
-    {
-        Boot();
-        Tap("TitleScreen(Clone)/StartButton");
-        Tap("ModeSelectScreen(Clone)/TutorialButton", 40);
-    }
-
     private void FromTitle(string infoButton)
     {
         Boot();
         Tap("TitleScreen(Clone)/" + infoButton, 60);
-    }
-
-    /// <summary>
-    /// The match opens with the turn banner, then a panel the player taps to start.
-    /// </summary>
-    private static void TapToStart()
-    {
-        Frames(240);
-        Tap("HUDManagerTutorial/startTransition(Clone)/bg", 120);
     }
 
     private void AssertBackAtTitle()
@@ -57,7 +41,7 @@ public class TutorialTest : GameTest
     [Fact]
     public void FullTutorialLeadsFromModeSelectOverTheTeamAndMapScreensIntoTheGuidedMatch()
     {
-        FromModeSelect();
+        ToTeamScreen("TutorialButton");
         Assert.IsType<VersusScene>(SceneManager.Instance.CurrentScene);
         Assert.StartsWith("Welcome", Text);
 
@@ -116,7 +100,7 @@ public class TutorialTest : GameTest
         Assert.NotEmpty(UnitManager.Instance.Player1Units);
         Assert.NotEmpty(UnitManager.Instance.Player2Units);
 
-        TapToStart();
+        TapToStart("HUDManagerTutorial");
         Assert.Equal("This is your enemy's board.", Text);
         Next(4);
         Assert.Equal("Try to hit as many enemies as you can.", Text);
@@ -139,7 +123,7 @@ public class TutorialTest : GameTest
     public void ScoutInfoTutorialTakesTheScoutMoveItPointsAtAndReturnsToTheTitle()
     {
         FromTitle("ScoutInfoButton");
-        TapToStart();
+        TapToStart("HUDManagerTutorial");
         Assert.StartsWith("Each race has its own scout unit", Text);
         Next();
         Assert.StartsWith("Tap on the scout icon", Text);
@@ -158,7 +142,7 @@ public class TutorialTest : GameTest
     [Fact]
     public void ExitLeavesTheFullTutorialForModeSelectOrAPracticeMatchAndAnInfoTutorialForTheTitle()
     {
-        FromModeSelect();
+        ToTeamScreen("TutorialButton");
         Tap(EXIT, 10);
         Assert.IsType<ModeSelectScene>(SceneManager.Instance.CurrentScene);
         Assert.Null(Tutorial.Instance);
