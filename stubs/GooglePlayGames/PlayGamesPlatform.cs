@@ -1,7 +1,6 @@
 // Stands in for the Google Play Games platform: a local sign-in with no network that always
-// succeeds, and achievement reports that it logs and records.
+// succeeds, and achievement reports that it logs.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GooglePlayGames
@@ -10,7 +9,6 @@ namespace GooglePlayGames
     {
         private static readonly PlayGamesPlatform s_instance = new PlayGamesPlatform();
         private bool m_isAuthenticated;
-        private readonly List<string> m_reportedIds = new List<string>();
 
         public static PlayGamesPlatform Instance { get { return s_instance; } }
 
@@ -29,13 +27,12 @@ namespace GooglePlayGames
         }
 
         /// <summary>
-        /// Records the id and progress while signed in; fails when not signed in.
+        /// Logs the id and progress while signed in; fails when not signed in.
         /// </summary>
         public void ReportProgress(string achievementId, double progress, Action<bool> callback)
         {
             if (m_isAuthenticated)
             {
-                m_reportedIds.Add(achievementId);
                 Debug.Log("PlayGames achievement reported: " + achievementId + " " + progress);
             }
             if (callback != null)
@@ -43,10 +40,5 @@ namespace GooglePlayGames
                 callback(m_isAuthenticated);
             }
         }
-
-        /// <summary>
-        /// The ids reported so far, in order.
-        /// </summary>
-        public List<string> ReportedIds { get { return m_reportedIds; } }
     }
 }

@@ -20,12 +20,12 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
+        public int fingerId { get; }
+        public Vector2 position { get; }
+        public Vector2 deltaPosition { get; }
+        public float deltaTime { get; }
+        public int tapCount { get; }
+        public TouchPhase phase { get; }
     }
 
     public static class Input

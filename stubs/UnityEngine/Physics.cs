@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public class CircleCollider2D : Collider2D
     {
-        public float radius { get; set; } = 0.5f;
+        public float radius { get; } = 0.5f;
 
         internal override Bounds _Bounds
         {
