@@ -110,7 +110,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Splits at spaces into at most max parts (the last keeps the rest); "..." keeps spaces.
+        /// Splits at spaces into at most max parts (the last keeps the rest); "..." keeps spaces. At
+        /// least one part is needed.
         /// </summary>
         private static string[] _Split(string text, int max = int.MaxValue)
         {
@@ -135,6 +136,10 @@ namespace Player
                 }
                 parts.Add(_Unquote(text.Substring(0, end)));
                 text = text.Substring(end).Trim();
+            }
+            if (parts.Count == 0)
+            {
+                throw new ArgumentException("missing argument");
             }
             return parts.ToArray();
         }

@@ -20,13 +20,12 @@ public class AchievementTracker : MonoBehaviour
     private const int GROUP_COUNT = 4;
     private const double COMPLETE_PROGRESS = 100.0;
 
+    // Made by Initialize; nothing is reported before.
     private bool[,] m_isReported;
-    private bool m_isInitialized = false;
 
     public void Initialize()
     {
         m_isReported = new bool[RACE_COUNT, GROUP_COUNT];
-        m_isInitialized = true;
     }
 
     /// <summary>
@@ -34,7 +33,7 @@ public class AchievementTracker : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (!m_isInitialized || QuestManager.Instance == null || !PlayGamesPlatform.Instance.IsAuthenticated())
+        if (m_isReported == null || QuestManager.Instance == null || !PlayGamesPlatform.Instance.IsAuthenticated())
         {
             return;
         }

@@ -2,8 +2,8 @@ using UnityEngine;
 using ChartboostSDK;
 
 /// <summary>
-/// Shows the ads the game asks for: an interstitial before a rematch, restart or exit, and the
-/// banner, hidden when the HUD goes. Ads go through the Chartboost SDK.
+/// Shows an interstitial before a rematch, restart or exit, and hides the banner when the HUD
+/// goes. Ads go through the Chartboost SDK.
 /// </summary>
 public class AdManager : MonoBehaviour
 {

@@ -570,7 +570,7 @@ public class BoardManagerTutorial : MonoBehaviour {
 	/// <returns>Returns the player turn. If none of the players are detected. The function retuns 0</returns>
 	int _GetPlayerTurn()
 	{
-		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.DEFAULT || 
+		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.SET_RACE || 
 			GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_1_SET_UP ||
 			GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_1_TURN)
 		{

@@ -15,6 +15,7 @@ public class GameManager
         PLAYER_2_SET_UP,
         PLAYER_1_TURN,
         PLAYER_2_TURN,
+        PLAYER_1_TUTORIAL = PLAYER_1_CHOOSING,  // UnitSelectionManagerv2's name for player 1's choice
     }
 
     public enum ActiveMove

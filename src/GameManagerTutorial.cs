@@ -15,6 +15,9 @@ public class GameManagerTutorial
         PLAYER_2_SET_UP,
         PLAYER_1_TURN,
         PLAYER_2_TURN,
+        SET_RACE = DEFAULT,                     // the names the tutorial classes use
+        NOT_SET_UP = STARTING,
+        READY = PLAYER_1_CHOOSING,
     }
 
     public enum ActiveMove
@@ -30,7 +33,6 @@ public class GameManagerTutorial
         INACTIVE = 0,           // before the set-up
         RUNNING,                // set-up and play; board input is taken
         PAUSED,                 // pause screen up; no board input, the clock stops
-        RESULTS,                // the match has ended
     }
 
     private static GameManagerTutorial s_instance = null;
@@ -114,8 +116,9 @@ public class GameManagerTutorial
     }
 
     /// <summary>
-    /// DEFAULT → P1 choosing → P1 set-up → P2 choosing → P2 set-up → P1 turn ⇄ P2 turn, as in
-    /// GameManager. The tutorial is played against the computer, whose board is filled for it.
+    /// DEFAULT → P1 choosing → P1 set-up → P2 set-up → P1 turn ⇄ P2 turn. The tutorial is always
+    /// played against the computer (the Tutorial resets QuestManager to single player), so player 2
+    /// never chooses: its board is filled for it.
     /// </summary>
     public void NextTurn()
     {
@@ -130,18 +133,9 @@ public class GameManagerTutorial
                 UnitSelectManagerTutorial.Instance.ShowUnitPlacementHUD();
                 break;
             case TurnStatus.PLAYER_1_SET_UP:
-                m_turnStatus = TurnStatus.PLAYER_2_CHOOSING;
-                if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE)
-                {
-                    // The computer takes no taps: its board is filled now, and the confirm that
-                    // called this goes on from PLAYER_2_SET_UP to the match.
-                    BoardFiller.Instance.SetUpAIBoard();
-                    m_turnStatus = TurnStatus.PLAYER_2_SET_UP;
-                }
-                break;
-            case TurnStatus.PLAYER_2_CHOOSING:
+                // The confirm that called this goes on from PLAYER_2_SET_UP to the match.
+                BoardFiller.Instance.SetUpAIBoard();
                 m_turnStatus = TurnStatus.PLAYER_2_SET_UP;
-                UnitSelectManagerTutorial.Instance.ShowUnitPlacementHUD();
                 break;
             case TurnStatus.PLAYER_2_SET_UP:
                 _StartMatch();
@@ -154,17 +148,13 @@ public class GameManagerTutorial
     }
 
     /// <summary>
-    /// The back button of the placement screen: SET_UP returns to the same player's CHOOSING.
+    /// The back button of the placement screen: player 1's set-up returns to its choosing.
     /// </summary>
     public void PrevTurn()
     {
         if (m_turnStatus == TurnStatus.PLAYER_1_SET_UP)
         {
             m_turnStatus = TurnStatus.PLAYER_1_CHOOSING;
-        }
-        else if (m_turnStatus == TurnStatus.PLAYER_2_SET_UP)
-        {
-            m_turnStatus = TurnStatus.PLAYER_2_CHOOSING;
         }
     }
 

@@ -311,7 +311,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
 
 	/// <summary>
-	/// The HUD starts in LOADING before any of the objects below have been looked up.
+	/// The HUD starts in INACTIVE before any of the objects below have been looked up.
 	/// </summary>
 	private State m_state = State.INACTIVE;
 

@@ -676,21 +676,21 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
     private void _PlayButtonClickSound()
     {
-        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+        m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
     }
 
     /// <summary>
-    /// The click of a button that ends the screen (restart, rematch, exit); it is played after the
-    /// game has been reset, so the reset does not cut it.
+    /// The click of a button that closes the screen (surrender, restart, rematch, exit); the same
+    /// click sound.
     /// </summary>
     private void _PlayButtonClickSoundFinal()
     {
-        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClick);
+        _PlayButtonClickSound();
     }
 
     private void _PlayButtonDisabledClickSound()
     {
-        Main.Instance.SoundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClickDisabled);
+        m_soundManager.PlaySoundOnce(GameSoundManager.GameSoundName.ButtonClickDisabled);
     }
 
     /// <summary>

@@ -313,7 +313,7 @@ public class InputManagerTutorial : MonoBehaviour
 			return;
 		}
 
-		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.STARTING || 
+		if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.NOT_SET_UP || 
 			GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_2_CHOOSING)
 		{
 			return;

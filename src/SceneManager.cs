@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// Holds the current scene, drives it every frame and switches scenes at once: OnExit on the old
-/// scene, then Initialize on the new one. A switch asked for inside the old scene's Update only
-/// takes effect for the frames after it.
+/// scene, then Initialize on the new one. A switch made inside a scene's Update is done at once as
+/// well; the new scene gets its first Update in the next frame.
 /// </summary>
 public class SceneManager : IDisposable
 {

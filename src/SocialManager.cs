@@ -2,12 +2,10 @@ using UnityEngine;
 using GooglePlayGames;
 
 /// <summary>
-/// Signs the player in to the games service at start and keeps whether that succeeded.
+/// Signs the player in to the games service at start.
 /// </summary>
 public class SocialManager : MonoBehaviour
 {
-    private bool m_isAuthenticated = false;
-
     public void Authenticate()
     {
         PlayGamesPlatform.Instance.Authenticate(_OnAuthenticated);
@@ -15,7 +13,6 @@ public class SocialManager : MonoBehaviour
 
     private void _OnAuthenticated(bool success)
     {
-        m_isAuthenticated = success;
         Debug.Log(success ? "Signed in to the games service" : "Games service sign-in failed");
     }
 
@@ -23,7 +20,7 @@ public class SocialManager : MonoBehaviour
     {
         get
         {
-            return m_isAuthenticated;
+            return PlayGamesPlatform.Instance.IsAuthenticated();
         }
     }
 }

@@ -24,8 +24,8 @@ public class TutorialManager : MonoBehaviour
 
     /// <summary>
     /// The first texts are about choosing a team, so the team screen opens under them, built for
-    /// the tutorial's set-up (single player, WBC against BAC). EndTutorial then goes to the mode
-    /// select screen.
+    /// the tutorial's set-up (single player, WBC against BAC). EndTutorial then starts a real match
+    /// with that set-up, or opens the mode select screen if the tutorial match was not reached.
     /// </summary>
     public void StartFullTutorial()
     {

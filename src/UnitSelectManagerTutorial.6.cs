@@ -465,8 +465,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
     }
 
     /// <summary>
-    /// Slides the top panel one frame at a time. On PLAYER_1_CHOOSING, or on PLAYER_2_CHOOSING
-    /// while not hiding, it rises to the final position and advances the turn. While hiding on
+    /// Slides the top panel one frame at a time. On READY, or on PLAYER_2_CHOOSING while not
+    /// hiding, it rises to the final position and advances the turn. While hiding on
     /// PLAYER_2_CHOOSING, it drops to the initial position and the camera moves to the second
     /// player's view.
     /// </summary>
@@ -476,7 +476,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour {
             return;
         }
 
-        if (m_gameManager.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_1_CHOOSING) {
+        if (m_gameManager.GetTurnStatus() == GameManagerTutorial.TurnStatus.READY) {
 
             // The position is re-read from the transform every frame, so the slide carries on from
             // wherever the panel is. At MOVE_SPEED 300 and deltaTime 0.016, the panel moves 4.8

@@ -12,7 +12,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         // Placeholder kept when the race or selection matches no case below.
         UnitManager.UNIT_TYPE unitType = UnitManager.UNIT_TYPE.DEFAULT;
 
-        // Play sound only if it's high-scores or random AND not in Tutorial
+        // Play sound only if it's single-player or random AND not in Tutorial
         if (QuestManager.Instance.Mode == QuestManager.MODE.SINGLE && Tutorial.Instance == null)
         {
             // In single-player mode the click sound is skipped on player 2's (the AI's) turn.

@@ -22,7 +22,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 	/// </summary>
 	private const int MAX_ATP = 15;
 	/// <summary>
-	/// Top panel slide speed in units per second: the 10 units of m_finalTopPanelPos take 0.5 s.
+	/// Top panel slide speed in units per second, as in UnitSelectManagerTutorial.
 	/// </summary>
 	private const float MOVE_SPEED = 300.0f;
 
@@ -660,7 +660,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 	private void _UpdateConfirmButton()
 	{
 		// Player 1 pregame.
-		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_CHOOSING && 
+		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_TUTORIAL && 
 		    UnitManager.Instance.Player1Types.Count <= 0 && 
 		    UnitManager.Instance.Player1Units.Count <= 0 )
 			   {
@@ -718,7 +718,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		if( m_confirmButtonRenderer != null )		{	m_confirmButtonRenderer.sprite = m_confirmButtonNormalSprite;	}
 		
 		// CHOOSE PLAYER 1 NOT TUTORIALED.
-		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_CHOOSING )
+		if( m_gameManager.GetTurnStatus() == GameManager.TurnStatus.PLAYER_1_TUTORIAL )
 		{
 			// Cant do anythign if didnt select units.
 			if( UnitManager.Instance.Player1Types.Count <= 0 && UnitManager.Instance.Player1Units.Count <= 0 )
