@@ -133,9 +133,10 @@ public class GameManagerTutorial
                 UnitSelectManagerTutorial.Instance.ShowUnitPlacementHUD();
                 break;
             case TurnStatus.PLAYER_1_SET_UP:
-                // The confirm that called this goes on from PLAYER_2_SET_UP to the match.
-                BoardFiller.Instance.SetUpAIBoard();
+                // The board is filled under player 2's status, so its units are player 2's. The
+                // confirm that called this goes on from PLAYER_2_SET_UP to the match.
                 m_turnStatus = TurnStatus.PLAYER_2_SET_UP;
+                BoardFiller.Instance.SetUpAIBoard();
                 break;
             case TurnStatus.PLAYER_2_SET_UP:
                 _StartMatch();

@@ -4,7 +4,8 @@ using Xunit;
 public class TutorialTest : GameTest
 {
     private const string EXIT = "ExitHolder(Clone)/EXIT_TUT";
-    private const string UNITS = "UnitSelectManagerTutorial/UnitSelectv2(Clone)/Bottom/UnitHolder/";
+    private const string SELECT_TUTORIAL = "UnitSelectManagerTutorial/UnitSelectv2(Clone)/";
+    private const string UNITS = SELECT_TUTORIAL + "Bottom/UnitHolder/";
     private const string P1 = "BoardManagerTutorial/Player1Board/";
     private const string P2 = "BoardManagerTutorial/Player2Board/";
 
@@ -58,6 +59,52 @@ public class TutorialTest : GameTest
         Assert.Equal(QuestManager.MAP.THROAT, QuestManager.Instance.Map);
         Assert.Equal(GameManagerTutorial.TurnStatus.PLAYER_1_CHOOSING, GameManagerTutorial.Instance.GetTurnStatus());
         Assert.StartsWith("It's time to choose", Text);
+
+        Next(3);
+        foreach (string role in new[] { "Basic", "Tank", "Support", "Scout" })
+        {
+            Tap(SELECT_TUTORIAL + "Top/" + role + "/GetButton", 40);
+        }
+        Next();
+        Assert.StartsWith("Once you have \n one of each unit", Text);
+        Tap(SELECT_TUTORIAL + "CheckButtonHolder/CheckButton", 120);
+        Tap("ImmTut_UnitPlacement(Clone)", 40);
+        Tap(UNITS + "Unit1/ConfirmButton", 5);
+        Tap(P1 + "C3", 40);
+        Tap(UNITS + "Unit3/ConfirmButton", 5);
+        Tap(P1 + "F2", 40);
+        Tap(UNITS + "Unit4/ConfirmButton", 5);
+        EngineHost.Drag(P1 + "C5", P1 + "C6");
+        Frames(40);
+        Tap(UNITS + "Unit2/ConfirmButton", 5);
+        EngineHost.Drag(P1 + "D6", P1 + "C7", P1 + "D7");
+        Frames(40);
+        Tap(SELECT_TUTORIAL + "CheckButtonHolder/CheckButton", 200);
+
+        // The computer's board is its own, and the confirm opens the guided match.
+        Assert.Equal(4, UnitManager.Instance.Player1Units.Count);
+        Assert.Equal(6, UnitManager.Instance.Player2Units.Count);
+        Assert.Equal(GameManagerTutorial.TurnStatus.PLAYER_1_TURN, GameManagerTutorial.Instance.GetTurnStatus());
+        TapToStart("HUDManagerTutorial");
+        Assert.StartsWith("You can attack tiles continuously", Text);
+
+        // The guided match to its end: two hits on E4, a miss on E5, the scout move on C3.
+        Next();
+        Tap(P2 + "E4", 120);
+        Next();
+        Tap(P2 + "E4", 120);
+        Next();
+        Tap(P2 + "E5", 120);
+        Next(2);
+        Tap("HUDManagerTutorial/HUD(Clone)/Left/specialbutton", 60);
+        Tap(P2 + "C3", 240);
+        Next();
+        Assert.StartsWith("Once you've used up all your moves", Text);
+        Tap("HUDManagerTutorial/HUD(Clone)/RightBottom/EndTurnButton", 300);
+        Assert.StartsWith("Now you're ready to play", Text);
+        Next();
+        Assert.IsType<GameScene>(SceneManager.Instance.CurrentScene);
+        Assert.Null(Tutorial.Instance);
         Assert.DoesNotContain("Exception", Log);
     }
 
