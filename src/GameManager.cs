@@ -80,9 +80,15 @@ public class GameManager
     public float TimeElapsed { get { return m_timeElapsed; } }
     public State GameState { get { return m_gameState; } }
 
+    /// <summary>
+    /// Once the match has ended no move is taken: taps on the results screen explore nothing.
+    /// </summary>
     public void NotifyMove(ActiveMove move)
     {
-        m_activeMove = move;
+        if (m_gameState != State.RESULTS)
+        {
+            m_activeMove = move;
+        }
     }
 
     public void Update(float deltaTime)
@@ -209,6 +215,7 @@ public class GameManager
             return;
         }
         m_gameState = State.RESULTS;
+        m_activeMove = ActiveMove.NO_MOVE;
 
         // Both are missing during the tutorial, where this instance only answers shared code.
         if (AIManager.Instance != null)     { AIManager.Instance.EndAITurn(); }
@@ -221,6 +228,7 @@ public class GameManager
     public void NotifySurrender()
     {
         m_gameState = State.RESULTS;
+        m_activeMove = ActiveMove.NO_MOVE;
     }
 
     public void OnPause()

@@ -288,6 +288,36 @@ public class MatchTest : GameTest
     }
 
     [Fact]
+    public void TapsOnTheBoardsAfterAWinOrASurrenderExploreNothing()
+    {
+        foreach (bool surrender in new[] { false, true })
+        {
+            Restart();
+            StartMatch(WBC, BAC, () => { Place(WBC_TCELL, 0); Place(WBC_BCELL, 20, 21); }, () => Place(BAC_LISTE, 0));
+            TapToStart();
+            if (surrender)
+            {
+                Tap(HUD + "Right/pausebutton", 30);
+                Tap("HUDManager/Pause(Clone)/surrender", 30);
+                Tap("HUDManager/Pause(Clone)/surrender/yes", 30);
+            }
+            else
+            {
+                // Player 1 wins on its own turn, with attacks left.
+                T(2, 0).ContainedUnit.Kill(T(2, 0));
+                GameManager.Instance.EndGameplay();
+                Frames(30);
+            }
+
+            int[] explored1 = Explored(1), explored2 = Explored(2);
+            Tap("BoardManager/Player2Board/A0", 30);
+            Tap("BoardManager/Player2Board/E5", 30);
+            Assert.Equal(explored1, Explored(1));
+            Assert.Equal(explored2, Explored(2));
+        }
+    }
+
+    [Fact]
     public void SuddenDeathRevealsOneEmptyTilePerBoardAtEachFog()
     {
         StartMatch(WBC, BAC, () => Place(WBC_TCELL, 0), () => Place(BAC_LISTE, 0));
