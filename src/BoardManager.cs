@@ -880,6 +880,12 @@ public class BoardManager : MonoBehaviour {
 			_ResetSelectedTiles();
 			return;
 		}
+		if(selectedTiles.Count == 0)
+		{
+			//Unselect all tiles
+			_ResetSelectedTiles();
+			return;
+		}
 		GameObject unitGameObjRoot = new GameObject(tempUnit + " Unit Root");
 
 		foreach(Tile tile in selectedTiles)
