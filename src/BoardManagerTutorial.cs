@@ -727,6 +727,12 @@ public class BoardManagerTutorial : MonoBehaviour {
 			return;
 		}
 		
+		if (m_selectedTiles.Count == 0)
+		{
+			_ResetSelectedTiles();
+			return;
+		}
+		
 		// One root object per placed unit groups the visible, hidden and dead models of every tile
 		// it covers, and it is handed to UnitManager with the tiles.
 		GameObject unitRoot = new GameObject(type + " Unit Root");
