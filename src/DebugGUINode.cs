@@ -162,16 +162,11 @@ public class DebugGUINode : IDisposable
             itemRect.width = m_itemBaseRect.width;
             itemRect.height = m_itemBaseRect.height;
 
-            // ラベルではない場合はy方向を変更させる.
-            if (m_itemList[i].Type != DebugGUIItem.ItemType.LABEL)
-            {
-                // Only non-label items are offset by index * 40, so every label item draws at the
-                // base y and the text is never drawn with GUI.Label here.
-                itemRect.y = itemRect.y + i * (int)(40);
+            // Every item, label or not, is offset by index * 40.
+            itemRect.y = itemRect.y + i * 40;
 
-                // 表示名.
-                GUI.Label(itemRect, m_itemList[i].Label);
-            }
+            // 表示名.
+            GUI.Label(itemRect, m_itemList[i].Label);
             // 横を幅を変更
             itemRect.x = itemRect.x + m_itemBaseRect.width;
 

@@ -44,6 +44,7 @@ public class DebugMenuTest : GameTest
         _OpenTweakers();
         bool before = BoolValue;
         EngineHost.ClickGui(before ? "True" : "False");
+        Assert.Contains("GUI label \"label test\"", EngineHost.Show());
         Assert.Equal(!before, BoolValue);
         EngineHost.ClickGui(before ? "False" : "True");
         Assert.Equal(before, BoolValue);
