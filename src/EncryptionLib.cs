@@ -25,6 +25,11 @@ public class EncryptionLib
 
         int keyLength = key.Count;
         Debug.Log("Key Count = " + key.Count);
+        if (length < keyLength)
+        {
+            key.Length = length;
+            return key;
+        }
         System.Collections.BitArray tempKey = (System.Collections.BitArray)key.Clone();
 
         while ((length - key.Count) >= keyLength)
