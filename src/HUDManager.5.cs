@@ -222,6 +222,7 @@ public partial class HUDManager : MonoBehaviour
 		m_isSurrenderOpen = true;
 
 		//do restart close
+		m_isrestartOpen = false;
 		m_isrestartClose = true;
 		_CloseRestartSequence();
 	}
@@ -510,6 +511,7 @@ public partial class HUDManager : MonoBehaviour
 		m_isrestartOpen = true;
 
 		//do surrender close
+		m_isSurrenderOpen = false;
 		m_isSurrenderClose = true;
 		_CloseSurrenderSequence();
 	}

@@ -97,6 +97,23 @@ public class PauseTest : GameTest
     }
 
     [Fact]
+    public void ARowTappedWhileTheOtherStillSlidesOpenClosesTheOther()
+    {
+        _StartMatch();
+        _Pause();
+        Tap(PAUSE + "surrender", 1);
+        Tap(PAUSE + "restart", 60);
+        Assert.Null(EngineHost.FindPath(PAUSE + "surrender/highlightblack"));
+        Tap(PAUSE + "restart/no", 60);
+        Tap(PAUSE + "restart", 1);
+        Tap(PAUSE + "surrender", 60);
+        Assert.Null(EngineHost.FindPath(PAUSE + "restart/highlightblack"));
+        Tap(PAUSE + "surrender/yes", 120);
+        Assert.Equal("Player 2 Victory", TextOf(RESULTS + "info/title/label"));
+        _AssertNoException();
+    }
+
+    [Fact]
     public void PauseStopsBoardTapsAndTheClockUntilResume()
     {
         _StartMatch();
