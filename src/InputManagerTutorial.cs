@@ -182,7 +182,7 @@ public class InputManagerTutorial : MonoBehaviour
 							else
 							{
 								m_targetTile = hitTile;
-								BoardManager.Instance.ShowScoutArea(m_targetTile);
+								BoardManagerTutorial.Instance.ShowScoutArea(m_targetTile);
 							}
 						}
 					}

@@ -177,11 +177,13 @@ public class TutorialTest : GameTest
 
         Tap("HUDManagerTutorial/HUD(Clone)/Left/specialbutton", 60);
         Assert.StartsWith("Tap on the map then drag", Text);
-        EngineHost.Drag(P2 + "C5", P2 + "C6");
+        // The drag begins off the board and picks its tile on the way.
+        EngineHost.Drag("5,5", P2 + "C5", P2 + "C6");
         Frames(240);
 
         Assert.Equal(1, UnitManager.Instance.Player1CurrentScouts);
         Assert.StartsWith("Try out all the other races' scout", Text);
+        Assert.DoesNotContain("Exception", Log);
         Next();
         AssertBackAtTitle();
     }
