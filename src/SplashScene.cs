@@ -171,11 +171,11 @@ public class SplashScene : Scene
     }
 
     /// <summary>
-    /// Requires _InitialInstantiate to have run, since m_prefabList is only set there.
+    /// Does nothing when _InitialInstantiate has not run, since m_prefabList is only set there.
     /// </summary>
     private void _DestroyAllPrefabs()
     {
-        for(int i=0; i<m_prefabList.Length; i++)
+        for(int i=0; m_prefabList != null && i<m_prefabList.Length; i++)
         {
             ResourceLib.SafeDestroy(ref m_prefabList[i]);
             m_prefabList[i] = null;
