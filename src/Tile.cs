@@ -370,8 +370,8 @@ public class Tile
     }
 
     /// <summary>
-    /// Call once per frame while the tile is animating; dead tiles and finished tiles (NONE) are
-    /// skipped.
+    /// Call once per frame while the tile is animating; dead tiles outside the kill sequence and
+    /// finished tiles (NONE) are skipped.
     /// </summary>
     public void Animate(float deltaTime)
     {
@@ -380,7 +380,7 @@ public class Tile
             return;
         }
 
-        if (m_tileActiveState == TileActiveState.DEAD ||
+        if ((m_tileActiveState == TileActiveState.DEAD && m_tileVisibilityState < TileVisibilityState.KILL_INIT) ||
             m_tileActiveState == TileActiveState.NONE)
         {
             return;
