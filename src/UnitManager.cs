@@ -672,20 +672,29 @@ public class UnitManager : MonoBehaviour
                 {
                     if (m_player2Units[i].IsAlive && m_player2Units[i].gameObject != null)
                     {
+                        bool removed = false;
                         for (int j = 0; j < m_player2Units[i].Tiles.Count; ++j)
                         {
                             //Kills debug units lol
                             if ((m_player2Units[i].Tiles[j] == null || m_player2Units[i].Tiles[j].ID == "null"))
                             {
                                 m_player2Units.RemoveAt(i);
+                                removed = true;
+                                break;
                             }
+                        }
+
+                        if (removed)
+                        {
+                            --i;
+                            continue;
                         }
 
                         amt += m_player2Units[i].Attack;
                     }
                     else if (m_player2Units[i].gameObject == null)
                     {
-                        m_player2Units.RemoveAt(i);
+                        m_player2Units.RemoveAt(i--);
                     }
                 }
             }
