@@ -43,7 +43,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         if (m_bottomSupportConfirmButton == null ||
            m_state != State.ACTIVE ||
            m_supportUnitCount <= 0 ||
-           m_curUnitConfirmSelected == CurUnitSelected.SUPPORT)
+           m_curUnitConfirmSelected == CurUnitSelected.SUPPORT ||
+           (m_forcedUnit != CurUnitSelected.SUPPORT && b_flagActive))
         {
             return;
         }
