@@ -651,10 +651,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
                 }
                 if (m_topScoutGetButtonText != null)
                 {
-                    // This slot reads Weight at index MAX_ATP instead of a literal, unlike the
-                    // other fifteen slots, so changing MAX_ATP also changes the cost shown for
-                    // this button.
-                    m_topScoutGetButtonText.text = m_unitParam.Weight[MAX_ATP].ToString();
+                    m_topScoutGetButtonText.text = m_unitParam.Weight[15].ToString();
                 }
                 break;
 

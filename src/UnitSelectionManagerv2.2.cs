@@ -699,7 +699,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 			
 			if(m_topScoutGetButtonText != null)
 			{
-				m_topScoutGetButtonText.text = m_unitParam.Weight[MAX_ATP].ToString();
+				m_topScoutGetButtonText.text = m_unitParam.Weight[15].ToString();
 			}
 		}
 		break;

@@ -445,8 +445,8 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 			else if(CurUnitSelected.SCOUT == m_curUnitPopupSelected)
 			{
 				numHex = UnitManager.Instance.TileCount(UnitManager.UNIT_TYPE.PAR_TRICH);
-				hp = m_unitParam.HP[MAX_ATP];
-				attack = m_unitParam.Attacks[MAX_ATP];
+				hp = m_unitParam.HP[15];
+				attack = m_unitParam.Attacks[15];
 			}
 			break;
 		}
