@@ -342,7 +342,8 @@ public class Unitbase : MonoBehaviour {
 								unit.RecalculateAttack();
 							}
 						}
-						HUDManager.Instance.UpdateHUD();
+						if(HUDManager.Instance != null)
+							HUDManager.Instance.UpdateHUD();
 						UnitManager.Instance.CheckAttack(1);
 					}
 				}else if(m_player == 2){
@@ -352,7 +353,8 @@ public class Unitbase : MonoBehaviour {
 								unit.RecalculateAttack();
 							}
 						}
-						HUDManager.Instance.UpdateHUD();
+						if(HUDManager.Instance != null)
+							HUDManager.Instance.UpdateHUD();
 						UnitManager.Instance.CheckAttack(2);
 					}
 				}
