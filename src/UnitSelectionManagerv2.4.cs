@@ -496,7 +496,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 			m_unitTypeTextObj.renderer.sortingLayerName = "Popup";
 			// Text renderers share the Popup layer with the hit point labels and use the same
 			// sorting order as each other, so they draw together above the popup art.
-			m_unitTypeTextObj.renderer.sortingOrder = MAX_ATP;
+			m_unitTypeTextObj.renderer.sortingOrder = 15;
 		}
 	}
 	
@@ -540,7 +540,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		{
 			m_unitNameText = m_unitNameTextObj.GetComponent<TextMesh>();
 			m_unitNameTextObj.renderer.sortingLayerName = "Popup";
-			m_unitNameTextObj.renderer.sortingOrder = MAX_ATP;
+			m_unitNameTextObj.renderer.sortingOrder = 15;
 		}
 	}
 	
@@ -671,7 +671,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		{
 			m_unitAttackText = m_unitAttackTextObj.GetComponent<TextMesh>();
 			m_unitAttackTextObj.renderer.sortingLayerName = "Popup";
-			m_unitAttackTextObj.renderer.sortingOrder = MAX_ATP;
+			m_unitAttackTextObj.renderer.sortingOrder = 15;
 		}
 	}
 	
@@ -823,7 +823,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 			if (null != warningTextTrans)
 			{
 				warningTextTrans.renderer.sortingLayerName = "Popup";
-				warningTextTrans.renderer.sortingOrder = MAX_ATP;
+				warningTextTrans.renderer.sortingOrder = 15;
 				// The warning text is fixed at setup and never changed afterwards.
 				warningTextTrans.GetComponent<TextMesh>().text = WARNING_TEXT;
 			}
@@ -832,7 +832,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 			if (null != warningTitleTrans)
 			{
 				warningTitleTrans.renderer.sortingLayerName = "Popup";
-				warningTitleTrans.renderer.sortingOrder = MAX_ATP;
+				warningTitleTrans.renderer.sortingOrder = 15;
 			}
 		}
 	}
