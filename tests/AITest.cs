@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Single player: the AI fills its board and plays player 2's turns (issue 6; rules R33, R34, R36).
+/// Single player: the AI fills its board and plays player 2's turns.
 /// </summary>
 public class AITest : GameTest
 {
