@@ -155,9 +155,8 @@ private void _UpdateAttackBG(float deltaTime)
 		if (m_isOpeningAttack) {
 
 			if ( m_attackBG.localPosition.x < m_openPosAttack ) {
-				// The slide speed reuses IOS_MOBILE_AD_HEIGHT as units per second, so changing
-				// that constant also changes how fast this panel moves.
-				float m_speed = IOS_MOBILE_AD_HEIGHT * deltaTime;
+				// The panel slides at 32 local units per second.
+				float m_speed = 32.0f * deltaTime;
 
 				Vector3 m_pos = m_attackBG.localPosition;
 
@@ -177,7 +176,7 @@ private void _UpdateAttackBG(float deltaTime)
 
 		} else { //close case
 			if ( m_attackBG.localPosition.x > m_closePosAttack ) {
-				float m_speed = IOS_MOBILE_AD_HEIGHT * deltaTime;
+				float m_speed = 32.0f * deltaTime;
 
 				Vector3 m_pos = m_attackBG.localPosition;
 

@@ -351,7 +351,7 @@ public partial class HUDManager : MonoBehaviour {
 				if (m_unitPanelObj.localPosition.x < m_openPos) {
 					// The slide speed is in local units per second, scaled by frame time, so it
 					// does not depend on frame rate.
-					float movement = IOS_MOBILE_AD_HEIGHT * deltaTime;
+					float movement = 32.0f * deltaTime;
 					Vector3 pos = m_unitPanelObj.localPosition;
 					pos.x += movement;
 					if (pos.x > m_openPos) {
@@ -382,7 +382,7 @@ public partial class HUDManager : MonoBehaviour {
 				}
 			} else {
 				if (m_unitPanelObj.localPosition.x > m_closePos) {
-					float movement = IOS_MOBILE_AD_HEIGHT * deltaTime;
+					float movement = 32.0f * deltaTime;
 					Vector3 pos = m_unitPanelObj.localPosition;
 					pos.x -= movement;
 					if (pos.x < m_closePos) {

@@ -147,9 +147,9 @@ public partial class HUDManagerTutorial : MonoBehaviour
             {
                 if (m_attackBG.localPosition.x < m_openPosAttack)
                 {
-                    // IOS_MOBILE_AD_HEIGHT serves as the slide speed in local units per second;
-                    // the step is scaled by deltaTime so the speed does not depend on frame rate.
-                    float speed = IOS_MOBILE_AD_HEIGHT * deltaTime;
+                    // The panel slides at 32 local units per second; the step is scaled by
+                    // deltaTime so the speed does not depend on frame rate.
+                    float speed = 32f * deltaTime;
                     Vector3 attackPos = m_attackBG.localPosition;
 
                     attackPos.x += speed;
@@ -172,7 +172,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
             {
                 if (m_attackBG.localPosition.x > m_closePosAttack)
                 {
-                    float speed = IOS_MOBILE_AD_HEIGHT * deltaTime;
+                    float speed = 32f * deltaTime;
                     Vector3 attackPos = m_attackBG.localPosition;
 
                     attackPos.x -= speed;

@@ -340,7 +340,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
 					// The panel and the frame holder move by the same step each frame so they stay
 					// aligned. Each one is clamped to its own target so the last step never
 					// overshoots.
-					float dX = IOS_MOBILE_AD_HEIGHT * deltaTime;
+					float dX = 32f * deltaTime;
 					Vector3 temp = m_unitPanelObj.localPosition;
 					temp.x += dX;
 					if(temp.x > m_openPos)
@@ -385,7 +385,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
 				{
 					// This is the closing direction of the same slide. Positions are clamped at
 					// the close positions, which lie TRAVEL_DIST left of where each started.
-					float dX = IOS_MOBILE_AD_HEIGHT * deltaTime;
+					float dX = 32f * deltaTime;
 					Vector3 temp = m_unitPanelObj.localPosition;
 					temp.x -= dX;
 
