@@ -89,7 +89,7 @@ private void _InitializeAttackBg()
 		m_openPosAttack = m_pos.x;
 		// Closed position is 4 units left of the authored one, so the panel starts hidden. With an
 		// authored x of 2.5 the panel starts at -1.5 and slides back to 2.5 when opened.
-		m_closePosAttack = m_pos.x - 4.0f;
+		m_closePosAttack = m_pos.x - ATTACK_TRAVEL_DIST;
 		m_pos.x = m_closePosAttack;
 		m_attackBG.localPosition = m_pos;
 		m_isMovingPanel = false;

@@ -118,8 +118,8 @@ public partial class HUDManager : MonoBehaviour
                     m_endPassAppear = false;
                     m_endLogoAppear = false;
                     m_endTurnStay = true;
-					// Sets the blink timer to 0.5 for the held state.
-					m_Textblink = 0.5f;
+					// Sets the blink timer to BLINK_TIME for the held state.
+					m_Textblink = BLINK_TIME;
 
 					m_endLogo.transform.GetComponent<Animation>().Play();
 					m_endLogoGhost.transform.GetComponent<Animation>().Play();

@@ -79,7 +79,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
             // and closed is -2.5.
             Vector3 attackPos = m_attackBG.localPosition;
             m_openPosAttack = attackPos.x;
-            m_closePosAttack = attackPos.x-4.0f;
+            m_closePosAttack = attackPos.x-ATTACK_TRAVEL_DIST;
             attackPos.x = m_closePosAttack;
             m_attackBG.localPosition = attackPos;
 

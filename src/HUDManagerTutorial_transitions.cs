@@ -531,7 +531,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
           // The hold lasts until the tap-end handler sets m_endTurnDisappear. The logo animations
           // loop visually until that handler stops them.
           m_endTurnStay = true;
-          m_Textblink = 0.5f;
+          m_Textblink = BLINK_TIME;
 
           m_endLogo.transform.GetComponent<Animation>().Play();
           m_endLogoGhost.transform.GetComponent<Animation>().Play();
