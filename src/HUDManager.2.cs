@@ -227,7 +227,7 @@ private void _InitializeSpecialCurrentText()
 public void SetSpecialCurrentText( int specialNum )
 {
 	if ( m_specialCurrentText != null ) {
-		m_specialCurrentText.text = string.Format("{0:00}", specialNum);;
+		m_specialCurrentText.text = string.Format("{0:00}", specialNum);
 	}
 }
 

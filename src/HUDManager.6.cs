@@ -45,8 +45,8 @@ public partial class HUDManager : MonoBehaviour {
 
 			if(m_resultObj != null)
 			{
-				// The scale is read and written back unchanged, so this branch has no effect for
-				// any aspect ratio.
+				// The scale is written back through a Vector2, which keeps x and y and sets z to
+				// 0, for aspect ratios of 1.59 and above.
 				if(Main.Instance.CameraAspectRatio >= 1.59f)
 				{
 					Vector2 resultObjLocalScale = m_resultObj.transform.localScale;
