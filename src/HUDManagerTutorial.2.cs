@@ -503,8 +503,6 @@ public partial class HUDManagerTutorial : MonoBehaviour
             GameManagerTutorial.Instance == null) 
             return;
         
-        // DEFAULT only stays in place if neither player branch runs, and in that case no popup is
-        // shown.
         QuestManager.RACE race = QuestManager.RACE.DEFAULT;
         if (GameManagerTutorial.Instance.GetPlayerTurn() == 1)
         {

@@ -134,7 +134,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
             // started.
             GameManagerTutorial.Instance.NextTurn();
 
-            // The AI is only started when it is now player 2's turn in KIT mode.
+            // The AI is only started when it is now player 2's turn in single-player mode.
             if (GameManagerTutorial.Instance.GetTurnStatus() == GameManagerTutorial.TurnStatus.PLAYER_2_TURN
                 && QuestManager.Instance.Mode == QuestManager.MODE.SINGLE
                 && AIManager.Instance != null)
@@ -724,7 +724,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
 			unitList = m_p2FrameList;
 		}
 
-        #region MyRegion
+        #region Unit counts
         if (unitList.ContainsKey((int)UNIT_TYPE.BASIC))
 		{
             GameObject unitFrame = unitList[(int)UNIT_TYPE.BASIC];
@@ -835,7 +835,7 @@ public partial class HUDManagerTutorial : MonoBehaviour {
 				}
 			}
 		}
-        #endregion MyRegion
+        #endregion Unit counts
     }
 
 	/// <summary>

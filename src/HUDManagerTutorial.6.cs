@@ -506,7 +506,7 @@ public partial class HUDManagerTutorial : MonoBehaviour
 			m_finalLabelHolderObj = m_finalLabelObj.parent;
 			m_finalLabelRenderer = m_finalLabelObj.GetComponent<SpriteRenderer>();
 
-			m_finalLabelHolderObj.position = new Vector3(m_resultAnchorTop.position.x, m_resultAnchorTop.position.y, m_resultAnchorTop.position.z);
+			m_finalLabelHolderObj.position = m_resultAnchorTop.position;
 		}
 		
 		if (m_finalHexObj != null) {

@@ -528,8 +528,8 @@ public partial class HUDManagerTutorial : MonoBehaviour
 
 	public void SetRaceHex(ref SpriteRenderer raceResultsHexRenderer, int r)
 	{
-		// The lose hex is required as well as the four race hexes, because RACE.LOSE is a valid
-		// input here.
+		// The lose hex is required as well as the four race hexes, because 4, the losing side's
+		// hex, is a valid input here.
 		if (raceResultsHexRenderer == null ||
 			m_bacResultsHexSprite == null ||
 			m_wbcResultsHexSprite == null ||
@@ -621,8 +621,8 @@ public partial class HUDManagerTutorial : MonoBehaviour
 	private void _InitializeStartTransition()
 	{
 		// Instantiate the arrows
-		GameObject tempStatus = Resources.Load(START_TRANSITION_PATH) as GameObject;
-		m_startTrans = Instantiate(tempStatus as GameObject) as GameObject;
+		GameObject startTransPrefab = Resources.Load(START_TRANSITION_PATH) as GameObject;
+		m_startTrans = Instantiate(startTransPrefab) as GameObject;
 
 		if (m_startTrans != null)
 		{
@@ -1012,11 +1012,6 @@ public partial class HUDManagerTutorial : MonoBehaviour
 			m_startTrans.SetActive(false);
 			m_playStartTransIn = false;
 			m_isTransition = false;
-
-			if (BoardManagerTutorial.Instance != null && QuestManager.Instance != null)
-			{
-
-			}
 		}
 	}
 
