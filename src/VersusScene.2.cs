@@ -2,9 +2,7 @@ using UnityEngine;
 
 public partial class VersusScene : Scene {
 	private void _InitializePlayer1ConfirmButton() {
-		// The casts force Unity's overloaded equality. A destroyed object then compares equal to
-		// null, not just a null reference.
-		if((UnityEngine.Object)(m_player1ElementsObj) == (UnityEngine.Object)null)
+		if(m_player1ElementsObj == null)
 			return;
 
 		// Load confirm button objects.
@@ -13,15 +11,15 @@ public partial class VersusScene : Scene {
 		m_player1ConfirmButtonObj = m_player1ElementsObj.FindChild("ConfirmButton");
 		
 		// Initialize button.
-		if((UnityEngine.Object)(m_player1ConfirmButtonObj) != (UnityEngine.Object)null) {
+		if(m_player1ConfirmButtonObj != null) {
 			m_player1ConfirmButtonRenderer = m_player1ConfirmButtonObj.GetComponent<SpriteRenderer>();
-			if((UnityEngine.Object)(m_player1ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player1ConfirmButtonRenderer != null) {
 				m_player1ConfirmButtonRenderer.sprite = m_player1ConfirmButtonNormalSprite;
 			}
 			// AddComponent attaches a new TapButton on every call. Running this initializer twice
 			// would leave two buttons, each firing the handlers.
 			m_player1ConfirmButton = m_player1ConfirmButtonObj.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_player1ConfirmButton) != (UnityEngine.Object)null) {
+			if(m_player1ConfirmButton != null) {
 				m_player1ConfirmButton.Initialize();
 				m_player1ConfirmButton.SetStartDelegate(_OnPlayer1ConfirmButtonTap);
 				m_player1ConfirmButton.SetEndDelegate(_OnPlayer1ConfirmButtonTapEnd);
@@ -29,7 +27,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnPlayer1ConfirmButtonTap() {
-		if ((UnityEngine.Object)(m_player1ConfirmButton) == (UnityEngine.Object)null)
+		if (m_player1ConfirmButton == null)
 			return;
 		
 		// Once both sides are ready to start, or the state has left START, the ready state is
@@ -45,22 +43,22 @@ public partial class VersusScene : Scene {
 		// follows the new state.
 		m_bIsPlayer1Ready = !m_bIsPlayer1Ready;
 		if(m_bIsPlayer1Ready) {
-			if((UnityEngine.Object)(m_player1ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player1ConfirmButtonRenderer != null) {
 				m_player1ConfirmButtonRenderer.sprite = m_player1ConfirmButtonSelectSprite;
 			}
 		}
 		else {
-			if((UnityEngine.Object)(m_player1ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player1ConfirmButtonRenderer != null) {
 				m_player1ConfirmButtonRenderer.sprite = m_player1ConfirmButtonNormalSprite;
 			}
 		}
 	}
 	private void _InitializePlayer2Elements() {
-		if((UnityEngine.Object)(m_versusScreenObj) == (UnityEngine.Object)null)
+		if(m_versusScreenObj == null)
 			return;
 
 		m_player2ElementsObj = m_versusScreenObj.transform.FindChild(PLAYER2_ELEMENTS_PATH);
-		if((UnityEngine.Object)(m_player2ElementsObj) != (UnityEngine.Object)null) {
+		if(m_player2ElementsObj != null) {
 			// m_player2ElementsPos is in viewport units (0 to 1 on each axis). The group therefore
 			// keeps the same screen spot at any resolution or aspect.
 			Vector2 position = m_uiCamera.ViewportToWorldPoint(m_player2ElementsPos);
@@ -78,14 +76,14 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _InitializePlayer2RaceImage() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 		
 		m_race2ImageObj = m_player2ElementsObj.FindChild("RaceImage");
-		if((UnityEngine.Object)(m_race2ImageObj) != (UnityEngine.Object)null) {
+		if(m_race2ImageObj != null) {
 			m_race2ImageRenderer = m_race2ImageObj.GetComponent<SpriteRenderer>();
 
-			if((UnityEngine.Object)(m_race2ImageRenderer) != (UnityEngine.Object)null) {
+			if(m_race2ImageRenderer != null) {
 				// The WBC image is always set first, whichever race is restored below.
 				m_race2ImageRenderer.sprite = m_wbcImageSprite;
 			}
@@ -128,11 +126,11 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _InitializePlayer2RaceSelect() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 
 		m_player2RaceSelectObj = m_player2ElementsObj.FindChild("RaceSelect");
-		if((UnityEngine.Object)(m_player2RaceSelectObj) != (UnityEngine.Object)null) {
+		if(m_player2RaceSelectObj != null) {
 			// First, find the race objects.
 			m_player2WbcRaceObj = m_player2RaceSelectObj.FindChild("WBC");
 			m_player2BacRaceObj = m_player2RaceSelectObj.FindChild("Bacteria");
@@ -150,47 +148,47 @@ public partial class VersusScene : Scene {
 	private void _HidePlayer2RaceButtons() {
 		// activeSelf is checked first, so objects already in the wanted state are not toggled
 		// again.
-		if((UnityEngine.Object)(m_wbcButtonObj2) != (UnityEngine.Object)null && m_wbcButtonObj2.gameObject.activeSelf) {
+		if(m_wbcButtonObj2 != null && m_wbcButtonObj2.gameObject.activeSelf) {
 			m_wbcButtonObj2.gameObject.SetActive(false);
 		}
-		if((UnityEngine.Object)(m_bacteriaButtonObj2) != (UnityEngine.Object)null && m_bacteriaButtonObj2.gameObject.activeSelf) {
+		if(m_bacteriaButtonObj2 != null && m_bacteriaButtonObj2.gameObject.activeSelf) {
 			m_bacteriaButtonObj2.gameObject.SetActive(false);
 		}
-		if((UnityEngine.Object)(m_virusButtonObj2) != (UnityEngine.Object)null && m_virusButtonObj2.gameObject.activeSelf) {
+		if(m_virusButtonObj2 != null && m_virusButtonObj2.gameObject.activeSelf) {
 			m_virusButtonObj2.gameObject.SetActive(false);
 		}
-		if((UnityEngine.Object)(m_parasiteButtonObj2) != (UnityEngine.Object)null && m_parasiteButtonObj2.gameObject.activeSelf) {
+		if(m_parasiteButtonObj2 != null && m_parasiteButtonObj2.gameObject.activeSelf) {
 			m_parasiteButtonObj2.gameObject.SetActive(false);
 		}
-		if((UnityEngine.Object)(m_randomButtonObj2) != (UnityEngine.Object)null && m_randomButtonObj2.gameObject.activeSelf) {
+		if(m_randomButtonObj2 != null && m_randomButtonObj2.gameObject.activeSelf) {
 			m_randomButtonObj2.gameObject.SetActive(false);
 		}
 	}
 	private void _ShowPlayer2RaceButtons() {
-		if((UnityEngine.Object)(m_wbcButtonObj2) != (UnityEngine.Object)null && m_wbcButtonObj2.gameObject.activeSelf == false) {
+		if(m_wbcButtonObj2 != null && m_wbcButtonObj2.gameObject.activeSelf == false) {
 			m_wbcButtonObj2.gameObject.SetActive(true);
 		}
-		if((UnityEngine.Object)(m_bacteriaButtonObj2) != (UnityEngine.Object)null && m_bacteriaButtonObj2.gameObject.activeSelf == false) {
+		if(m_bacteriaButtonObj2 != null && m_bacteriaButtonObj2.gameObject.activeSelf == false) {
 			m_bacteriaButtonObj2.gameObject.SetActive(true);
 		}
-		if((UnityEngine.Object)(m_virusButtonObj2) != (UnityEngine.Object)null && m_virusButtonObj2.gameObject.activeSelf == false) {
+		if(m_virusButtonObj2 != null && m_virusButtonObj2.gameObject.activeSelf == false) {
 			m_virusButtonObj2.gameObject.SetActive(true);
 		}
-		if((UnityEngine.Object)(m_parasiteButtonObj2) != (UnityEngine.Object)null && m_parasiteButtonObj2.gameObject.activeSelf == false) {
+		if(m_parasiteButtonObj2 != null && m_parasiteButtonObj2.gameObject.activeSelf == false) {
 			m_parasiteButtonObj2.gameObject.SetActive(true);
 		}
-		if((UnityEngine.Object)(m_randomButtonObj2) != (UnityEngine.Object)null && m_randomButtonObj2.gameObject.activeSelf == false) {
+		if(m_randomButtonObj2 != null && m_randomButtonObj2.gameObject.activeSelf == false) {
 			m_randomButtonObj2.gameObject.SetActive(true);
 		}
 	}
 	private void _InitializeWbcButton2() {
-		if((UnityEngine.Object)(m_player2RaceSelectObj) == (UnityEngine.Object)null)
+		if(m_player2RaceSelectObj == null)
 			return;
 
 		m_wbcButtonObj2 = m_player2RaceSelectObj.FindChild("WBCButton");
-		if((UnityEngine.Object)(m_wbcButtonObj2) != (UnityEngine.Object)null) {
+		if(m_wbcButtonObj2 != null) {
 			m_wbcButton2 = m_wbcButtonObj2.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_wbcButton2) != (UnityEngine.Object)null) {
+			if(m_wbcButton2 != null) {
 				m_wbcButton2.Initialize();
 				m_wbcButton2.SetStartDelegate(_OnWBCButton2Tap);
 				m_wbcButton2.SetEndDelegate(_OnWBCButton2TapEnd);
@@ -198,7 +196,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnWBCButton2Tap() {
-		if((UnityEngine.Object)(m_wbcButton2) == (UnityEngine.Object)null)
+		if(m_wbcButton2 == null)
 			return;
 		
 		if(m_bIsReadyToStart)
@@ -228,13 +226,13 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializeBacteriaButton2() {
-		if((UnityEngine.Object)(m_player2RaceSelectObj) == (UnityEngine.Object)null)
+		if(m_player2RaceSelectObj == null)
 			return;
 		
 		m_bacteriaButtonObj2 = m_player2RaceSelectObj.FindChild("BacteriaButton");
-		if((UnityEngine.Object)(m_bacteriaButtonObj2) != (UnityEngine.Object)null) {
+		if(m_bacteriaButtonObj2 != null) {
 			m_bacteriaButton2 = m_bacteriaButtonObj2.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_bacteriaButton2) != (UnityEngine.Object)null) {
+			if(m_bacteriaButton2 != null) {
 				m_bacteriaButton2.Initialize();
 				m_bacteriaButton2.SetStartDelegate(_OnBacteriaButton2Tap);
 				m_bacteriaButton2.SetEndDelegate(_OnBacteriaButton2TapEnd);
@@ -242,7 +240,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnBacteriaButton2Tap() {
-		if((UnityEngine.Object)(m_bacteriaButton2) == (UnityEngine.Object)null)
+		if(m_bacteriaButton2 == null)
 			return;
 		
 		if(m_bIsReadyToStart)
@@ -265,13 +263,13 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializeVirusButton2() {
-		if((UnityEngine.Object)(m_player2RaceSelectObj) == (UnityEngine.Object)null)
+		if(m_player2RaceSelectObj == null)
 			return;
 		
 		m_virusButtonObj2 = m_player2RaceSelectObj.FindChild("VirusButton");
-		if((UnityEngine.Object)(m_virusButtonObj2) != (UnityEngine.Object)null) {
+		if(m_virusButtonObj2 != null) {
 			m_virusButton2 = m_virusButtonObj2.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_virusButton2) != (UnityEngine.Object)null) {
+			if(m_virusButton2 != null) {
 				m_virusButton2.Initialize();
 				m_virusButton2.SetStartDelegate(_OnVirusButton2Tap);
 				m_virusButton2.SetEndDelegate(_OnVirusButton2TapEnd);
@@ -279,7 +277,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnVirusButton2Tap() {
-		if((UnityEngine.Object)(m_virusButton2) == (UnityEngine.Object)null) {
+		if(m_virusButton2 == null) {
 			return;
 		}
 
@@ -305,13 +303,13 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializeParasiteButton2() {
-		if((UnityEngine.Object)(m_player2RaceSelectObj) == (UnityEngine.Object)null)
+		if(m_player2RaceSelectObj == null)
 			return;
 		
 		m_parasiteButtonObj2 = m_player2RaceSelectObj.FindChild("ParasiteButton");
-		if((UnityEngine.Object)(m_parasiteButtonObj2) != (UnityEngine.Object)null) {
+		if(m_parasiteButtonObj2 != null) {
 			m_parasiteButton2 = m_parasiteButtonObj2.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_parasiteButton2) != (UnityEngine.Object)null) {
+			if(m_parasiteButton2 != null) {
 				m_parasiteButton2.Initialize();
 				m_parasiteButton2.SetStartDelegate(_OnParasiteButton2Tap);
 				m_parasiteButton2.SetEndDelegate(_OnParasiteButton2TapEnd);
@@ -319,7 +317,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnParasiteButton2Tap() {
-		if((UnityEngine.Object)(m_parasiteButton2) == (UnityEngine.Object)null)
+		if(m_parasiteButton2 == null)
 			return;
 		
 		if(m_bIsReadyToStart)
@@ -342,13 +340,13 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializeRandomButton2() {
-		if((UnityEngine.Object)(m_player2RaceSelectObj) == (UnityEngine.Object)null)
+		if(m_player2RaceSelectObj == null)
 			return;
 		
 		m_randomButtonObj2 = m_player2RaceSelectObj.FindChild("RandomButton");
-		if((UnityEngine.Object)(m_randomButtonObj2) != (UnityEngine.Object)null) {
+		if(m_randomButtonObj2 != null) {
 			m_randomButton2 = m_randomButtonObj2.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_randomButton2) != (UnityEngine.Object)null) {
+			if(m_randomButton2 != null) {
 				m_randomButton2.Initialize();
 				m_randomButton2.SetStartDelegate(_OnRandomButton2Tap);
 				m_randomButton2.SetEndDelegate(_OnRandomButton2TapEnd);
@@ -356,7 +354,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnRandomButton2Tap() {
-		if((UnityEngine.Object)(m_randomButton2) == (UnityEngine.Object)null) {
+		if(m_randomButton2 == null) {
 			return;
 		}
 		
@@ -382,11 +380,11 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializePlayer2RaceDescription() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 
 		m_player2RaceDescriptionObj = m_player2ElementsObj.FindChild("Description");
-		if((UnityEngine.Object)(m_player2RaceDescriptionObj) != (UnityEngine.Object)null) {
+		if(m_player2RaceDescriptionObj != null) {
 			// The text is put on the UI sorting layer at order 4 so it draws in front of the
 			// sprites in the same group.
 			m_player2RaceDescriptionObj.renderer.sortingLayerName = "UI";
@@ -395,19 +393,19 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _InitializePlayer2RaceName() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 
 		// The name text sits on a "Text" child under "RaceName", not on "RaceName" itself.
 		m_player2RaceNameObj = m_player2ElementsObj.FindChild("RaceName/Text");
-		if((UnityEngine.Object)(m_player2RaceNameObj) != (UnityEngine.Object)null) {
+		if(m_player2RaceNameObj != null) {
 			m_player2RaceNameObj.renderer.sortingLayerName = "UI";
 			m_player2RaceNameObj.renderer.sortingOrder = 4;
 			m_player2RaceName = m_player2RaceNameObj.GetComponent<TextMesh>();
 		}
 	}
 	private void _InitializePlayer2RaceUnits() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 
 		Transform unitTransform;
@@ -418,7 +416,7 @@ public partial class VersusScene : Scene {
 		m_player2BasicUnit = unitTransform.GetComponent<SpriteRenderer>();
 		m_player2BasicHighlight = unitTransform.FindChild("Highlight").GetComponent<SpriteRenderer>();
 		m_player2BasicUnitButton = unitTransform.gameObject.AddComponent<TapButton>();
-		if((UnityEngine.Object)(m_player2BasicUnitButton) != (UnityEngine.Object)null) {
+		if(m_player2BasicUnitButton != null) {
 			m_player2BasicUnitButton.Initialize();
 			m_player2BasicUnitButton.SetStartDelegate(_OnPlayer2UnitTap);
 			m_player2BasicUnitButton.SetEndDelegate(_OnPlayer2UnitTapEnd);
@@ -428,7 +426,7 @@ public partial class VersusScene : Scene {
 		m_player2TankUnit = unitTransform.GetComponent<SpriteRenderer>();
 		m_player2TankHighlight = unitTransform.FindChild("Highlight").GetComponent<SpriteRenderer>();
 		m_player2TankUnitButton = unitTransform.gameObject.AddComponent<TapButton>();
-		if((UnityEngine.Object)(m_player2TankUnitButton) != (UnityEngine.Object)null) {
+		if(m_player2TankUnitButton != null) {
 			m_player2TankUnitButton.Initialize();
 			m_player2TankUnitButton.SetStartDelegate(_OnPlayer2UnitTap);
 			m_player2TankUnitButton.SetEndDelegate(_OnPlayer2UnitTapEnd);
@@ -438,7 +436,7 @@ public partial class VersusScene : Scene {
 		m_player2SupportUnit = unitTransform.GetComponent<SpriteRenderer>();
 		m_player2SupportHighlight = unitTransform.FindChild("Highlight").GetComponent<SpriteRenderer>();
 		m_player2SupportUnitButton = unitTransform.gameObject.AddComponent<TapButton>();
-		if((UnityEngine.Object)(m_player2SupportUnitButton) != (UnityEngine.Object)null) {
+		if(m_player2SupportUnitButton != null) {
 			m_player2SupportUnitButton.Initialize();
 			m_player2SupportUnitButton.SetStartDelegate(_OnPlayer2UnitTap);
 			m_player2SupportUnitButton.SetEndDelegate(_OnPlayer2UnitTapEnd);
@@ -448,7 +446,7 @@ public partial class VersusScene : Scene {
 		m_player2ScoutUnit = unitTransform.GetComponent<SpriteRenderer>();
 		m_player2ScoutHighlight = unitTransform.FindChild("Highlight").GetComponent<SpriteRenderer>();
 		m_player2ScoutUnitButton = unitTransform.gameObject.AddComponent<TapButton>();
-		if((UnityEngine.Object)(m_player2ScoutUnitButton) != (UnityEngine.Object)null) {
+		if(m_player2ScoutUnitButton != null) {
 			m_player2ScoutUnitButton.Initialize();
 			m_player2ScoutUnitButton.SetStartDelegate(_OnPlayer2UnitTap);
 			m_player2ScoutUnitButton.SetEndDelegate(_OnPlayer2UnitTapEnd);
@@ -464,7 +462,7 @@ public partial class VersusScene : Scene {
 		// This sets m_curPressedButton, and the tap-end handler reads it. The press must go
 		// through here first, or the tap-end handler switches on a stale or null button.
 		_SetCurPressedButton();
-		if((UnityEngine.Object)(m_curPressedButton) != (UnityEngine.Object)null) {
+		if(m_curPressedButton != null) {
 			m_curPressedButton.gameObject.GetComponent<TapButton>().OnPress();
 		}
 	}
@@ -499,13 +497,13 @@ public partial class VersusScene : Scene {
 		_HidePlayer2RaceButtons();
 	}
 	private void _InitializePlayer2LeftArrow() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 		
 		m_player2LeftArrowObj = m_player2ElementsObj.FindChild("LeftArrow");
-		if((UnityEngine.Object)(m_player2LeftArrowObj) != (UnityEngine.Object)null) {
+		if(m_player2LeftArrowObj != null) {
 			m_player2LeftArrow = m_player2LeftArrowObj.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_player2LeftArrow) != (UnityEngine.Object)null) {
+			if(m_player2LeftArrow != null) {
 				m_player2LeftArrow.Initialize();
 				m_player2LeftArrow.SetStartDelegate(_OnPlayer2LeftArrowTap);
 				m_player2LeftArrow.SetEndDelegate(_OnPlayer2LeftArrowTapEnd);
@@ -513,7 +511,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnPlayer2LeftArrowTap() {
-		if((UnityEngine.Object)(m_player2LeftArrow) == (UnityEngine.Object)null)
+		if(m_player2LeftArrow == null)
 			return;
 		
 		if(m_state != State.START || m_bIsReadyToStart)
@@ -545,13 +543,13 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializePlayer2RightArrow() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 		
 		m_player2RightArrowObj = m_player2ElementsObj.FindChild("RightArrow");
-		if((UnityEngine.Object)(m_player2RightArrowObj) != (UnityEngine.Object)null) {
+		if(m_player2RightArrowObj != null) {
 			m_player2RightArrow = m_player2RightArrowObj.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_player2RightArrow) != (UnityEngine.Object)null) {
+			if(m_player2RightArrow != null) {
 				m_player2RightArrow.Initialize();
 				m_player2RightArrow.SetStartDelegate(_OnPlayer2RightArrowTap);
 				m_player2RightArrow.SetEndDelegate(_OnPlayer2RightArrowTapEnd);
@@ -559,7 +557,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnPlayer2RightArrowTap() {
-		if((UnityEngine.Object)(m_player2RightArrow) == (UnityEngine.Object)null)
+		if(m_player2RightArrow == null)
 			return;
 		
 		if(m_state != State.START || m_bIsReadyToStart)
@@ -589,23 +587,23 @@ public partial class VersusScene : Scene {
 		_UpdatePlayerHexSelectSprites();
 	}
 	private void _InitializePlayer2ConfirmButton() {
-		if((UnityEngine.Object)(m_player2ElementsObj) == (UnityEngine.Object)null)
+		if(m_player2ElementsObj == null)
 			return;
 
 		// Load confirm button objects.
 		m_player2ConfirmButtonObj = m_player2ElementsObj.FindChild("ConfirmButton");
 		
 		// Initialize button.
-		if((UnityEngine.Object)(m_player2ConfirmButtonObj) != (UnityEngine.Object)null) {
+		if(m_player2ConfirmButtonObj != null) {
 			m_player2ConfirmButtonRenderer = m_player2ConfirmButtonObj.GetComponent<SpriteRenderer>();
-			if((UnityEngine.Object)(m_player2ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player2ConfirmButtonRenderer != null) {
 				// Player 2's confirm button reuses the sprites loaded in
 				// _InitializePlayer1ConfirmButton. That method must run before this one, or the
 				// renderer gets a null sprite here and in the tap-end handler.
 				m_player2ConfirmButtonRenderer.sprite = m_player1ConfirmButtonNormalSprite;
 			}
 			m_player2ConfirmButton = m_player2ConfirmButtonObj.gameObject.AddComponent<TapButton>();
-			if((UnityEngine.Object)(m_player2ConfirmButton) != (UnityEngine.Object)null) {
+			if(m_player2ConfirmButton != null) {
 				m_player2ConfirmButton.Initialize();
 				m_player2ConfirmButton.SetStartDelegate(_OnPlayer2ConfirmButtonTap);
 				m_player2ConfirmButton.SetEndDelegate(_OnPlayer2ConfirmButtonTapEnd);
@@ -620,7 +618,7 @@ public partial class VersusScene : Scene {
 		}
 	}
 	private void _OnPlayer2ConfirmButtonTap() {
-		if((UnityEngine.Object)(m_player2ConfirmButton) == (UnityEngine.Object)null)
+		if(m_player2ConfirmButton == null)
 			return;
 		
 		// Unlike the race and arrow buttons, this does not check m_bIsPlayer2Ready. Player 2 must
@@ -634,14 +632,14 @@ public partial class VersusScene : Scene {
 	private void _OnPlayer2ConfirmButtonTapEnd() {
 		m_bIsPlayer2Ready = !m_bIsPlayer2Ready;
 		if(m_bIsPlayer2Ready) {
-			if((UnityEngine.Object)(m_player2ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player2ConfirmButtonRenderer != null) {
 				// Player 1's select and normal sprites serve both players. A separate player 2
 				// look would need its own fields loaded during initialization.
 				m_player2ConfirmButtonRenderer.sprite = m_player1ConfirmButtonSelectSprite;
 			}
 		}
 		else {
-			if((UnityEngine.Object)(m_player2ConfirmButtonRenderer) != (UnityEngine.Object)null) {
+			if(m_player2ConfirmButtonRenderer != null) {
 				m_player2ConfirmButtonRenderer.sprite = m_player1ConfirmButtonNormalSprite;
 			}
 		}
