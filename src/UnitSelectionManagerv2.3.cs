@@ -92,7 +92,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on basic remove button tap.
+    /// Tap start of the basic remove button.
     /// </summary>
     void _OnBasicRemoveButtonTap()
     {
@@ -115,7 +115,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on basic remove button tap end.
+    /// Tap end of the basic remove button.
     /// </summary>
     void _OnBasicRemoveButtonTapEnd()
     {
@@ -231,7 +231,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on tank remove button tap.
+    /// Tap start of the tank remove button.
     /// </summary>
     void _OnTankRemoveButtonTap()
     {
@@ -251,7 +251,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on tank remove button tap end.
+    /// Tap end of the tank remove button.
     /// </summary>
     void _OnTankRemoveButtonTapEnd()
     {
@@ -357,7 +357,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on support remove button tap.
+    /// Tap start of the support remove button.
     /// </summary>
     void _OnSupportRemoveButtonTap()
     {
@@ -377,7 +377,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on support remove button tap end.
+    /// Tap end of the support remove button.
     /// </summary>
     void _OnSupportRemoveButtonTapEnd()
     {
@@ -483,7 +483,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on scout remove button tap.
+    /// Tap start of the scout remove button.
     /// </summary>
     void _OnScoutRemoveButtonTap()
     {
@@ -503,7 +503,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on scout remove button tap end.
+    /// Tap end of the scout remove button.
     /// </summary>
     void _OnScoutRemoveButtonTapEnd()
     {
@@ -558,7 +558,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the show bottom confirm button.
+    /// Shows the bottom confirm buttons.
     /// </summary>
     void _ShowBottomConfirmButton()
     {
@@ -584,7 +584,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the hide bottom confirm button.
+    /// Hides the bottom confirm buttons.
     /// </summary>
     void _HideBottomConfirmButton()
     {
@@ -610,7 +610,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the initialize all confirm hex sprites.
+    /// Initializes all the confirm hex sprites.
     /// </summary>
     void _InitializeAllConfirmHexSprites()
     {
@@ -631,7 +631,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the initialize basic confirm button.
+    /// Initializes the basic confirm button.
     /// </summary>
     void _InitializeBasicConfirmButton()
     {
@@ -656,7 +656,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on basic confirm button tap.
+    /// Tap start of the basic confirm button.
     /// </summary>
     void _OnBasicConfirmButtonTap()
     {
@@ -673,7 +673,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on basic confirm button tap end.
+    /// Tap end of the basic confirm button.
     /// </summary>
     void _OnBasicConfirmButtonTapEnd()
     {
@@ -692,7 +692,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the initialize tank confirm button.
+    /// Initializes the tank confirm button.
     /// </summary>
     void _InitializeTankConfirmButton()
     {
@@ -715,7 +715,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on tank confirm button tap.
+    /// Tap start of the tank confirm button.
     /// </summary>
     void _OnTankConfirmButtonTap()
     {
@@ -729,7 +729,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on tank confirm button tap end.
+    /// Tap end of the tank confirm button.
     /// </summary>
     void _OnTankConfirmButtonTapEnd()
     {
@@ -745,7 +745,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the initialize support confirm button.
+    /// Initializes the support confirm button.
     /// </summary>
     void _InitializeSupportConfirmButton()
     {
@@ -768,7 +768,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on support confirm button tap.
+    /// Tap start of the support confirm button.
     /// </summary>
     void _OnSupportConfirmButtonTap()
     {
@@ -782,7 +782,7 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
     }
 
     /// <summary>
-    /// _s the on support confirm button tap end.
+    /// Tap end of the support confirm button.
     /// </summary>
     void _OnSupportConfirmButtonTapEnd()
     {
