@@ -300,12 +300,12 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         // The cost is read back from the button's own label, so the label must already hold a
         // plain integer (set by _UpdateGetButtonText); an empty or non-numeric label makes
         // int.Parse throw here.
-        int newValue = int.Parse(m_topBasicGetButtonText.text);
+        int getButtonPrice = int.Parse(m_topBasicGetButtonText.text);
         // When points are short the tap is dropped after the sprite reset above, so the button
         // returns to normal with no unit added and no points spent.
-        if (m_currentAtpLeft >= newValue)
+        if (m_currentAtpLeft >= getButtonPrice)
         {
-            m_currentAtpLeft -= newValue;
+            m_currentAtpLeft -= getButtonPrice;
         }
         else
         {
@@ -370,10 +370,10 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         {
             m_topTankGetButtonRenderer.sprite = _GetCurButtonNormalSprite();
         }
-        int newValue = int.Parse(m_topTankGetButtonText.text);
-        if (m_currentAtpLeft >= newValue)
+        int getButtonPrice = int.Parse(m_topTankGetButtonText.text);
+        if (m_currentAtpLeft >= getButtonPrice)
         {
-            m_currentAtpLeft -= newValue;
+            m_currentAtpLeft -= getButtonPrice;
         }
         else
         {
@@ -436,10 +436,10 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         {
             m_topSupportGetButtonRenderer.sprite = _GetCurButtonNormalSprite();
         }
-        int newValue = int.Parse(m_topSupportGetButtonText.text);
-        if (m_currentAtpLeft >= newValue)
+        int getButtonPrice = int.Parse(m_topSupportGetButtonText.text);
+        if (m_currentAtpLeft >= getButtonPrice)
         {
-            m_currentAtpLeft -= newValue;
+            m_currentAtpLeft -= getButtonPrice;
         }
         else
         {
@@ -502,10 +502,10 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         {
             m_topScoutGetButtonRenderer.sprite = _GetCurButtonNormalSprite();
         }
-        int newValue = int.Parse(m_topScoutGetButtonText.text);
-        if (m_currentAtpLeft >= newValue)
+        int getButtonPrice = int.Parse(m_topScoutGetButtonText.text);
+        if (m_currentAtpLeft >= getButtonPrice)
         {
-            m_currentAtpLeft -= newValue;
+            m_currentAtpLeft -= getButtonPrice;
         }
         else
         {
@@ -696,7 +696,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         int tankPoints = int.Parse(m_topAttackTankText.text) * m_tankUnitCount;
         int supPoints = int.Parse(m_topAttackSupportText.text) * m_supportUnitCount;
         int scoutPoints = int.Parse(m_topAttackScoutText.text) * m_scoutUnitCount;
-        int temp = basicPoints + tankPoints + supPoints + scoutPoints;
+        int allUnitTotalAttack = basicPoints + tankPoints + supPoints + scoutPoints;
 
         int prevPoints = 0;
 
@@ -710,7 +710,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         {
             prevPoints = UnitManager.Instance.GetP2Attacks;
         }
-        int total = temp + prevPoints;
+        int total = allUnitTotalAttack + prevPoints;
         return total;
     }
 

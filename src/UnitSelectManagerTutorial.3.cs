@@ -159,8 +159,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
 
         // int.Parse throws if the get button label is empty or not a whole number. In that case
         // the unit counters have already been decremented and nothing after this line runs.
-        int getButtonQty                = int.Parse(m_topBasicGetButtonText.text);
-        m_currentAtpLeft                += getButtonQty;
+        int getButtonPrice                = int.Parse(m_topBasicGetButtonText.text);
+        m_currentAtpLeft                += getButtonPrice;
         _UpdateATPLeft();
 
         // This counter gates the confirm button for this slot. Once it reaches 0 or below,
@@ -285,8 +285,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         // top tank get-button price.
         tank--;
 
-        int getButtonQty                = int.Parse(m_topTankGetButtonText.text);
-        m_currentAtpLeft                += getButtonQty;
+        int getButtonPrice                = int.Parse(m_topTankGetButtonText.text);
+        m_currentAtpLeft                += getButtonPrice;
         _UpdateATPLeft();
 
         m_tankUnitCount--;
@@ -402,8 +402,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         // The support slot keeps its own tally in the field named special.
         special--;
 
-        int getButtonQty                = int.Parse(m_topSupportGetButtonText.text);
-        m_currentAtpLeft                += getButtonQty;
+        int getButtonPrice                = int.Parse(m_topSupportGetButtonText.text);
+        m_currentAtpLeft                += getButtonPrice;
         _UpdateATPLeft();
 
         m_supportUnitCount--;
@@ -520,8 +520,8 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
         // The scout counterpart of the basic removal, refunded at the top scout get-button price.
         scout--;
 
-        int getButtonQty                = int.Parse(m_topScoutGetButtonText.text);
-        m_currentAtpLeft                += getButtonQty;
+        int getButtonPrice                = int.Parse(m_topScoutGetButtonText.text);
+        m_currentAtpLeft                += getButtonPrice;
         _UpdateATPLeft();
 
         m_scoutUnitCount--;
@@ -559,7 +559,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
     {
         // The flag is set before the switch, so the restriction is active even when the type is
         // not one of the listed values.
-        b_flagActive = true;
+        b_forcedUnitActive = true;
         switch(type)
         {
             case 0:
@@ -694,7 +694,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
             || m_state != State.ACTIVE
             || m_basicUnitCount <= 0
             || m_curUnitConfirmSelected == CurUnitSelected.BASIC
-            || ((m_forcedUnit != CurUnitSelected.BASIC) && b_flagActive))
+            || ((m_forcedUnit != CurUnitSelected.BASIC) && b_forcedUnitActive))
         {
             return;
         }
@@ -750,7 +750,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
             || m_state != State.ACTIVE
             || m_tankUnitCount <= 0
             || m_curUnitConfirmSelected == CurUnitSelected.TANK
-            || ((m_forcedUnit != CurUnitSelected.TANK) && b_flagActive))
+            || ((m_forcedUnit != CurUnitSelected.TANK) && b_forcedUnitActive))
         {
             return;
         }

@@ -44,7 +44,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
            m_state != State.ACTIVE ||
            m_supportUnitCount <= 0 ||
            m_curUnitConfirmSelected == CurUnitSelected.SUPPORT ||
-           (m_forcedUnit != CurUnitSelected.SUPPORT && b_flagActive))
+           (m_forcedUnit != CurUnitSelected.SUPPORT && b_forcedUnitActive))
         {
             return;
         }
@@ -96,13 +96,13 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
 
     private void _OnScoutConfirmButtonTap()
     {
-        // Beyond the support rules, while b_flagActive is set only the unit in m_forcedUnit can be
+        // Beyond the support rules, while b_forcedUnitActive is set only the unit in m_forcedUnit can be
         // confirmed here. Any other forced unit blocks the scout button.
         if (m_bottomScoutConfirmButton == null ||
            m_state != State.ACTIVE ||
            m_scoutUnitCount <= 0 ||
            m_curUnitConfirmSelected == CurUnitSelected.SCOUT ||
-           (m_forcedUnit != CurUnitSelected.SCOUT && b_flagActive))
+           (m_forcedUnit != CurUnitSelected.SCOUT && b_forcedUnitActive))
         {
             return;
         }

@@ -507,7 +507,7 @@ public partial class UnitSelectManagerTutorial : MonoBehaviour
 	/// the tutorial text; AddTestUnits sets the ready-skip and test flags.
 	/// </summary>
 	private bool b_lockSelection = true;
-	private bool b_flagActive;
+	private bool b_forcedUnitActive;
 	private CurUnitSelected m_forcedUnit;
 	private bool b_addInstruction;
 	private bool b_readySkip;

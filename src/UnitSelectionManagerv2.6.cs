@@ -450,33 +450,33 @@ public partial class UnitSelectionManagerv2 : MonoBehaviour
 		UnitManager.Instance.AddUnit(m_gameManager.GetPlayerTurn(), type);
 
 		//gets list of units based on playerturn, then destroys it.
-		List<Unitbase> toConsume = null;
+		List<Unitbase> currentPlayerUnits = null;
 		if (m_gameManager.GetPlayerTurn() == 1)
 		{
-			toConsume = UnitManager.Instance.Player1Units;
+			currentPlayerUnits = UnitManager.Instance.Player1Units;
 		}
 		else if (m_gameManager.GetPlayerTurn() == 2)
 		{
-			toConsume = UnitManager.Instance.Player2Units;
+			currentPlayerUnits = UnitManager.Instance.Player2Units;
 		}
 		
-		if (toConsume != null)
+		if (currentPlayerUnits != null)
 		{
 			// RemoveUnit may change this same list. That is why the loop breaks right after
 			// removing, instead of going on with an index that may have shifted.
-			for (int i = 0; i < toConsume.Count; ++i)
+			for (int i = 0; i < currentPlayerUnits.Count; ++i)
 			{
 				// The loop removes only the first entry equal to unitBase and then breaks. The
 				// unit's tile references are nulled and cleared before RemoveUnit, so they are not
 				// left attached to the unit being removed.
-				if (toConsume[i].Equals(unitBase))
+				if (currentPlayerUnits[i].Equals(unitBase))
 				{
-					for(int j = 0; j < toConsume[i].Tiles.Count; ++j)
+					for(int j = 0; j < currentPlayerUnits[i].Tiles.Count; ++j)
 					{
-						toConsume[i].Tiles[j] = null;
+						currentPlayerUnits[i].Tiles[j] = null;
 					}
-					toConsume[i].Tiles.Clear();
-					UnitManager.Instance.RemoveUnit(toConsume[i]);
+					currentPlayerUnits[i].Tiles.Clear();
+					UnitManager.Instance.RemoveUnit(currentPlayerUnits[i]);
 					break;
 				}
 			}
