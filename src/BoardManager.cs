@@ -1640,7 +1640,7 @@ public class BoardManager : MonoBehaviour {
 					// one column further right than those of even rows.
 					if(originalRowIndex%2 == 1)
 					{
-						if(colBackIndex >= 10)
+						if(colBackIndex >= RECTANGLE_COLUMNS)
 						{
 							tile.SetAdjacentTiles(i, temp);
 						}
@@ -1665,7 +1665,7 @@ public class BoardManager : MonoBehaviour {
 				//Top Right Tile
 				case 1:
 				// Slot 1 stays in the same row, one column to the right; column 9 has none.
-				if(colBackIndex >= 10)
+				if(colBackIndex >= RECTANGLE_COLUMNS)
 				{
 					tile.SetAdjacentTiles(i, temp);
 				}
@@ -1689,7 +1689,7 @@ public class BoardManager : MonoBehaviour {
 					// for C3 it is D3.
 					if(originalRowIndex%2 == 1)
 					{
-						if(colBackIndex >= 10)
+						if(colBackIndex >= RECTANGLE_COLUMNS)
 						{
 							tile.SetAdjacentTiles(i, temp);
 						}

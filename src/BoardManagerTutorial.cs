@@ -1103,7 +1103,7 @@ public class BoardManagerTutorial : MonoBehaviour {
 
         // Resources.Load returns null when the built path has no prefab, for example for a type
         // that matches no case, and Instantiate then throws.
-        GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH, typeof(GameObject))) as GameObject;
+        GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH, typeof(GameObject)));
 		unit.name = resName;
 		return unit;
 	}
@@ -1200,7 +1200,7 @@ public class BoardManagerTutorial : MonoBehaviour {
 		RESOURCE_PATH+=UNIT_HIDDEN_LOC;
 		RESOURCE_NAME+=UNIT_HIDDEN_LOC;
 
-        GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH, typeof(GameObject))) as GameObject;
+        GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH, typeof(GameObject)));
 		unit.name = RESOURCE_NAME;
 		return unit;
 		
@@ -1296,7 +1296,7 @@ public class BoardManagerTutorial : MonoBehaviour {
 		RESOURCE_PATH+=UNIT_DEAD_LOC;
 		RESOURCE_NAME+=UNIT_DEAD_LOC;
 		
-		GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH,typeof(GameObject))) as GameObject;
+		GameObject unit = (GameObject)GameObject.Instantiate(Resources.Load(RESOURCE_PATH,typeof(GameObject)));
 		unit.name = RESOURCE_NAME;
 		return unit;
 		

@@ -511,7 +511,7 @@ public class Tile
                         currentRace = QuestManager.Instance.P2Race;
                     }
 
-                    // The human special reveals the unit without hurting it, while attacks and
+                    // The WBC special reveals the unit without hurting it, while attacks and
                     // other specials go on into the hit animation.
                     if (GameManager.Instance.CurrentActiveMove == GameManager.ActiveMove.SPECIAL && currentRace == QuestManager.RACE.WBC)
                     {

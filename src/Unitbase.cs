@@ -25,9 +25,6 @@ public class Unitbase : MonoBehaviour {
 	GameObject m_HPYellow;
 	GameObject m_HPRed;
 	
-	static Dictionary<string, int> cp;
-	static Dictionary<string, int> cq;
-	
 	/// <summary>
 	/// Only stores the stats. Per-tile HP is filled in later by AssignTiles, so call this first.
 	/// </summary>
