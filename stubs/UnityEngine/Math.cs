@@ -28,12 +28,12 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        // Component-wise product and quotient (a zero divisor leaves the value), used by Transform.
         internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         internal float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
+        // Component-wise product and quotient (a zero divisor leaves the value).
         internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        internal static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(D(a.x, b.x), D(a.y, b.y), D(a.z, b.z)); }
-        static float D(float a, float b) { return b == 0 ? a : a / b; }
+        internal static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(_DivideUnlessZero(a.x, b.x), _DivideUnlessZero(a.y, b.y), _DivideUnlessZero(a.z, b.z)); }
+        static float _DivideUnlessZero(float a, float b) { return b == 0 ? a : a / b; }
         public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z); }
     }
 
