@@ -1011,13 +1011,13 @@ public class BoardFiller : MonoBehaviour
                     int gen2 = i - 1; if (gen2 < 0) { gen2 = 5; }
 
                     if (m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen2).ID != "null" &&
-                        m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen1).ContainedUnit == null)
+                        m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen2).ContainedUnit == null)
                     {
                         goodAssignment3 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen2).ID);
                         break;
                     }
                         if (m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen1).ID != "null" &&
-                        m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen2).ContainedUnit == null)
+                        m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen1).ContainedUnit == null)
                     {
                         goodAssignment3 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment).GetAdjacentTile(gen1).ID);
                         break;
@@ -1130,14 +1130,15 @@ public class BoardFiller : MonoBehaviour
                         m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen1).ContainedUnit == null)
                     {
                         // The third tile is the second tile's neighbour in direction gen1. The
-                        // fourth is the second tile's neighbour one direction back, at gen1 - 1.
-                        // With i = 0, the third is in direction 2 and the fourth in direction 1.
+                        // fourth is the second tile's neighbour one direction back, at gen1 - 1
+                        // wrapped within 0 to 5. With i = 0, the third is in direction 2 and the
+                        // fourth in direction 1; with i = 4, they are 0 and 5.
                         goodAssignment3 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen1).ID);
                         //Select forth
-                        if (m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen1-1).ID != "null" &&
-                        m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen1-1).ContainedUnit == null)
+                        if (m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen1 + 5) % 6).ID != "null" &&
+                        m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen1 + 5) % 6).ContainedUnit == null)
                         {
-                            goodAssignment4 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen1-1).ID);
+                            goodAssignment4 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen1 + 5) % 6).ID);
                             break;
                         }
                     }
@@ -1145,14 +1146,15 @@ public class BoardFiller : MonoBehaviour
                         m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen2).ContainedUnit == null)
                     {
                         // Otherwise the third tile is the second tile's neighbour in direction
-                        // gen2, and the fourth is one direction forward, at gen2 + 1. With i = 0,
-                        // the third is in direction 4 and the fourth in direction 5.
+                        // gen2, and the fourth is one direction forward, at gen2 + 1 wrapped within
+                        // 0 to 5. With i = 0, the third is in direction 4 and the fourth in
+                        // direction 5; with i = 1, they are 5 and 0.
                         goodAssignment3 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen2).ID);
                         //Select forth
-                        if (m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen2+1).ID != "null" &&
-                        m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen2+1).ContainedUnit == null)
+                        if (m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen2 + 1) % 6).ID != "null" &&
+                        m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen2 + 1) % 6).ContainedUnit == null)
                         {
-                            goodAssignment4 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile(gen2+1).ID);
+                            goodAssignment4 = m_manager.GetIndexFromTileID(m_manager.GetPlayer2Tile(goodAssignment2).GetAdjacentTile((gen2 + 1) % 6).ID);
                             break;
                         }
                     }

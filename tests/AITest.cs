@@ -129,26 +129,54 @@ public class AITest : GameTest
         Assert.DoesNotContain(order[6], order.Take(6));
     }
 
+    private static readonly Dictionary<QuestManager.RACE, string[]> s_presets = new Dictionary<QuestManager.RACE, string[]>
+    {
+        { QuestManager.RACE.WBC, new[] { "WBC_TCELL*9 WBC_MACRO*2", "WBC_TCELL*1 WBC_BCELL*1 WBC_MACRO*3", "WBC_TCELL*7 WBC_BCELL*2" } },
+        { QuestManager.RACE.BAC, new[] { "BAC_LISTE*6 BAC_LEGIO*1", "BAC_LISTE*3 BAC_STPYO*2", "BAC_LISTE*4 BAC_STPYO*2" } },
+        { QuestManager.RACE.VIR, new[] { "VIR_PICOR*2 VIR_PARVO*2 VIR_ROTAV*1" } },
+        { QuestManager.RACE.PAR, new[] { "PAR_PLASM*6 PAR_AMOEB*1", "PAR_AMOEB*2 PAR_AFTRY*3", "PAR_PLASM*3 PAR_AMOEB*2 PAR_AFTRY*1" } },
+    };
+
+    /// <summary>
+    /// Fills the AI's board of RACE and checks it holds one of the race's preset piece sets.
+    /// </summary>
+    private static void _AssertPresetFill(QuestManager.RACE race)
+    {
+        _SetUp(QuestManager.RACE.WBC, race, UnitManager.UNIT_TYPE.WBC_TCELL);
+
+        Assert.Equal(GameManager.TurnStatus.PLAYER_2_SET_UP, GameManager.Instance.GetTurnStatus());
+        string board = string.Join(",", UnitManager.Instance.Player2Units.Select(u => u.Type.ToString()).OrderBy(n => n));
+        Assert.Contains(board, s_presets[race].Select(p => string.Join(",", p.Split(' ')
+            .SelectMany(s => Enumerable.Repeat(s.Split('*')[0], int.Parse(s.Split('*')[1]))).OrderBy(n => n))));
+    }
+
     [Fact]
     public void TheAIBoardIsAPresetOfItsRace()
     {
-        var presets = new Dictionary<QuestManager.RACE, string[]>
-        {
-            { QuestManager.RACE.WBC, new[] { "WBC_TCELL*9 WBC_MACRO*2", "WBC_TCELL*1 WBC_BCELL*1 WBC_MACRO*3", "WBC_TCELL*7 WBC_BCELL*2" } },
-            { QuestManager.RACE.BAC, new[] { "BAC_LISTE*6 BAC_LEGIO*1", "BAC_LISTE*3 BAC_STPYO*2", "BAC_LISTE*4 BAC_STPYO*2" } },
-            { QuestManager.RACE.VIR, new[] { "VIR_PICOR*2 VIR_PARVO*2 VIR_ROTAV*1" } },
-            { QuestManager.RACE.PAR, new[] { "PAR_PLASM*6 PAR_AMOEB*1", "PAR_AMOEB*2 PAR_AFTRY*3", "PAR_PLASM*3 PAR_AMOEB*2 PAR_AFTRY*1" } },
-        };
         Boot();
-        foreach (var race in presets)
+        foreach (QuestManager.RACE race in s_presets.Keys)
         {
-            _SetUp(QuestManager.RACE.WBC, race.Key, UnitManager.UNIT_TYPE.WBC_TCELL);
-
-            Assert.Equal(GameManager.TurnStatus.PLAYER_2_SET_UP, GameManager.Instance.GetTurnStatus());
-            string board = string.Join(",", UnitManager.Instance.Player2Units.Select(u => u.Type.ToString()).OrderBy(n => n));
-            Assert.Contains(board, race.Value.Select(p => string.Join(",", p.Split(' ')
-                .SelectMany(s => Enumerable.Repeat(s.Split('*')[0], int.Parse(s.Split('*')[1]))).OrderBy(n => n))));
+            _AssertPresetFill(race);
         }
         Assert.DoesNotContain("Exception", Log);
+    }
+
+    /// <summary>
+    /// Many fills on the lungs: a triangle whose one flank already holds a piece takes the other,
+    /// and a square beside a hole turns past direction 5 or 0; every piece of the preset is placed.
+    /// </summary>
+    [Fact]
+    public void EveryPieceOfThePresetFitsOnTheLungs()
+    {
+        Boot();
+        QuestManager.Instance.SetMap(QuestManager.MAP.LUNGS);
+        for (int k = 0; k < 20; k++)
+        {
+            _AssertPresetFill(QuestManager.RACE.VIR);
+        }
+        for (int k = 0; k < 300; k++)
+        {
+            _AssertPresetFill(QuestManager.RACE.BAC);
+        }
     }
 }
